@@ -19,7 +19,7 @@ namespace Ralvelia
         PT_PLAYER_IMPULSE,
         PT_PLAYER_REFLEX,
         PT_PLAYER_SWARM,
-        PT_PLAYER_BLAST,
+        PT_PLAYER_BLAST, PT_PLAYER_PULSE = PT_PLAYER_BLAST,
         PT_ENEMY_COWARD,
         PT_ENEMY_COWARD2,
         PT_ENEMY_TANK,

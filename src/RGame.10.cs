@@ -696,7 +696,7 @@ namespace Ralvelia {
 					case 3:
 		                Debug.Log("SPAWNING THE WAVE: "+wave_num.ToString());
 						wave_start_score = score_total;
-						spawn_manager.SpawnNextWave();
+						spawn_manager.SpawnNextWave(true);
 						// Every 4th wave gets a banner, and every 8th is a boss. Waves 4 and 12
 						// announce a swarm, while 8 and 16 announce a boss.
 						if(wave_num%4 == 0) {

@@ -722,7 +722,7 @@ namespace Ralvelia
 			this.alternating = new bool[20];
 			for (int i = 0; i < 20; i++)
 			{
-				this.alternating[i] = RGame.RandomBool();
+				this.alternating[i] = this.RandomBool();
 			}
 			// These volume defaults of 3 apply only until LoadFromDevice, which may replace them
 			// with stored settings.

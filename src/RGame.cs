@@ -612,7 +612,7 @@ namespace Ralvelia
 				url[u].X_STEPS = 8;
 				switch ( u )
 				{
-					case (int)RenderLayer.BOTTOM:
+					case (int)RenderLayers.GAMEPLAY_BASE:
 						// The bottom layer draws the game world and the item text, so its step
 						// size follows the text character count and it grows in 16 steps instead
 						// of 8.
@@ -620,7 +620,7 @@ namespace Ralvelia
 						url[u].X_STEPS = 16;
 						break;
 						
-					case (int)RenderLayer.TOP:
+					case (int)RenderLayers.UI_BASE:
 						url[u].X_STEPS = 8;
 						break;
 				}
@@ -648,7 +648,7 @@ namespace Ralvelia
 		/// </summary>
 		public void Draw()
 		{
-			StartDrawing( url[(int)RenderLayer.BOTTOM] );
+			StartDrawing( url[(int)RenderLayers.GAMEPLAY_BASE] );
 			
 			if ( game_state == GameState.GS_GAMEPLAY )
 			{
@@ -668,7 +668,7 @@ namespace Ralvelia
 			EndDrawing();
 			
 			
-			StartDrawing( url[(int)RenderLayer.TOP] );
+			StartDrawing( url[(int)RenderLayers.UI_BASE] );
 			
 			if ( game_state != GameState.GS_GAMEPLAY )
 			{

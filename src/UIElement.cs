@@ -2,39 +2,6 @@ using UnityEngine;
 
 namespace Ralvelia
 {
-public enum UIElementType
-{
-    GF_LOGO         ,
-    JOYJOY_LOGO     ,
-    BEAM_LOGO       ,
-    MAIN_MENU       ,
-    PAUSE_MENU      ,
-    DEATH_MENU      ,
-    DIFFICULTY_SELECT,
-    WAVE_SELECT     ,
-    JUST_TEXT       ,
-    JUST_TEXT_MINOR ,
-    CREDIT          ,
-    CREDIT_TITLE    ,
-    CONTROLS_OVERLAY,
-    RULES_OVERLAY   ,
-    MORE_GAMES      ,
-    OPTIONS_MENU    ,
-    BOSS_METER      ,
-    CHALLENGE_SELECT,
-    PLAYER_STATUS_FG,
-    PLAYER_STATUS_BG,
-    ADJUST_MENU     ,
-    GRAPHICS_MENU   ,
-    ACHIEVEMENT_MENU,
-    ACHIEVEMENT_ADD ,
-    GROWING_TITLE   ,
-    WAVE_TITLE      ,
-    ROUND_BONUS     ,
-    ENCOURAGEMENT   ,
-    OVERLAY_GLOW    ,
-    TOUCH_CONTROLS  ,
-};
 
 /// <summary>
 /// One pooled on-screen element. Each type shares the same fade and animation fields, which Update
