@@ -295,6 +295,7 @@ namespace Ralvelia {
 								MoreGames.OpenThisGame();
 								SaveToDevice();
 								menu_selection = -1;
+								NUM_MENU_OPTIONS = 5;
 								sub_state = 1;
 								state_timer = 0.0f;
 								audio.PlayCue(63,1.0f,0.0f);
@@ -309,6 +310,7 @@ namespace Ralvelia {
 								}
 								SaveToDevice();
 								menu_selection = -1;
+								NUM_MENU_OPTIONS = 5;
 								sub_state = 1;
 								state_timer = 0.0f;
 								audio.PlayCue(63,1.0f,0.0f);

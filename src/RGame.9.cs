@@ -391,7 +391,10 @@ public partial class RGame
 	}
 	public void UnlockCheatMessage(string s, bool offset)
 	{
-	
+		// A message above the bonus lines; an offset one goes a line lower, in the minor style.
+		int num = ui_manager[1].CreateUIElement(Vector2.up * (offset ? 120f : 80f), 7600, offset ? UIElementType.JUST_TEXT_MINOR : UIElementType.JUST_TEXT, s);
+		if(num > -1)
+			ui_manager[1].ui_element[num].death_timer = 5f;
 	}
 	public void CalculateNumCheats()
 	{
@@ -633,7 +636,7 @@ public partial class RGame
 	{
 		switch((WeaponType)(idx))
 		{
-		case WeaponType.WT_VULCAN: return(22);
+		case WeaponType.WT_VULCAN: return(24);
 		case WeaponType.WT_SPREAD: return(21);
 		case WeaponType.WT_REFLEX: return(19);
 		case WeaponType.WT_LANCER: return(15);
@@ -641,7 +644,7 @@ public partial class RGame
 		case WeaponType.WT_HUNTER: return(13);
 		}
 		// Unknown weapon types fall back to the vulcan icon.
-		return(22);
+		return(24);
 	}
 	public void Initialize()
 	{
@@ -701,6 +704,7 @@ public partial class RGame
 		achieve_timer = Mathf.Max(0, achieve_timer-FRAMETIME_ACTUAL);
 		controller.Update();
 		UpdateMusicVolume();
+		MaybePlayNextTrack();
 		if(game_state != GameState.GS_GAMEPLAY)
 		{
 			MoreGames.CheckWWW(false);
