@@ -231,6 +231,7 @@ public class Controller
     touch_button[1].pos.y=RGame.UI_BOTTOM-145f;
     touch_button[1].size=110;
     touch_button[1].tex_index=110;
+    touch_button[1].left_side=false;
     
     touch_button[3].pos.x=RGame.UI_LEFT+350;
     touch_button[3].pos.y=RGame.UI_BOTTOM-95;
@@ -242,6 +243,7 @@ public class Controller
     touch_button[2].pos.y=RGame.UI_BOTTOM-95;
     touch_button[2].size=70;
     touch_button[2].tex_index=109;
+    touch_button[2].left_side=false;
     
     // CUSTOM TOUCH BUTTON POSITIONS
     for(int i=0;i<4;++i)

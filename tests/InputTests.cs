@@ -87,17 +87,19 @@ namespace Ralvelia.Tests
 		}
 
 		[Fact]
-		public void FlippedLayoutComesBackFlippedAfterLoad()
+		public void FlippedLayoutStaysFlippedThroughResetAndLoad()
 		{
-			// OPTIONS, FLIP CONTROLS (200, -2), BACK (0, 266) saves.
 			string save = Play.NewSaveFolder();
-			var host = Play.Run("0 touchscreen on\n30 touch0 325 61\n33 touch0 up\n70 touch0 865 362\n73 touch0 up\n80 touch0 640 61\n83 touch0 up\n", 90, save);
-			Vector2 flipped = host.game.controller.touch_button[0].pos;
+			var host = Play.Run("input_flip.txt", 125, save);
+			TouchButton fire = host.game.controller.touch_button[1];
 			Assert.True(host.game.opt_vc_flip);
-			Assert.Equal(-(RGame.UI_LEFT + 145f), flipped.x);
+			Assert.Equal(new Vector2(RGame.UI_LEFT + 145f, RGame.UI_BOTTOM - 145f), fire.pos);
+			Assert.True(fire.left_side);
+			host.RunTo(200);
 			host = new UnityHost(UnityHost.Parse("0 touchscreen on\n"), save);
-			Assert.Equal(flipped, host.game.controller.touch_button[0].pos);
-			Assert.False(host.game.controller.touch_button[0].left_side);
+			fire = host.game.controller.touch_button[1];
+			Assert.Equal(new Vector2(RGame.UI_LEFT + 145f, RGame.UI_BOTTOM - 145f), fire.pos);
+			Assert.True(fire.left_side);
 		}
 	}
 }
