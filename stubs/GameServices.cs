@@ -34,7 +34,9 @@ public static class GameServices
 
 	public static void SetAchievementComplete(int id)
 	{
-		if (!achievementsSent.Contains(id)) achievementsSent.Add(id);
+		if (achievementsSent.Contains(id)) return;
+		achievementsSent.Add(id);
+		Debug.Log("GameServices: achievement " + id + " complete");
 	}
 
 	public static void Reset()
