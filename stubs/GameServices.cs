@@ -32,9 +32,10 @@ public static class GameServices
 		Debug.Log("GameServices: score " + score + " sent to leaderboard " + board);
 	}
 
+	/// <summary>Like the service, takes a report only from a signed-in player, once per achievement.</summary>
 	public static void SetAchievementComplete(int id)
 	{
-		if (achievementsSent.Contains(id)) return;
+		if (!signedIn || achievementsSent.Contains(id)) return;
 		achievementsSent.Add(id);
 		Debug.Log("GameServices: achievement " + id + " complete");
 	}
