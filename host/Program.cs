@@ -1,7 +1,8 @@
 // Plays the engine's part, and no more: starts the game's UnityManager as the engine would, then
 // runs frames. Each frame it applies the input script's events for that frame to the stand-in
 // Input, sets the clock and calls every behaviour's Update. It prints a line when the game's state,
-// sub-state or wave changes, and a summary at the end.
+// sub-state or wave changes, and a summary at the end; with --trace, also each frame's quads per
+// layer and music, and every sound that played.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -157,7 +158,9 @@ namespace Host
 			{
 				return;
 			}
-			Console.WriteLine("frame " + frame + ": quads bottom " + manager.render_layer_script[0].quads_drawn + " top " + manager.render_layer_script[1].quads_drawn);
+			AudioSource music = manager.audio_layer_script.music;
+			Console.WriteLine("frame " + frame + ": quads bottom " + manager.render_layer_script[0].quads_drawn + " top " + manager.render_layer_script[1].quads_drawn
+				+ ", music " + (music.isPlaying ? music.clip.name + " volume " + music.volume.ToString("F2") : "off"));
 			for (; sounds_reported < AudioSource.played.Count; sounds_reported++)
 			{
 				Console.WriteLine("frame " + frame + ": " + AudioSource.played[sounds_reported]);

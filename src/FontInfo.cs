@@ -6,8 +6,10 @@ namespace Ralvelia
     /// A bitmap font: the glyph metrics InitCharInfo0 fills in, and what InitTextUVs derives from
     /// them. Sizes are in text-scale units, where 1 is the line height (char_height): the draw code
     /// doubles widths and advances, and uses text_width_height.y as a half height, so those are half
-    /// of the glyph's share of the line. text_offset is the shift of the glyph's centre line from
-    /// the pen, y down.
+    /// of the glyph's share of the line. text_offset moves the glyph's box from the pen, y down:
+    /// x by the glyph's xoffset, y up by half its height, so every glyph stands on the pen's line.
+    /// The font tweaks (AdjustTextUVsRoundo) then lower the descenders and raise '-' and '+', and
+    /// UIElement moves the pen down to the baseline (its STRING_OFFSET).
     /// </summary>
     public class FontInfo
     {
@@ -40,7 +42,7 @@ namespace Ralvelia
                 text_left_top[i] = new Vector2(left / atlas.width, 1f - top / atlas.height);
                 text_right_bottom[i] = new Vector2(right / atlas.width, 1f - bottom / atlas.height);
                 text_width_height[i] = new Vector2(ci.width / line * 0.5f, ci.height / line * 0.5f);
-                text_offset[i] = new Vector2(ci.xoffset / line, (ci.yoffset + ci.height * 0.5f - char_base * 0.5f) / line);
+                text_offset[i] = new Vector2(ci.xoffset / line, -ci.height / line * 0.5f);
                 text_advance[i] = ci.xadvance / line * 0.5f;
             }
         }

@@ -35,7 +35,7 @@ namespace Ralvelia
 		public static int NUM_MENU_OPTIONS;
 		/// <summary>Glyph table size: every value a byte can take.</summary>
 		public const int NUM_TEXT_CHARS = 256;
-		/// <summary>The glyph offsets already measure from the line's centre, so there is no extra baseline shift.</summary>
+		/// <summary>The pen is already the glyphs' baseline (FontInfo.InitTextUVs), so there is no extra shift.</summary>
 		public const float STRING_OFFSET = 0f;
 		public const float SIDE_BORDER = 10f;
 		public float z_offset = 0f;

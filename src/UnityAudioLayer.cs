@@ -26,7 +26,7 @@ namespace Ralvelia
         int next_source;
         Vector2 listener;
         float sfx_level = 1f;
-        float music_level = 1f;
+        float music_level;
         float music_max = 1f;
 
         /// <summary>Makes a silent placeholder clip for every cue and track, and the sources.</summary>

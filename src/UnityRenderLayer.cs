@@ -34,12 +34,16 @@ namespace Ralvelia
             Allocate(X_QUADS_MIN);
         }
 
+        /// <summary>
+        /// Sizes the buffers for quads, keeping what they hold, and hands them and the triangles
+        /// to the mesh (vertices first, so the triangles never point past them).
+        /// </summary>
         void Allocate(int quads)
         {
             MXnumQuads = quads;
-            MXvertices = new Vector3[quads * 4];
-            MXUVs = new Vector2[quads * 4];
-            MXcolors = new Color[quads * 4];
+            System.Array.Resize(ref MXvertices, quads * 4);
+            System.Array.Resize(ref MXUVs, quads * 4);
+            System.Array.Resize(ref MXcolors, quads * 4);
             int[] triangles = new int[quads * 6];
             for (int q = 0; q < quads; q++)
             {
@@ -51,29 +55,33 @@ namespace Ralvelia
                 triangles[q * 6 + 4] = q * 4 + 2;
                 triangles[q * 6 + 5] = q * 4 + 3;
             }
+            mesh.vertices = MXvertices;
+            mesh.uv = MXUVs;
+            mesh.colors = MXcolors;
             mesh.triangles = triangles;
         }
 
         /// <summary>
-        /// Collapses the quads left over from the last frame, hands the buffers to the mesh, and
-        /// grows the buffers for the next frame when this one filled them.
+        /// Collapses the quads left over from the last frame and hands the buffers to the mesh.
+        /// A frame that filled them all grows them by a step, this frame's quads kept, so the
+        /// next frame has room.
         /// </summary>
         public void EndDrawing(int quads)
         {
-            for (int i = quads * 4; i < quads_drawn * 4 && i < MXvertices.Length; i++)
+            for (int i = quads * 4; i < quads_drawn * 4; i++)
             {
                 MXvertices[i] = Vector3.zero;
             }
             quads_drawn = quads;
-            mesh.vertices = MXvertices;
-            mesh.uv = MXUVs;
-            mesh.colors = MXcolors;
             if (quads >= MXnumQuads && steps_taken < X_STEPS)
             {
                 steps_taken++;
                 Allocate(MXnumQuads + X_QUADS_STEP);
-                quads_drawn = 0;
+                return;
             }
+            mesh.vertices = MXvertices;
+            mesh.uv = MXUVs;
+            mesh.colors = MXcolors;
         }
     }
 }

@@ -1,17 +1,23 @@
 // Stand-in for the Unity engine's media types (UnityEngine.Mesh, Texture2D, AudioClip,
-// AudioSource). There is no renderer and no sound device: a mesh only holds what it is given, a
-// texture is a blank placeholder of a size, a clip is a silent placeholder with a name, and every
-// AudioSource.Play is recorded so the host and the tests can see what played.
+// AudioSource). There is no renderer and no sound device: a mesh only holds a copy of what it is
+// given, a texture is a blank placeholder of a size, a clip is a silent placeholder with a name, and
+// every AudioSource.Play is recorded so the host and the tests can see what played.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	/// <summary>Keeps a copy of what it is given, as the engine's mesh does.</summary>
 	public class Mesh
 	{
-		public Vector3[] vertices;
-		public Vector2[] uv;
-		public Color[] colors;
-		public int[] triangles;
+		Vector3[] held_vertices;
+		Vector2[] held_uv;
+		Color[] held_colors;
+		int[] held_triangles;
+
+		public Vector3[] vertices { get { return held_vertices; } set { held_vertices = (Vector3[])value.Clone(); } }
+		public Vector2[] uv { get { return held_uv; } set { held_uv = (Vector2[])value.Clone(); } }
+		public Color[] colors { get { return held_colors; } set { held_colors = (Color[])value.Clone(); } }
+		public int[] triangles { get { return held_triangles; } set { held_triangles = (int[])value.Clone(); } }
 	}
 
 	public class Texture2D
