@@ -381,8 +381,8 @@ namespace Ralvelia
 					{
 						switch (menu_selection)
 						{
-							case 0: // RESUME
-								ui_manager[2].DestroyAll();
+							case 0: // RESUME (an achievement pop-up on this layer stays)
+								ui_manager[2].DestroyType(UIElementType.PAUSE_MENU);
 								if (!ui_manager[1].TypeExists(UIElementType.TOUCH_CONTROLS))
 								{
 									ui_manager[1].CreateUIElement(Vector2.zero, 1500, UIElementType.TOUCH_CONTROLS);
