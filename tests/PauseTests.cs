@@ -1,5 +1,5 @@
-using Xunit;
 using UnityEngine;
+using Xunit;
 
 namespace Ralvelia.Tests
 {
