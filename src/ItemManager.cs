@@ -168,6 +168,11 @@ namespace Ralvelia
                 if (it.alive)
                 {
                     it.Update();
+                    // A bomb left to fade out empties the star meter, so it can fill again.
+                    if (!it.alive && (it.type == ItemType.IT_BOMB_VORTEX || it.type == ItemType.IT_BOMB_SWARM))
+                    {
+                        game.ResetStarBonus();
+                    }
                 }
             }
         }

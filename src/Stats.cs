@@ -17,12 +17,13 @@ namespace Ralvelia
 
         /// <summary>
         /// Puts the run in its place by score, below any equal score already kept, and drops the
-        /// tenth row when the run ranks above it. A run that ranks below all ten is not kept.
+        /// tenth row when the run ranks above it. A run that ranks below all ten is not kept. An
+        /// empty row (wave_start 0: every run starts on a wave of 1 or more) takes any run.
         /// </summary>
         public void AddNewStats(long score, int waveStart, int waveEnd, int enemiesDestroyed, int secs)
         {
             int row = 0;
-            while (row < NUM_ROWS && scores[row] >= score)
+            while (row < NUM_ROWS && wave_start[row] > 0 && scores[row] >= score)
             {
                 row++;
             }
