@@ -33,25 +33,32 @@ namespace Ralvelia.Tests
 		static Player Ship(UnityHost host) { return host.game.player_manager.player[0]; }
 
 		[Fact]
-		public void RunStartCreatesTheShipShowsTheWaveTitleGrowsTheArenaAndSpawns()
+		public void RunStartCreatesTheShipLoadsItsWeaponsGrowsTheArenaAndSpawns()
 		{
-			UnityHost host = Play.Run("play_wave1.txt", 260);
+			UnityHost host = Play.Run("play_challenge.txt", 300);
 			RGame game = host.game;
 			List<int> seen = new List<int>();
+			float width = 0f;
 			StepUntil(host, () =>
 			{
 				if (game.game_state == GameState.GS_GAMEPLAY && (seen.Count == 0 || seen[seen.Count - 1] != game.sub_state))
 					seen.Add(game.sub_state);
+				if (game.sub_state == 2 && game.state_timer > 1f && width == 0f)
+					width = game.ARENA_WIDTH;
 				return game.sub_state == 4;
 			}, 600);
 			Assert.Equal(new[] { 11, 0, 1, 2, 3, 4 }, seen);
 			Assert.True(game.showed_controls);
 			Assert.True(Ship(host).alive);
-			Assert.Equal(new[] { 0, -1, -1, -1, -1, -1 }, Ship(host).weapon_upgrade);
-			Assert.True(HasText(game.ui_manager[1], UIElementType.WAVE_TITLE, "WAVE 1"));
+			// Challenge 1 brings its own loadout: hunter and lancer at level 2, speed and charge 2.
+			Assert.Equal(new[] { -1, 2, 2, -1, -1, -1 }, Ship(host).weapon_upgrade);
+			Assert.Equal(2, Ship(host).speed_upgrade);
+			Assert.True(HasText(game.ui_manager[1], UIElementType.WAVE_TITLE, "SWARM LIGHT"));
 			Assert.True(game.ui_manager[1].TypeExists(UIElementType.PLAYER_STATUS_FG));
-			Assert.Equal(1200f, game.ARENA_WIDTH);
-			Assert.Equal(700f, game.ARENA_HEIGHT);
+			// The arena grows from the wave 1 size, 1200 x 700, to this challenge's 1150 x 750.
+			Assert.InRange(width, 1151f, 1199f);
+			Assert.Equal(1150f, game.ARENA_WIDTH);
+			Assert.Equal(750f, game.ARENA_HEIGHT);
 			Assert.True(game.spawn_manager.spawn_active);
 			Assert.True(game.spawn_manager.num_spawns > 0);
 		}
@@ -157,6 +164,12 @@ namespace Ralvelia.Tests
 			int kills = game.stats_enemies_destroyed;
 			host.RunTo(7300);
 			Assert.True(game.stats_enemies_destroyed > kills);
+			// The meter fills again; the next bomb is left to fade out, which empties the meter.
+			StepUntil(host, () => game.star_bonus >= 1f, 10700);
+			bomb = game.item_manager.item.Single(i => i.alive && i.type == ItemType.IT_BOMB_VORTEX);
+			StepUntil(host, () => !bomb.alive, 11600);
+			Assert.Equal(0, ship.vortex_burst);
+			Assert.Equal(0f, game.star_bonus);
 		}
 
 		[Fact]
@@ -205,11 +218,12 @@ namespace Ralvelia.Tests
 		[Fact]
 		public void BossHasItsMeterDiesSlowlyAndItsWaveCompletes()
 		{
-			UnityHost host = Play.Run("play_campaign.txt", 17460);
+			UnityHost host = Play.Run("play_campaign.txt", 16900);
 			RGame game = host.game;
 			Assert.Equal(8, game.wave_num);
+			Assert.Equal(0f, game.enemy_manager.GetBossHealth());
 			Enemy boss = null;
-			StepUntil(host, () => (boss = game.enemy_manager.enemy.FirstOrDefault(e => e.alive && e.boss)) != null, 17600);
+			StepUntil(host, () => (boss = game.enemy_manager.enemy.FirstOrDefault(e => e.alive && e.boss)) != null, 17100);
 			Assert.True(game.ui_manager[1].TypeExists(UIElementType.BOSS_METER));
 			StepUntil(host, () => boss.dying, 19200);
 			Assert.True(game.audio_boss_dying);
@@ -301,6 +315,31 @@ namespace Ralvelia.Tests
 			Assert.Equal(GameState.GS_MAIN_MENU, game.game_state);
 			Assert.False(Ship(host).alive);
 			Assert.Equal(0, game.enemy_manager.num_enemies);
+		}
+
+		[Fact]
+		public void TopTenKeepsTheBestScoresFirstAndDropsTheRest()
+		{
+			Stats stats = new Stats();
+			// An empty table takes any run, even one scoring nothing (MANUAL).
+			stats.AddNewStats(0, 1, 2, 10, 60);
+			Assert.Equal(new long[] { 0 }, stats.scores.Take(1));
+			Assert.Equal(1, stats.wave_start[0]);
+			for (int i = 1; i <= 10; i++)
+			{
+				stats.AddNewStats(i * 100, i, i + 1, 0, i);
+			}
+			// Eleven runs: the best ten kept, best first, the zero run dropped.
+			Assert.Equal(new long[] { 1000, 900, 800, 700, 600, 500, 400, 300, 200, 100 }, stats.scores);
+			Assert.Equal(10, stats.wave_start[0]);
+			Assert.Equal(11, stats.wave_end[0]);
+			Assert.Equal(1, stats.seconds[9]);
+			// A tie goes below the run already kept; a run below all ten is not kept.
+			stats.AddNewStats(500, 20, 21, 0, 99);
+			stats.AddNewStats(50, 30, 31, 0, 99);
+			Assert.Equal(new long[] { 1000, 900, 800, 700, 600, 500, 500, 400, 300, 200 }, stats.scores);
+			Assert.Equal(5, stats.wave_start[5]);
+			Assert.Equal(20, stats.wave_start[6]);
 		}
 
 		[Fact]
