@@ -42,13 +42,13 @@ namespace Ralvelia
             return -1;
         }
 
-        /// <summary>Starts an item thrown out from pos; returns its slot, or -1 when the pool is full.</summary>
-        public int CreateItem(Vector2 pos, ItemType type)
+        /// <summary>Starts an item thrown out from pos; with the pool full, nothing is made.</summary>
+        public void CreateItem(Vector2 pos, ItemType type)
         {
             int i = FreeSlot();
             if (i < 0)
             {
-                return -1;
+                return;
             }
             Item it = item[i];
             if (type == ItemType.DOT)
@@ -57,7 +57,7 @@ namespace Ralvelia
                 it.texture_index = (int)AtlasIndex0.STAR1;
                 it.color = game.C_blue1;
                 it.scale = Vector2.one * 0.15f;
-                return i;
+                return;
             }
             it.Create(pos, game.RandomUnitVector(), Random.Range(1f, 2f), type, 12f);
             it.rotation_speed = 0f;
@@ -90,7 +90,6 @@ namespace Ralvelia
                 }
             }
             game.audio.PlayCuePos((int)SoundEffect.powerup_upgrade_spawn1, pos, 1f, 0f);
-            return i;
         }
 
         /// <summary>
