@@ -631,9 +631,10 @@ public class Controller
       return true;
     }
     
-    // menu_back is -1 only on the frame back or Escape is released. back_selection of -1 means the
-    // caller has no back option, and then the release is ignored. Otherwise menu_back is reset to
-    // 0, so a second call in the same frame does not fire again.
+    // menu_back is -1 only on the frame the back button is released; Escape fires on the frame it
+    // goes down. back_selection of -1 means the caller has no back option, and then both are
+    // ignored. Otherwise menu_back is reset to 0, so a second call in the same frame does not fire
+    // again.
     if(menu_back==-1 || Input.GetKeyDown(KeyCode.Escape))
     {
       if(back_selection>-1)
@@ -857,11 +858,11 @@ public class Controller
     else
       menu_select=0;
     
-    if(Input.GetKey(kc_gp_back)||Input.GetKey(KeyCode.Escape))
+    if(Input.GetKey(kc_gp_back))
     {
-      // Escape still drives menu_back, but only the gamepad back button counts as menu use for
-      // switching out of mouse mode.
-      if(Input.GetKey(kc_gp_back))using_menu=true;
+      // Escape is read on its press in PushedSelect, so it does not drive menu_back, and only the
+      // gamepad back button counts as menu use for switching out of mouse mode.
+      using_menu=true;
       menu_back++;
     }
     else if(menu_back>0)

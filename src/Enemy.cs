@@ -1219,9 +1219,9 @@ namespace Ralvelia
                 // tell boss that there's no more Boss Meter needed
                 if (boss)
                 {
-                    // Kick-off removes the boss meter from ui_manager[1], where Create added it;
-                    // this call clears the type from ui_manager[0].
-                    game.ui_manager[0].DestroyType(UIElementType.BOSS_METER);
+                    // Create added the boss meter to ui_manager[1]. Kick-off removes it there too,
+                    // but a quick kill skips kick-off.
+                    game.ui_manager[1].DestroyType(UIElementType.BOSS_METER);
                 }
 
                 alive = false;
@@ -1822,6 +1822,8 @@ namespace Ralvelia
                                                 game.enemy_manager.enemy[new_enemy].color2 = game.C_red1;
                                                 game.enemy_manager.enemy[new_enemy].hp = 60f * game.d_tough_hp[game.difficulty];
                                                 game.enemy_manager.enemy[new_enemy].enemy_count = 2;
+                                                // Create added the default count of 1 to the tally.
+                                                game.enemy_manager.enemy_count += 1;
                                                 game.enemy_manager.enemy[new_enemy].size = game.enemy_manager.enemy[new_enemy].size * 1.2f;
                                                 game.enemy_manager.enemy[new_enemy].scale = game.enemy_manager.enemy[new_enemy].scale * 1.2f;
                                                 game.enemy_manager.enemy[new_enemy].mass = game.enemy_manager.enemy[new_enemy].mass * 3f;

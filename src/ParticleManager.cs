@@ -160,11 +160,11 @@ namespace Ralvelia
                     diff_mag = diff.magnitude;
                     if (diff_mag < size) {
                         velocity = particle[i].direction * particle[i].speed;
-                        // A particle exactly at pos (d == 0) divides by zero here. A result of
-                        // zero velocity also makes the next division by speed non-finite.
-                        velocity += diff * (strength * (size - diff_mag) / (diff_mag*size) );
+                        // The distance and speed divisors are floored, as in SwirlParticles, so a
+                        // particle exactly at pos, or one left at rest, keeps a finite direction.
+                        velocity += diff * (strength * (size - diff_mag) / (Mathf.Max(0.001f, diff_mag)*size) );
                         particle[i].speed = velocity.magnitude;
-                        particle[i].direction = velocity/particle[i].speed;
+                        particle[i].direction = velocity/Mathf.Max(0.001f, particle[i].speed);
                     }
                 }
             }
@@ -184,9 +184,9 @@ namespace Ralvelia
                     diff_mag = diff.magnitude;
                     if (diff_mag < size) {
                         velocity = particle[i].direction * particle[i].speed;
-                        velocity += (diff * (strength/diff_mag) + push) * ( (size - diff_mag) / size );
+                        velocity += (diff * (strength/Mathf.Max(0.001f, diff_mag)) + push) * ( (size - diff_mag) / size );
                         particle[i].speed = velocity.magnitude;
-                        particle[i].direction = velocity/particle[i].speed;
+                        particle[i].direction = velocity/Mathf.Max(0.001f, particle[i].speed);
                     }
                 }
             }
@@ -219,7 +219,7 @@ namespace Ralvelia
                         velocity = particle[i].direction * particle[i].speed;
                         velocity += (diff * (-pull*streng) + swirl * (-spin*streng) );
                         particle[i].speed = velocity.magnitude;
-                        particle[i].direction = velocity/particle[i].speed;
+                        particle[i].direction = velocity/Mathf.Max(0.001f, particle[i].speed);
                     }
                 }
             }

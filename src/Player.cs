@@ -95,14 +95,12 @@ namespace Ralvelia
         }
 
         /// <summary>
-        /// Full reset for a new game. Respawn runs first because it reads armor_upgrade, which
-        /// still holds its old value at that point. Then the upgrades are cleared, leaving only
-        /// Vulcan owned at level 0.
+        /// Full reset for a new game. The upgrades are cleared first, leaving only Vulcan owned at
+        /// level 0, so that Respawn, which reads armor_upgrade and charge_upgrade, sets full armor
+        /// and the charge time for no upgrades.
         /// </summary>
         public void Create(Vector2 p, int p_num)
         {
-            Respawn(p, p_num);
-
             for (int i = 0; i < 6; i++)
                 this.weapon_upgrade[i] = -1;
 
@@ -115,6 +113,7 @@ namespace Ralvelia
 
             this.ultra_meter = 0f;
 
+            Respawn(p, p_num);
             UpdateWeaponCount();
         }
 
@@ -179,7 +178,8 @@ namespace Ralvelia
             damage_recovery = 2.5f;
             alternating = false;
             charge_time = 0f;
-            charge_full = 2.9f;
+            // The charge time follows the kept charge upgrade, as UpgradeCharge sets it.
+            charge_full = charge_upgrade == 2 ? 1.6f : (charge_upgrade == 1 ? 2.1f : 2.9f);
             weapon_flash = 0f;
             hunter_burst = 0;
             vulcan_burst = 0;

@@ -303,6 +303,7 @@ namespace Ralvelia {
 				player[i].UpgradeCharge();
 				player[i].UpgradeCharge();
 				player[i].UpdatePlayerColor();
+				player[i].UpdateWeaponCount();
 			}
 		}
 		

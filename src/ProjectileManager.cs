@@ -71,10 +71,11 @@ namespace Ralvelia {
 	    }
 
 	    /// <summary>
-	    /// Returns the pool index used, or -1 when the pool is full.
+	    /// Returns the pool index used, or -1 when the pool is full. One slot is held back, as in
+	    /// EnemyManager, so FindNextProjectile always finds a free slot after a create.
 	    /// </summary>
 	    public int CreateProjectile(Vector2 pos, float rot, ProjectileType pt) {
-	        if (num_projectiles < MAX_PROJECTILES) {
+	        if (num_projectiles < MAX_PROJECTILES - 1) {
 	            // The projectile receives its own pool index.
 	            projectile[next_projectile].Create(pos, rot, next_projectile, pt);
 	            num_projectiles ++;

@@ -281,7 +281,7 @@ namespace Ralvelia
 			// 50, middle_h = 10, h = 3 give the hole at world y -55..-45, the top row at -45..-42
 			// and the bottom row at -58..-55.
 			position.y -= middle_h * 0.5f;
-			if(quadIndex < numTotalQuads - 2)
+			if(quadIndex < numTotalQuads - 7)
 			{
 				//left top quad
 				int offset = quadIndex * 4;

@@ -714,15 +714,16 @@ namespace Ralvelia
                 int aux = quadIndex * 4;
                 if (h_flip)
                 {
-                    vertices[aux + 3].x = position.x - cs * p2.x - sn * p1.y;
-                    vertices[aux + 2].x = position.x - cs * p2.x + sn * p2.y;
-                    vertices[aux + 1].x = position.x + cs * p1.x + sn * p2.y;
-                    vertices[aux + 0].x = position.x + cs * p1.x - sn * p1.y;
+                    // The corners stay where the unflipped quad has them; swapping u mirrors it.
+                    vertices[aux + 0].x = position.x - cs * p2.x - sn * p1.y;
+                    vertices[aux + 1].x = position.x - cs * p2.x + sn * p2.y;
+                    vertices[aux + 2].x = position.x + cs * p1.x + sn * p2.y;
+                    vertices[aux + 3].x = position.x + cs * p1.x - sn * p1.y;
 
-                    vertices[aux + 3].y = -position.y - cs * p1.y + sn * p2.x;
-                    vertices[aux + 2].y = -position.y + cs * p2.y + sn * p2.x;
-                    vertices[aux + 1].y = -position.y + cs * p2.y - sn * p1.x;
-                    vertices[aux + 0].y = -position.y - cs * p1.y - sn * p1.x;
+                    vertices[aux + 0].y = -position.y - cs * p1.y + sn * p2.x;
+                    vertices[aux + 1].y = -position.y + cs * p2.y + sn * p2.x;
+                    vertices[aux + 2].y = -position.y + cs * p2.y - sn * p1.x;
+                    vertices[aux + 3].y = -position.y - cs * p1.y - sn * p1.x;
                     UVs[aux + 2].x = cur_atlas.left_top[tex_index].x;
                     UVs[aux + 3].x = cur_atlas.left_top[tex_index].x;
                     UVs[aux + 0].x = cur_atlas.right_bottom[tex_index].x;

@@ -197,9 +197,9 @@ namespace Ralvelia
                 return;
             }
             int index;
-            // Runs count times and reads position[i + 1] and corner[i + 1], so both arrays need
-            // count + 1 entries, and count quads are written, one more than the other strips.
-            for (int i = 0; i < count; i++)
+            // Like the other strips, each segment from point i to i + 1 becomes one quad, so count
+            // points give count - 1 quads.
+            for (int i = 0; i < count - 1; i++)
             {
                 index = quadIndex * 4;
 

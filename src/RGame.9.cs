@@ -141,7 +141,8 @@ public partial class RGame
 		return V;
 	}
 	/// <summary>
-	/// Angle 0 points along -y, and angles run toward +x. VectorToAngle uses the same convention.
+	/// Angle 0 points along -y, and angles run toward +x. VectorToAngle gives the angle of the
+	/// opposite vector, π away, and its callers are written for that.
 	/// </summary>
 	public Vector2 AngleToVector(float angle)
 	{
@@ -493,9 +494,9 @@ public partial class RGame
 					diff = diff / diff_len;
 					// Falloff is linear from full strength at the centre to zero at range.
 					// Example: range 10 at distance 4 scales by 0.6. An enemy whose size reaches
-					// past the range gets a negative factor, because the hit test adds size but
+					// past the range is hit with a factor of 0, because the hit test adds size but
 					// this does not.
-					diff_len = (range - diff_len) / range;
+					diff_len = Mathf.Max(0f, (range - diff_len) / range);
 					enemy_manager.enemy[i].ApplyDamage(damage*diff_len, diff, push*diff_len, stun*diff_len, color);
 				}
 			}

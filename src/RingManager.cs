@@ -85,9 +85,8 @@ namespace Ralvelia
                     if (ring[i].rot_speed != 0) ring[i].rotation = (ring[i].rotation + ring[i].rot_speed*RGame.FRAMETIME_RATIO) % (2.0f*Mathf.PI);
                     ring[i].radius += ring[i].grow_rad * RGame.FRAMETIME_RATIO;
                     ring[i].thickness += ring[i].grow_thick * RGame.FRAMETIME_RATIO;
-                    // The alpha check needs exact equality with 0, which decay rarely hits. In
-                    // practice rings die when radius or thickness drops below zero.
-                    if (ring[i].radius < 0 || ring[i].thickness < 0 || (ring[i].alpha1 == 0 && ring[i].alpha2 == 0) ) ring[i].Destroy();
+                    // A ring also dies once it has faded out; a flash ring fades through alpha1 alone.
+                    if (ring[i].radius < 0 || ring[i].thickness < 0 || (ring[i].alpha1 <= 0 && (ring[i].flash || ring[i].alpha2 <= 0)) ) ring[i].Destroy();
                 }
             }
         }

@@ -775,7 +775,7 @@ public class UIElement
 		game.DrawSpriteBarHorizontal(pos , 0.3f , 0.3f , 2.4f , c, 4);
 		c = Color.Lerp( game.C_yellow5, game.C_yellow7, (anim_state2) * 0.5f);
 		Color c2 = game.C_orange3;
-        DrawStringSmallShadow( s , pos + ( Vector2.up ) , 1.0f , StringOffset.CENTER , c , c2 , 255 );
+        DrawStringSmallShadow( s , pos + ( Vector2.up ) , 1.0f , StringOffset.CENTER , c , c2 , 1.0f );
 	}
 	public void DrawSmallMessage(string s, Vector2 pos)
 	{
@@ -784,7 +784,7 @@ public class UIElement
 		c =  Color.Lerp( game.C_orange4, game.C_orange5, (anim_state2) * 0.5f);
 		Color c2 = game.C_orange2;
         
-        DrawStringSmallShadow( s , pos + ( Vector2.up ) , 1.0f , StringOffset.CENTER , c , c2 , 255 );
+        DrawStringSmallShadow( s , pos + ( Vector2.up ) , 1.0f , StringOffset.CENTER , c , c2 , 1.0f );
 	}
     public void DrawControlsOverlay()
     {
@@ -1257,7 +1257,7 @@ public class UIElement
             c1 = game.C_blue1;
 
         }
-        DrawStringSmallShadow( game.ConvertToScore( game.achievements.achieve_value[ ach_id ] ) , pos + (Vector2.right*420f) , 0.6f , StringOffset.RIGHT , c1 , c2 , 255 );
+        DrawStringSmallShadow( game.ConvertToScore( game.achievements.achieve_value[ ach_id ] ) , pos + (Vector2.right*420f) , 0.6f , StringOffset.RIGHT , c1 , c2 , 1.0f );
     }
     public void DrawAchievementAdd()
     {
@@ -1344,7 +1344,7 @@ public class UIElement
             if ( MoreGames.NewGameExists(4) )
             {
                 Color c = Color.Lerp( game.C_blue1 , game.C_blue0 , anim_state2 );
-                DrawStringSmallShadow( "NEW!" , position + pos - (Vector2.up*I_LARGE_H) + ( Vector2.right*280 ) , 0.6f , StringOffset.CENTER , c , game.C_blue2 , 255 );
+                DrawStringSmallShadow( "NEW!" , position + pos - (Vector2.up*I_LARGE_H) + ( Vector2.right*280 ) , 0.6f , StringOffset.CENTER , c , game.C_blue2 , 1.0f );
             }
         }
         EndMenuFade();

@@ -74,5 +74,28 @@ namespace Ralvelia.Tests
 			Assert.Equal(UnityCamera.UI_HALF_HEIGHT / 1.2f, host.manager.camera_script.camera.orthographicSize, 3);
 			Assert.True(host.manager.render_layer_script[(int)RenderLayers.GAMEPLAY_BASE].quads_drawn > 0);
 		}
+
+		[Fact]
+		public void ShapesThatDoNotFitAreSkippedStripsDrawTheirSegmentsAndHFlipMirrors()
+		{
+			RGame game = Play.Run("av_play.txt", 29).game;
+			// The frame is eight quads, and only four slots are left.
+			game.quadIndex = game.numTotalQuads - 4;
+			game.DrawFrameEmptyCenter(Vector2.zero, 4f, 4f, 20f, 20f, game.C_white, 4);
+			Assert.Equal(game.numTotalQuads - 4, game.quadIndex);
+			// Three points make two segments.
+			game.quadIndex = 0;
+			Vector2[] points = { Vector2.zero, Vector2.right * 10f, Vector2.right * 20f };
+			game.DrawLineStrip1Color(3, points, new Vector2[3], game.C_white, Vector2.zero);
+			Assert.Equal(2, game.quadIndex);
+			// The flipped quad keeps its corners and takes its u values mirrored.
+			game.DrawQuadWithPivot(Vector2.zero, Vector2.one * 8f, Vector2.zero, 0.5f, game.C_white, 4, false, false);
+			game.DrawQuadWithPivot(Vector2.zero, Vector2.one * 8f, Vector2.zero, 0.5f, game.C_white, 4, true, false);
+			for (int i = 0; i < 4; i++)
+			{
+				Assert.Equal(game.vertices[8 + i], game.vertices[12 + i]);
+				Assert.Equal(game.UVs[8 + 3 - i].x, game.UVs[12 + i].x);
+			}
+		}
 	}
 }

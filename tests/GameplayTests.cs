@@ -318,6 +318,38 @@ namespace Ralvelia.Tests
 		}
 
 		[Fact]
+		public void ContinueKeepsTheChargeUpgradeAndANewGameStartsWithoutUpgrades()
+		{
+			UnityHost host = Play.Run("play_death.txt", 1000);
+			Player ship = Ship(host);
+			// Two charge pods taken before the death.
+			ship.UpgradeCharge();
+			ship.UpgradeCharge();
+			host.RunTo(1700);
+			Assert.True(ship.alive);
+			Assert.Equal(2, ship.charge_upgrade);
+			Assert.Equal(1.6f, ship.charge_full);
+			// A new game clears the upgrades: full armor is 3 again and the charge time 2.9 s.
+			ship.UpgradeArmor();
+			ship.UpgradeArmor();
+			host.game.player_manager.CreatePlayers(Vector2.zero);
+			Assert.Equal(3, ship.armor);
+			Assert.Equal(2.9f, ship.charge_full);
+		}
+
+		[Fact]
+		public void ProjectilePoolFilledAndClearedTakesNewShots()
+		{
+			UnityHost host = Play.Run("play_wave1.txt", 600);
+			ProjectileManager pool = host.game.projectile_manager;
+			while (pool.CreateProjectile(Vector2.zero, 0f, ProjectileType.PT_PLAYER_VULCAN) > -1) { }
+			pool.DestroyAll();
+			Assert.True(pool.CreateProjectile(Vector2.zero, 0f, ProjectileType.PT_PLAYER_VULCAN) > -1);
+			host.RunTo(660);
+			Assert.True(pool.num_projectiles > 1);
+		}
+
+		[Fact]
 		public void TopTenKeepsTheBestScoresFirstAndDropsTheRest()
 		{
 			Stats stats = new Stats();

@@ -64,6 +64,15 @@ namespace Ralvelia.Tests
 		}
 
 		[Fact]
+		public void EscapeHeldOnAScreenGoesBackOnceAndDoesNotQuit()
+		{
+			// CHALLENGES [1], then Escape held for half a second: one back, to the main menu.
+			UnityHost host = Play.Run("30 Axis2 1\n31 Axis2 0\n35 JoystickButton0 down\n36 JoystickButton0 up\n80 Escape down\n110 Escape up\n120 Axis2 0", 120);
+			Assert.False(Application.quitRequested);
+			Assert.Equal(GameState.GS_MAIN_MENU, host.game.game_state);
+		}
+
+		[Fact]
 		public void RateItOpensTheStorePageSavesAndGivesBackTheFiveItems()
 		{
 			string save = SaveWith("achieve_value/long[2]=5001");
@@ -110,6 +119,16 @@ namespace Ralvelia.Tests
 			Assert.Equal(GameState.GS_WAVES_SELECT, host.game.game_state);
 			host.RunTo(200);
 			Assert.Equal(GameState.GS_MAIN_MENU, host.game.game_state);
+		}
+
+		[Fact]
+		public void WaveThirteenStartsWithEveryWeaponReadyToSwitchTo()
+		{
+			UnityHost host = Play.Run("menu_turbo.txt", 200, SaveWith("wave_unlocked=13"));
+			Player ship = host.game.player_manager.player[0];
+			Assert.Equal(13, host.game.wave_num);
+			Assert.Equal(new[] { 2, 2, 2, 2, 2, 2 }, ship.weapon_upgrade);
+			Assert.Equal(6, ship.weapon_count);
 		}
 
 		[Fact]

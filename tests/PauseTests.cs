@@ -39,5 +39,19 @@ namespace Ralvelia.Tests
 			Assert.False(game.player_manager.player[0].alive);
 			Assert.Equal(0, game.enemy_manager.num_enemies);
 		}
+
+		[Fact]
+		public void EscapePausesAndItsReleaseLeavesThePauseMenuUp()
+		{
+			var host = Play.Run("pause_quit.txt", 620);
+			Assert.False(host.game.paused);
+			Input.SetKey(KeyCode.Escape, true);
+			host.RunTo(630);
+			Assert.True(host.game.paused);
+			Input.SetKey(KeyCode.Escape, false);
+			host.RunTo(635);
+			Assert.True(host.game.paused);
+			Assert.True(host.game.ui_manager[2].TypeExists(UIElementType.PAUSE_MENU));
+		}
 	}
 }
