@@ -712,18 +712,19 @@ namespace Ralvelia
                 float sn = Mathf.Sin(rotation);
                 float cs = Mathf.Cos(rotation);
                 int aux = quadIndex * 4;
+                vertices[aux + 0].x = position.x - cs * p2.x - sn * p1.y;
+                vertices[aux + 1].x = position.x - cs * p2.x + sn * p2.y;
+                vertices[aux + 2].x = position.x + cs * p1.x + sn * p2.y;
+                vertices[aux + 3].x = position.x + cs * p1.x - sn * p1.y;
+
+                vertices[aux + 0].y = -position.y - cs * p1.y + sn * p2.x;
+                vertices[aux + 1].y = -position.y + cs * p2.y + sn * p2.x;
+                vertices[aux + 2].y = -position.y + cs * p2.y - sn * p1.x;
+                vertices[aux + 3].y = -position.y - cs * p1.y - sn * p1.x;
+
+                // h_flip keeps the corners and swaps u, which mirrors the cell horizontally.
                 if (h_flip)
                 {
-                    // The corners stay where the unflipped quad has them; swapping u mirrors it.
-                    vertices[aux + 0].x = position.x - cs * p2.x - sn * p1.y;
-                    vertices[aux + 1].x = position.x - cs * p2.x + sn * p2.y;
-                    vertices[aux + 2].x = position.x + cs * p1.x + sn * p2.y;
-                    vertices[aux + 3].x = position.x + cs * p1.x - sn * p1.y;
-
-                    vertices[aux + 0].y = -position.y - cs * p1.y + sn * p2.x;
-                    vertices[aux + 1].y = -position.y + cs * p2.y + sn * p2.x;
-                    vertices[aux + 2].y = -position.y + cs * p2.y - sn * p1.x;
-                    vertices[aux + 3].y = -position.y - cs * p1.y - sn * p1.x;
                     UVs[aux + 2].x = cur_atlas.left_top[tex_index].x;
                     UVs[aux + 3].x = cur_atlas.left_top[tex_index].x;
                     UVs[aux + 0].x = cur_atlas.right_bottom[tex_index].x;
@@ -731,17 +732,6 @@ namespace Ralvelia
                 }
                 else
                 {
-                    vertices[aux + 0].x = position.x - cs * p2.x - sn * p1.y;
-                    vertices[aux + 1].x = position.x - cs * p2.x + sn * p2.y;
-                    vertices[aux + 2].x = position.x + cs * p1.x + sn * p2.y;
-                    vertices[aux + 3].x = position.x + cs * p1.x - sn * p1.y;
-
-                    vertices[aux + 0].y = -position.y - cs * p1.y + sn * p2.x;
-                    vertices[aux + 1].y = -position.y + cs * p2.y + sn * p2.x;
-                    vertices[aux + 2].y = -position.y + cs * p2.y - sn * p1.x;
-                    vertices[aux + 3].y = -position.y - cs * p1.y - sn * p1.x;
-
-
                     UVs[aux + 0].x = cur_atlas.left_top[tex_index].x;
                     UVs[aux + 1].x = cur_atlas.left_top[tex_index].x;
                     UVs[aux + 2].x = cur_atlas.right_bottom[tex_index].x;
