@@ -2012,9 +2012,7 @@ namespace Ralvelia
         {
             // The angle is taken from the target to this enemy, which matches the convention
             // SmoothTurnTowardsPlayer uses.
-            Vector2 v = position - pos;
-            float a = game.VectorToAngle(v);
-            rotation = a;
+            rotation = game.VectorToAngle(position - pos);
         }
 
         ///<summary>
@@ -2952,14 +2950,12 @@ namespace Ralvelia
         public void PushEnemies()
         {
             // loop through sorted enemies
-            int temp = enemy_num;
-
             // Each pair is handled once, by the higher-numbered enemy. The loop covers only the
             // first num_enemies entries of sorter.
             for (int i = 0; i < game.enemy_manager.num_enemies; i++)
             {
                 // only push the enemies running *after* this one
-                if (temp > game.enemy_manager.sorter[i])
+                if (enemy_num > game.enemy_manager.sorter[i])
                 {
                     // check the distance to other enemy
                     Vector2 v = game.enemy_manager.enemy[game.enemy_manager.sorter[i]].position - position;
