@@ -180,22 +180,22 @@ namespace Ralvelia
 		
 		public void SwirlEnemies(Vector2 pos, float size, float spin, float pull)
 		{
-			Vector2 closest = Vector2.zero;
+			Vector2 outward = Vector2.zero;
 			Vector2 normal = Vector2.zero;
 			for (int i = 0; i < num_enemies; i++)
 			{
-				closest = enemy[sorter[i]].position - pos;
-				float cur_mag = closest.magnitude;
+				outward = enemy[sorter[i]].position - pos;
+				float cur_mag = outward.magnitude;
 				if (cur_mag < size)
 				{
 					// The floor of 0.001 avoids dividing by zero for an enemy at the center.
-					closest /= Mathf.Max(0.001f,cur_mag);
-					normal.x = closest.y;
-					normal.y = -closest.x;
+					outward /= Mathf.Max(0.001f,cur_mag);
+					normal.x = outward.y;
+					normal.y = -outward.x;
 					// Force falls off linearly to zero at the edge; mass above 50 scales it down,
 					// e.g. mass 100 halves it, lighter ones get no boost.
 					float strength = (size-cur_mag)/size*Mathf.Min(1.0f,50.0f/enemy[sorter[i]].mass);
-					enemy[sorter[i]].AddMotion(closest*(-pull*strength));
+					enemy[sorter[i]].AddMotion(outward*(-pull*strength));
 					enemy[sorter[i]].AddMotion(normal*(-spin*strength));
 				}
 			}
