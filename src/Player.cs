@@ -233,13 +233,13 @@ namespace Ralvelia
                 // with the phase set per player so the two ships are out of step.
                 if (game.AlternatingBool(6 + player_num))
                 {
-                    game.pm_back.CreateParticles(PT.STREAK_PLAYER, (Vector2)position, 1,
+                    game.pm_back.CreateParticles(PT.STREAK_PLAYER, position, 1,
                             direction, 0, -2, 0, Random.Range(0f, Mathf.PI * 2f), 0.02f, Vector2.one * 1.5f,
                             Vector2.one * -0.03f, game.RandomBool() ? weapon_color2 : weapon_color3, 0.1f);
                 }
                 else
                 {
-                    game.pm_back.CreateParticles(PT.STREAK_PLAYER, (Vector2)position, 1,
+                    game.pm_back.CreateParticles(PT.STREAK_PLAYER, position, 1,
                         direction, 0, -2, 0, Random.Range(0f, Mathf.PI * 2f), -0.02f, Vector2.one * 1.5f,
                         Vector2.one * -0.03f, weapon_color, 0.1f);
                 }
@@ -284,7 +284,7 @@ namespace Ralvelia
                 // never drawn.
                 if (UnityManager.iparticle > 1 || (UnityManager.iparticle > 0 && (game.frame_counter_2 == 1)))
                 {
-                    game.pm_back.CreateParticles(PT.STREAK_TRAIL, (Vector2)position, 1,
+                    game.pm_back.CreateParticles(PT.STREAK_TRAIL, position, 1,
                         direction, speed * 0.25f, 0.5f, 0.01f, 0f, 0f, Vector2.one * 0.35f,
                         Vector2.one * -0.004f, pcol, mag);
                 }
@@ -448,7 +448,7 @@ namespace Ralvelia
                 // Each particle starts 250 units out in a random direction and travels inward
                 // (-dir), so the ring closes in on the ship.
                 game.pm_back.CreateParticles(PT.WHITE_DOT, position + (dir * 250f), 1,
-                    (Vector2)(-dir), 8f, 1f, 0.02f, 0f, 0f,
+                    -dir, 8f, 1f, 0.02f, 0f, 0f,
                     Vector2.zero, Vector2.one * 0.004f,  color, weapon_color, 1f);
             }
 
@@ -471,7 +471,7 @@ namespace Ralvelia
             {
                 dir = game.RandomUnitVector();
                 game.pm_back.CreateParticles(PT.WHITE_DOT, position + (dir * 250f), 1,
-                    (Vector2)(-dir), 8f, 1f, 0.02f, 0f, 0f,
+                    -dir, 8f, 1f, 0.02f, 0f, 0f,
                     Vector2.zero, Vector2.one * 0.004f, color, weapon_color, 1f);
             }
 
@@ -824,12 +824,12 @@ namespace Ralvelia
         /// </summary>
         public void ChargeEffects()
         {
-            float chp = (float)charge_time / charge_full;
+            float chp = charge_time / charge_full;
 
             swirl = (swirl - 0.1f) % (Mathf.PI * 2);
             Vector2 cpos = game.AngleToVector(swirl);
 
-            game.pm_back.CreateParticles(PT.STREAK, (Vector2)position + cpos * 7f, 1,
+            game.pm_back.CreateParticles(PT.STREAK, position + cpos * 7f, 1,
                 direction, speed * 0.5f, 2.5f, 0f, Random.Range(0f, Mathf.PI * 2f), Random.Range(-0.07f, -0.03f),
                 Vector2.one * 0.10f, Vector2.one * Random.Range(0.010f + chp * 0.020f, 0.020f + chp * 0.020f),
                 Color.Lerp(game.RandomBool() ? weapon_color2 : weapon_color3, weapon_color, Random.Range(0f, 1f)), 1.5f);
