@@ -210,7 +210,7 @@ namespace Ralvelia
             
             game.audio.PlayCue(CT.EXPLODE, 1f, 0f);
             game.audio_death = true;
-            game.achievements.AchieveAdd(5);
+            game.achievements.AchieveAdd((int)AchieveType.DIE_X_TIMES);
         }
 
         /// <summary>
@@ -234,13 +234,13 @@ namespace Ralvelia
                 if (game.AlternatingBool(6 + player_num))
                 {
                     game.pm_back.CreateParticles(PT.STREAK_PLAYER, position, 1,
-                            direction, 0, -2, 0, Random.Range(0f, Mathf.PI * 2f), 0.02f, Vector2.one * 1.5f,
+                            direction, 0, -2, 0, Random.Range(0f, RGlobal.DEGREES_360), 0.02f, Vector2.one * 1.5f,
                             Vector2.one * -0.03f, game.RandomBool() ? weapon_color2 : weapon_color3, 0.1f);
                 }
                 else
                 {
                     game.pm_back.CreateParticles(PT.STREAK_PLAYER, position, 1,
-                        direction, 0, -2, 0, Random.Range(0f, Mathf.PI * 2f), -0.02f, Vector2.one * 1.5f,
+                        direction, 0, -2, 0, Random.Range(0f, RGlobal.DEGREES_360), -0.02f, Vector2.one * 1.5f,
                         Vector2.one * -0.03f, weapon_color, 0.1f);
                 }
 
@@ -330,9 +330,9 @@ namespace Ralvelia
 
             // Three independent spin angles, each wrapped to stay under one full turn. rotation3
             // turns the other way, and because % keeps the sign, it stays in the range (-2π, 0].
-            rotation2 = (rotation2 + 0.02f) % (Mathf.PI * 2);
-            rotation3 = (rotation3 - 0.018f) % (Mathf.PI * 2);
-            rotation4 = (rotation4 + 0.011f) % (Mathf.PI * 2);
+            rotation2 = (rotation2 + 0.02f) % RGlobal.DEGREES_360;
+            rotation3 = (rotation3 - 0.018f) % RGlobal.DEGREES_360;
+            rotation4 = (rotation4 + 0.011f) % RGlobal.DEGREES_360;
         }
 
         /// <summary>
@@ -560,7 +560,7 @@ namespace Ralvelia
                     if (game.controller.button_charge == 1)
                     {
                         this.ultra_meter_start = this.ultra_meter;
-                        game.achievements.AchieveAdd(6);
+                        game.achievements.AchieveAdd((int)AchieveType.USE_ULTRAFIRE_X_TIMES);
 
                         game.audio.PlayCuePos(CT.CHARGE, position, 1f, ultra_meter * 0.2f);
                         game.audio.PlayCuePos(CT.CHARGE, position, 0.8f, 0.25f + ultra_meter * 0.25f);
@@ -674,7 +674,7 @@ namespace Ralvelia
 
             // % keeps the sign of rotation, so after turning it stays in (-2π, 2π), not in [0,
             // 2π).
-            rotation = (rotation - turn) % (Mathf.PI * 2);
+            rotation = (rotation - turn) % RGlobal.DEGREES_360;
         }
 
         /// <summary>
@@ -683,7 +683,7 @@ namespace Ralvelia
         /// </summary>
         public void SmoothTurnTowardsDirection2(float cap, float accel, Vector2 dir)
         {
-            float angle = game.VectorToAngle(dir) + (float)Math.PI;
+            float angle = game.VectorToAngle(dir) + Mathf.PI;
             // Turn away from the direction given
             float turn = game.AngleDiff(angle, rotation);
 
@@ -698,7 +698,7 @@ namespace Ralvelia
                 turn = cap;
             }
 
-            rotation = (rotation - turn) % (Mathf.PI * 2);
+            rotation = (rotation - turn) % RGlobal.DEGREES_360;
         }
 
         public void SpewStars()
@@ -826,11 +826,11 @@ namespace Ralvelia
         {
             float chp = charge_time / charge_full;
 
-            swirl = (swirl - 0.1f) % (Mathf.PI * 2);
+            swirl = (swirl - 0.1f) % RGlobal.DEGREES_360;
             Vector2 cpos = game.AngleToVector(swirl);
 
             game.pm_back.CreateParticles(PT.STREAK, position + cpos * 7f, 1,
-                direction, speed * 0.5f, 2.5f, 0f, Random.Range(0f, Mathf.PI * 2f), Random.Range(-0.07f, -0.03f),
+                direction, speed * 0.5f, 2.5f, 0f, Random.Range(0f, RGlobal.DEGREES_360), Random.Range(-0.07f, -0.03f),
                 Vector2.one * 0.10f, Vector2.one * Random.Range(0.010f + chp * 0.020f, 0.020f + chp * 0.020f),
                 Color.Lerp(game.RandomBool() ? weapon_color2 : weapon_color3, weapon_color, Random.Range(0f, 1f)), 1.5f);
         }
@@ -938,7 +938,7 @@ namespace Ralvelia
                     {
                         // Alternate frames fire a mirrored pair up to 90° off the aim line. The
                         // frames in between fire a single shot within ±45°.
-                        ang = Random.Range(0f, (Mathf.PI / 2));
+                        ang = Random.Range(0f, RGlobal.DEGREES_90);
 
                         game.projectile_manager.CreateProjectile(position, rotation + ang, ProjectileType.PT_PLAYER_HUNTER);
                         game.projectile_manager.CreateProjectile(position, rotation - ang, ProjectileType.PT_PLAYER_HUNTER);
@@ -947,7 +947,7 @@ namespace Ralvelia
                     }
                     else
                     {
-                        ang = Random.Range(-Mathf.PI / 4, Mathf.PI / 4);
+                        ang = Random.Range(-RGlobal.DEGREES_45, RGlobal.DEGREES_45);
 
                         game.projectile_manager.CreateProjectile(position, rotation + ang, ProjectileType.PT_PLAYER_HUNTER);
                     }
@@ -1038,21 +1038,21 @@ namespace Ralvelia
                     // fires pairs from a three-way star (0°, 120°, 240°), so each arm fires twice
                     // per cycle.
                     ultrafire_cycle++;
-                    ang = ultrafire_cycle * (Mathf.PI/180) * 3;
+                    ang = ultrafire_cycle * RGlobal.DEGREES_1 * 3;
 
                     switch (ultrafire_cycle % 3)
                     {
                         case 0:
                             game.projectile_manager.CreateProjectile(position, ang, ProjectileType.PT_PLAYER_REFLEX);
-                            game.projectile_manager.CreateProjectile(position, 2 * (Mathf.PI / 3) + ang, ProjectileType.PT_PLAYER_REFLEX);
+                            game.projectile_manager.CreateProjectile(position, RGlobal.DEGREES_120 + ang, ProjectileType.PT_PLAYER_REFLEX);
                             break;
                         case 1:
-                            game.projectile_manager.CreateProjectile(position, 2 * (Mathf.PI / 3) + ang, ProjectileType.PT_PLAYER_REFLEX);
-                            game.projectile_manager.CreateProjectile(position, 4 * (Mathf.PI / 3) + ang, ProjectileType.PT_PLAYER_REFLEX);
+                            game.projectile_manager.CreateProjectile(position, RGlobal.DEGREES_120 + ang, ProjectileType.PT_PLAYER_REFLEX);
+                            game.projectile_manager.CreateProjectile(position, 2 * RGlobal.DEGREES_120 + ang, ProjectileType.PT_PLAYER_REFLEX);
                             break;
                         case 2:
                             game.projectile_manager.CreateProjectile(position, ang, ProjectileType.PT_PLAYER_REFLEX);
-                            game.projectile_manager.CreateProjectile(position, 4f * (Mathf.PI / 3) + ang, ProjectileType.PT_PLAYER_REFLEX);
+                            game.projectile_manager.CreateProjectile(position, 2 * RGlobal.DEGREES_120 + ang, ProjectileType.PT_PLAYER_REFLEX);
 
                             game.audio.PlayCuePos(CT.REFLEXFIRE, position, Random.Range(0.8f, 1.2f), Random.Range(0.3f, 0.5f));
                             break;
@@ -1078,7 +1078,7 @@ namespace Ralvelia
                 // 250 over its 500 frames.
                 if (swarm_burst % 2 == 0)
                 {
-                    game.projectile_manager.CreateProjectile(swarm_loc, Random.Range(0.0f, 2f * Mathf.PI), ProjectileType.PT_PLAYER_SWARM);
+                    game.projectile_manager.CreateProjectile(swarm_loc, Random.Range(0.0f, RGlobal.DEGREES_360), ProjectileType.PT_PLAYER_SWARM);
                 }
 
                 // Particle throttling: emit every frame above setting 2, on every frame_counter_2
@@ -1102,7 +1102,7 @@ namespace Ralvelia
 
                 if (UnityManager.iparticle > 2 || (UnityManager.iparticle == 2 && game.frame_counter_2 == 1) || (UnityManager.iparticle < 2 && game.frame_counter_3 == 1))
                 {
-                    game.pm_back.CreateParticles(PT.STREAK, vortex_loc, 1, Vector2.zero, 0f, -1, 0f, Random.Range(0f, 2*Mathf.PI), Random.Range(0.01f, 0.06f), Vector2.one * Random.Range(1.2f, 2f),
+                    game.pm_back.CreateParticles(PT.STREAK, vortex_loc, 1, Vector2.zero, 0f, -1, 0f, Random.Range(0f, RGlobal.DEGREES_360), Random.Range(0.01f, 0.06f), Vector2.one * Random.Range(1.2f, 2f),
                         Vector2.one * -0.015f, Color.Lerp(game.C_blue1, game.C_white, Random.Range(0f, 1f)), 0.05f);
                 }
 
