@@ -224,7 +224,6 @@ namespace Ralvelia
 
             if (alpha < 1f)
             {
-                Vector2 bypos = Vector2.zero;
                 // Fades in at 0.5 per second, so the ship is fully visible after about 2 seconds,
                 // whatever the frame rate.
                 alpha = Mathf.Min(1f, alpha + 0.5f * RGame.FRAMETIME_ACTUAL);
@@ -486,7 +485,7 @@ namespace Ralvelia
         /// </summary>
         public void ProcessInput()
         {
-            Vector2 movement = game.controller.stick_move;
+            Vector2 move = game.controller.stick_move;
             Vector2 fire = game.controller.stick_fire;
             bool fire_straight = false;
 
@@ -528,14 +527,14 @@ namespace Ralvelia
                 else
                 {
                     // Look to aim forward
-                    if (movement != Vector2.zero)
+                    if (move != Vector2.zero)
                     {
                         // Forward is the opposite direction of the movement control
                         if (game.opt_auto_aim >= 2)
                         {
                             // With no enemies, auto-aim slowly turns the ship toward its direction
                             // of travel.
-                            SmoothTurnTowardsDirection(0.6f * RGame.FRAMETIME_RATIO, 0.1f * RGame.FRAMETIME_RATIO, -movement);
+                            SmoothTurnTowardsDirection(0.6f * RGame.FRAMETIME_RATIO, 0.1f * RGame.FRAMETIME_RATIO, -move);
                             fire = game.AngleToVector(rotation);
                         }
                     }
@@ -566,7 +565,7 @@ namespace Ralvelia
                         game.audio.PlayCuePos(CT.CHARGE, position, 0.8f, 0.25f + ultra_meter * 0.25f);
                     }
 
-                    movement = Vector2.zero;
+                    move = Vector2.zero;
                     FireUltraAttack(this.ultra_meter);
 
                     // The meter drains per second at the rate for the charge upgrade and is
@@ -582,13 +581,13 @@ namespace Ralvelia
             else
             {
                 // Only normalize if beyond unit range
-                if (movement.sqrMagnitude > 1f)
+                if (move.sqrMagnitude > 1f)
                 {
-                    movement.Normalize();
+                    move.Normalize();
                 }
             }
 
-            this.AddMotion(movement * this.acceleration);
+            this.AddMotion(move * this.acceleration);
 
             // A fire stick movement above 0.25 counts as firing. The on-screen fire touch button
             // also counts, even when the stick is idle.
@@ -1118,7 +1117,7 @@ namespace Ralvelia
         /// </summary>
         public void MaybeFire()
         {
-            Vector2 vel = Vector2.zero;
+            Vector2 side = Vector2.zero;
             Vector2 fire_v = Vector2.zero;
 
             if (refire_delay <= 0)
@@ -1220,22 +1219,22 @@ namespace Ralvelia
                         switch (weapon_upgrade[(int)weapon])
                         {
                             case 0:
-                                // vel is the aim vector turned 90°, used to place the lances side
+                                // side is the aim vector turned 90°, used to place the lances side
                                 // by side across the barrel.
                                 fire_v = game.AngleToVector(rotation);
-                                vel.x = fire_v.y;
-                                vel.y = -fire_v.x;
+                                side.x = fire_v.y;
+                                side.y = -fire_v.x;
 
                                 // Level 0 alternates between the left and right barrels, firing
                                 // one lance per shot.
                                 if (alternating)
                                 {
-                                    game.projectile_manager.CreateProjectile(position + vel * 10f, rotation, ProjectileType.PT_PLAYER_LANCER);
+                                    game.projectile_manager.CreateProjectile(position + side * 10f, rotation, ProjectileType.PT_PLAYER_LANCER);
                                     alternating = false;
                                 }
                                 else
                                 {
-                                    game.projectile_manager.CreateProjectile(position - vel * 10f, rotation, ProjectileType.PT_PLAYER_LANCER);
+                                    game.projectile_manager.CreateProjectile(position - side * 10f, rotation, ProjectileType.PT_PLAYER_LANCER);
                                     alternating = true;
                                 }
 
@@ -1244,23 +1243,23 @@ namespace Ralvelia
                                 break;
                             case 1:
                                 fire_v = game.AngleToVector(rotation);
-                                vel.x = fire_v.y;
-                                vel.y = -fire_v.x;
+                                side.x = fire_v.y;
+                                side.y = -fire_v.x;
 
-                                game.projectile_manager.CreateProjectile(position + vel * 13f, rotation, ProjectileType.PT_PLAYER_LANCER);
-                                game.projectile_manager.CreateProjectile(position - vel * 13f, rotation, ProjectileType.PT_PLAYER_LANCER);
+                                game.projectile_manager.CreateProjectile(position + side * 13f, rotation, ProjectileType.PT_PLAYER_LANCER);
+                                game.projectile_manager.CreateProjectile(position - side * 13f, rotation, ProjectileType.PT_PLAYER_LANCER);
 
                                 refire_delay = 6;
                                 game.audio.PlayCuePos(CT.LANCE, position, 0.64f, Random.Range(0.15f, 0.2f));
                                 break;
                             case 2:
                                 fire_v = game.AngleToVector(rotation);
-                                vel.x = fire_v.y;
-                                vel.y = -fire_v.x;
+                                side.x = fire_v.y;
+                                side.y = -fire_v.x;
 
-                                game.projectile_manager.CreateProjectile(position + vel * 17, rotation - 0.03f, ProjectileType.PT_PLAYER_LANCER);
+                                game.projectile_manager.CreateProjectile(position + side * 17, rotation - 0.03f, ProjectileType.PT_PLAYER_LANCER);
                                 game.projectile_manager.CreateProjectile(position, rotation, ProjectileType.PT_PLAYER_LANCER);
-                                game.projectile_manager.CreateProjectile(position - vel * 17, rotation + 0.03f, ProjectileType.PT_PLAYER_LANCER);
+                                game.projectile_manager.CreateProjectile(position - side * 17, rotation + 0.03f, ProjectileType.PT_PLAYER_LANCER);
 
                                 refire_delay = 6;
                                 game.audio.PlayCuePos(CT.LANCE, position, 0.68f, Random.Range(0.1f, 0.15f));
@@ -1296,8 +1295,8 @@ namespace Ralvelia
                             case 0:
                                 fire_v = game.AngleToVector(rotation);
 
-                                vel.x = fire_v.y;
-                                vel.y = -fire_v.x;
+                                side.x = fire_v.y;
+                                side.y = -fire_v.x;
 
                                 // Reflex always fires one shot straight behind the ship, alongside
                                 // the forward spread.
@@ -1311,8 +1310,8 @@ namespace Ralvelia
                             case 1:
                                 fire_v = game.AngleToVector(rotation);
 
-                                vel.x = fire_v.y;
-                                vel.y = -fire_v.x;
+                                side.x = fire_v.y;
+                                side.y = -fire_v.x;
 
                                 game.projectile_manager.CreateProjectile(position, rotation + Mathf.PI, ProjectileType.PT_PLAYER_REFLEX);
                                 game.projectile_manager.CreateProjectile(position, rotation + 0.11f, ProjectileType.PT_PLAYER_REFLEX);
@@ -1325,8 +1324,8 @@ namespace Ralvelia
                             case 2:
                                 fire_v = game.AngleToVector(rotation);
 
-                                vel.x = fire_v.y;
-                                vel.y = -fire_v.x;
+                                side.x = fire_v.y;
+                                side.y = -fire_v.x;
 
                                 game.projectile_manager.CreateProjectile(position, rotation + Mathf.PI + 0.1f, ProjectileType.PT_PLAYER_REFLEX);
                                 game.projectile_manager.CreateProjectile(position, rotation + Mathf.PI - 0.1f, ProjectileType.PT_PLAYER_REFLEX);
