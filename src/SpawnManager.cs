@@ -164,7 +164,7 @@ namespace Ralvelia
 				corner_timer = Mathf.Max (0, corner_timer - RGame.FRAMETIME_ACTUAL * game.d_spawn_speed[game.difficulty]);
 				if (corner_timer == 0)
 				{
-					game.audio.PlayCue	(32, 0.5f, 0.2f);
+					game.audio.PlayCue ((int)SoundEffect.enemy_spawn1, 0.5f, 0.2f);
 					// Spawns using the corner_count from before the increment below. The first
 					// punishment therefore spawns corner_count + 1 enemies, and later ones grow by
 					// one each, up to 6.
@@ -225,30 +225,30 @@ namespace Ralvelia
 			// Candidate directions fan out in 15-degree steps. The integer division (j + 1) / 2
 			// gives offsets 0, -1, +1, -2, +2 and so on. Thirty-two tries reach ±16 steps, which
 			// is 240 degrees either side.
-			float step = Mathf.PI / 12.0f;
+			float step = RGlobal.DEGREES_15;
 			// The base angle is the player's direction from the arena origin. The first candidates
 			// lie further out from the centre, and InPlaySpace rejects those outside the arena.
 			float a = game.VectorToAngle(pos);
 			int count = 0;
 		
-			Vector2 closest = Vector2.zero;
+			Vector2 spawn_pos = Vector2.zero;
 		
 			for (int j =0; j < 32; j++)
 			{
 				if (j % 2 == 0)
-					closest = pos + game.AngleToVector(a + (j + 1) / 2 * step) * Random.Range (150, CORNER_SIZE);
+					spawn_pos = pos + game.AngleToVector(a + (j + 1) / 2 * step) * Random.Range (150, CORNER_SIZE);
 				else
-					closest = pos + game.AngleToVector(a - (j + 1) / 2 * step) * Random.Range (150, CORNER_SIZE);
+					spawn_pos = pos + game.AngleToVector(a - (j + 1) / 2 * step) * Random.Range (150, CORNER_SIZE);
 					
 				// Candidates must lie inside the play space with a margin of 30. Rejected
 				// directions do not count toward the spawn total.
-				if (game.InPlaySpace (closest, 30))
+				if (game.InPlaySpace (spawn_pos, 30))
 				{
 					count++;
 					
 					// A return of -1 means no enemy slot was free. The method then stops, because
 					// later attempts would fail the same way.
-					int e = game.enemy_manager.CreateEnemy(closest, EnemyType.ET_CREEPER);
+					int e = game.enemy_manager.CreateEnemy(spawn_pos, EnemyType.ET_CREEPER);
 					if (e > -1)
 					{
 						// Zero score stops players from farming points by camping on purpose.
@@ -317,21 +317,21 @@ namespace Ralvelia
 		{
 			// Sentinel for "no pending spawn". If every pattern is finished, the clock jumps past
 			// 9999 and nothing further is scheduled.
-			float s = 9999;
+			float soonest = 9999;
 			
 			// Find soonest spawn
 			for (int i = 0; i < num_spawns; i++)
 			{
 				// Reads spawn_time at next_spawn only for unfinished patterns. next_spawn must be
 				// a valid index into spawn_time whenever finished is false.
-				if (!spawn_pattern[i].finished && spawn_pattern[i].spawn_time[spawn_pattern[i].next_spawn] < s)
-					s = spawn_pattern[i].spawn_time[spawn_pattern[i].next_spawn];
+				if (!spawn_pattern[i].finished && spawn_pattern[i].spawn_time[spawn_pattern[i].next_spawn] < soonest)
+					soonest = spawn_pattern[i].spawn_time[spawn_pattern[i].next_spawn];
 			}
 			
 			// Moves the clock 1 to 2 seconds past the soonest pending spawn, divided by the
 			// difficulty spawn speed, so that spawn fires on the next update. Example: soonest
 			// spawn at 40 with speed 1 gives an elapsed time of 41 to 42.
-			group_time_elapsed = s + Random.Range (1f,2f) / game.d_spawn_speed[game.difficulty];
+			group_time_elapsed = soonest + Random.Range (1f,2f) / game.d_spawn_speed[game.difficulty];
 		}
 
 		/// <summary>
