@@ -210,7 +210,7 @@ namespace Ralvelia
             
             game.audio.PlayCue(CT.EXPLODE, 1f, 0f);
             game.audio_death = true;
-            game.achievements.AchieveAdd(5);
+            game.achievements.AchieveAdd((int)AchieveType.DIE_X_TIMES);
         }
 
         /// <summary>
@@ -224,7 +224,6 @@ namespace Ralvelia
 
             if (alpha < 1f)
             {
-                Vector2 bypos = Vector2.zero;
                 // Fades in at 0.5 per second, so the ship is fully visible after about 2 seconds,
                 // whatever the frame rate.
                 alpha = Mathf.Min(1f, alpha + 0.5f * RGame.FRAMETIME_ACTUAL);
@@ -233,14 +232,14 @@ namespace Ralvelia
                 // with the phase set per player so the two ships are out of step.
                 if (game.AlternatingBool(6 + player_num))
                 {
-                    game.pm_back.CreateParticles(PT.STREAK_PLAYER, (Vector2)position, 1,
-                            direction, 0, -2, 0, Random.Range(0f, Mathf.PI * 2f), 0.02f, Vector2.one * 1.5f,
+                    game.pm_back.CreateParticles(PT.STREAK_PLAYER, position, 1,
+                            direction, 0, -2, 0, Random.Range(0f, RGlobal.DEGREES_360), 0.02f, Vector2.one * 1.5f,
                             Vector2.one * -0.03f, game.RandomBool() ? weapon_color2 : weapon_color3, 0.1f);
                 }
                 else
                 {
-                    game.pm_back.CreateParticles(PT.STREAK_PLAYER, (Vector2)position, 1,
-                        direction, 0, -2, 0, Random.Range(0f, Mathf.PI * 2f), -0.02f, Vector2.one * 1.5f,
+                    game.pm_back.CreateParticles(PT.STREAK_PLAYER, position, 1,
+                        direction, 0, -2, 0, Random.Range(0f, RGlobal.DEGREES_360), -0.02f, Vector2.one * 1.5f,
                         Vector2.one * -0.03f, weapon_color, 0.1f);
                 }
 
@@ -284,7 +283,7 @@ namespace Ralvelia
                 // never drawn.
                 if (UnityManager.iparticle > 1 || (UnityManager.iparticle > 0 && (game.frame_counter_2 == 1)))
                 {
-                    game.pm_back.CreateParticles(PT.STREAK_TRAIL, (Vector2)position, 1,
+                    game.pm_back.CreateParticles(PT.STREAK_TRAIL, position, 1,
                         direction, speed * 0.25f, 0.5f, 0.01f, 0f, 0f, Vector2.one * 0.35f,
                         Vector2.one * -0.004f, pcol, mag);
                 }
@@ -330,9 +329,9 @@ namespace Ralvelia
 
             // Three independent spin angles, each wrapped to stay under one full turn. rotation3
             // turns the other way, and because % keeps the sign, it stays in the range (-2π, 0].
-            rotation2 = (rotation2 + 0.02f) % (Mathf.PI * 2);
-            rotation3 = (rotation3 - 0.018f) % (Mathf.PI * 2);
-            rotation4 = (rotation4 + 0.011f) % (Mathf.PI * 2);
+            rotation2 = (rotation2 + 0.02f) % RGlobal.DEGREES_360;
+            rotation3 = (rotation3 - 0.018f) % RGlobal.DEGREES_360;
+            rotation4 = (rotation4 + 0.011f) % RGlobal.DEGREES_360;
         }
 
         /// <summary>
@@ -448,7 +447,7 @@ namespace Ralvelia
                 // Each particle starts 250 units out in a random direction and travels inward
                 // (-dir), so the ring closes in on the ship.
                 game.pm_back.CreateParticles(PT.WHITE_DOT, position + (dir * 250f), 1,
-                    (Vector2)(-dir), 8f, 1f, 0.02f, 0f, 0f,
+                    -dir, 8f, 1f, 0.02f, 0f, 0f,
                     Vector2.zero, Vector2.one * 0.004f,  color, weapon_color, 1f);
             }
 
@@ -471,7 +470,7 @@ namespace Ralvelia
             {
                 dir = game.RandomUnitVector();
                 game.pm_back.CreateParticles(PT.WHITE_DOT, position + (dir * 250f), 1,
-                    (Vector2)(-dir), 8f, 1f, 0.02f, 0f, 0f,
+                    -dir, 8f, 1f, 0.02f, 0f, 0f,
                     Vector2.zero, Vector2.one * 0.004f, color, weapon_color, 1f);
             }
 
@@ -486,7 +485,7 @@ namespace Ralvelia
         /// </summary>
         public void ProcessInput()
         {
-            Vector2 movement = game.controller.stick_move;
+            Vector2 move = game.controller.stick_move;
             Vector2 fire = game.controller.stick_fire;
             bool fire_straight = false;
 
@@ -528,14 +527,14 @@ namespace Ralvelia
                 else
                 {
                     // Look to aim forward
-                    if (movement != Vector2.zero)
+                    if (move != Vector2.zero)
                     {
                         // Forward is the opposite direction of the movement control
                         if (game.opt_auto_aim >= 2)
                         {
                             // With no enemies, auto-aim slowly turns the ship toward its direction
                             // of travel.
-                            SmoothTurnTowardsDirection(0.6f * RGame.FRAMETIME_RATIO, 0.1f * RGame.FRAMETIME_RATIO, -movement);
+                            SmoothTurnTowardsDirection(0.6f * RGame.FRAMETIME_RATIO, 0.1f * RGame.FRAMETIME_RATIO, -move);
                             fire = game.AngleToVector(rotation);
                         }
                     }
@@ -560,13 +559,13 @@ namespace Ralvelia
                     if (game.controller.button_charge == 1)
                     {
                         this.ultra_meter_start = this.ultra_meter;
-                        game.achievements.AchieveAdd(6);
+                        game.achievements.AchieveAdd((int)AchieveType.USE_ULTRAFIRE_X_TIMES);
 
                         game.audio.PlayCuePos(CT.CHARGE, position, 1f, ultra_meter * 0.2f);
                         game.audio.PlayCuePos(CT.CHARGE, position, 0.8f, 0.25f + ultra_meter * 0.25f);
                     }
 
-                    movement = Vector2.zero;
+                    move = Vector2.zero;
                     FireUltraAttack(this.ultra_meter);
 
                     // The meter drains per second at the rate for the charge upgrade and is
@@ -582,13 +581,13 @@ namespace Ralvelia
             else
             {
                 // Only normalize if beyond unit range
-                if (movement.sqrMagnitude > 1f)
+                if (move.sqrMagnitude > 1f)
                 {
-                    movement.Normalize();
+                    move.Normalize();
                 }
             }
 
-            this.AddMotion(movement * this.acceleration);
+            this.AddMotion(move * this.acceleration);
 
             // A fire stick movement above 0.25 counts as firing. The on-screen fire touch button
             // also counts, even when the stick is idle.
@@ -674,7 +673,7 @@ namespace Ralvelia
 
             // % keeps the sign of rotation, so after turning it stays in (-2π, 2π), not in [0,
             // 2π).
-            rotation = (rotation - turn) % (Mathf.PI * 2);
+            rotation = (rotation - turn) % RGlobal.DEGREES_360;
         }
 
         /// <summary>
@@ -683,7 +682,7 @@ namespace Ralvelia
         /// </summary>
         public void SmoothTurnTowardsDirection2(float cap, float accel, Vector2 dir)
         {
-            float angle = game.VectorToAngle(dir) + (float)Math.PI;
+            float angle = game.VectorToAngle(dir) + Mathf.PI;
             // Turn away from the direction given
             float turn = game.AngleDiff(angle, rotation);
 
@@ -698,7 +697,7 @@ namespace Ralvelia
                 turn = cap;
             }
 
-            rotation = (rotation - turn) % (Mathf.PI * 2);
+            rotation = (rotation - turn) % RGlobal.DEGREES_360;
         }
 
         public void SpewStars()
@@ -824,13 +823,13 @@ namespace Ralvelia
         /// </summary>
         public void ChargeEffects()
         {
-            float chp = (float)charge_time / charge_full;
+            float chp = charge_time / charge_full;
 
-            swirl = (swirl - 0.1f) % (Mathf.PI * 2);
+            swirl = (swirl - 0.1f) % RGlobal.DEGREES_360;
             Vector2 cpos = game.AngleToVector(swirl);
 
-            game.pm_back.CreateParticles(PT.STREAK, (Vector2)position + cpos * 7f, 1,
-                direction, speed * 0.5f, 2.5f, 0f, Random.Range(0f, Mathf.PI * 2f), Random.Range(-0.07f, -0.03f),
+            game.pm_back.CreateParticles(PT.STREAK, position + cpos * 7f, 1,
+                direction, speed * 0.5f, 2.5f, 0f, Random.Range(0f, RGlobal.DEGREES_360), Random.Range(-0.07f, -0.03f),
                 Vector2.one * 0.10f, Vector2.one * Random.Range(0.010f + chp * 0.020f, 0.020f + chp * 0.020f),
                 Color.Lerp(game.RandomBool() ? weapon_color2 : weapon_color3, weapon_color, Random.Range(0f, 1f)), 1.5f);
         }
@@ -938,7 +937,7 @@ namespace Ralvelia
                     {
                         // Alternate frames fire a mirrored pair up to 90° off the aim line. The
                         // frames in between fire a single shot within ±45°.
-                        ang = Random.Range(0f, (Mathf.PI / 2));
+                        ang = Random.Range(0f, RGlobal.DEGREES_90);
 
                         game.projectile_manager.CreateProjectile(position, rotation + ang, ProjectileType.PT_PLAYER_HUNTER);
                         game.projectile_manager.CreateProjectile(position, rotation - ang, ProjectileType.PT_PLAYER_HUNTER);
@@ -947,7 +946,7 @@ namespace Ralvelia
                     }
                     else
                     {
-                        ang = Random.Range(-Mathf.PI / 4, Mathf.PI / 4);
+                        ang = Random.Range(-RGlobal.DEGREES_45, RGlobal.DEGREES_45);
 
                         game.projectile_manager.CreateProjectile(position, rotation + ang, ProjectileType.PT_PLAYER_HUNTER);
                     }
@@ -1038,21 +1037,21 @@ namespace Ralvelia
                     // fires pairs from a three-way star (0°, 120°, 240°), so each arm fires twice
                     // per cycle.
                     ultrafire_cycle++;
-                    ang = ultrafire_cycle * (Mathf.PI/180) * 3;
+                    ang = ultrafire_cycle * RGlobal.DEGREES_1 * 3;
 
                     switch (ultrafire_cycle % 3)
                     {
                         case 0:
                             game.projectile_manager.CreateProjectile(position, ang, ProjectileType.PT_PLAYER_REFLEX);
-                            game.projectile_manager.CreateProjectile(position, 2 * (Mathf.PI / 3) + ang, ProjectileType.PT_PLAYER_REFLEX);
+                            game.projectile_manager.CreateProjectile(position, RGlobal.DEGREES_120 + ang, ProjectileType.PT_PLAYER_REFLEX);
                             break;
                         case 1:
-                            game.projectile_manager.CreateProjectile(position, 2 * (Mathf.PI / 3) + ang, ProjectileType.PT_PLAYER_REFLEX);
-                            game.projectile_manager.CreateProjectile(position, 4 * (Mathf.PI / 3) + ang, ProjectileType.PT_PLAYER_REFLEX);
+                            game.projectile_manager.CreateProjectile(position, RGlobal.DEGREES_120 + ang, ProjectileType.PT_PLAYER_REFLEX);
+                            game.projectile_manager.CreateProjectile(position, 2 * RGlobal.DEGREES_120 + ang, ProjectileType.PT_PLAYER_REFLEX);
                             break;
                         case 2:
                             game.projectile_manager.CreateProjectile(position, ang, ProjectileType.PT_PLAYER_REFLEX);
-                            game.projectile_manager.CreateProjectile(position, 4f * (Mathf.PI / 3) + ang, ProjectileType.PT_PLAYER_REFLEX);
+                            game.projectile_manager.CreateProjectile(position, 2 * RGlobal.DEGREES_120 + ang, ProjectileType.PT_PLAYER_REFLEX);
 
                             game.audio.PlayCuePos(CT.REFLEXFIRE, position, Random.Range(0.8f, 1.2f), Random.Range(0.3f, 0.5f));
                             break;
@@ -1078,7 +1077,7 @@ namespace Ralvelia
                 // 250 over its 500 frames.
                 if (swarm_burst % 2 == 0)
                 {
-                    game.projectile_manager.CreateProjectile(swarm_loc, Random.Range(0.0f, 2f * Mathf.PI), ProjectileType.PT_PLAYER_SWARM);
+                    game.projectile_manager.CreateProjectile(swarm_loc, Random.Range(0.0f, RGlobal.DEGREES_360), ProjectileType.PT_PLAYER_SWARM);
                 }
 
                 // Particle throttling: emit every frame above setting 2, on every frame_counter_2
@@ -1102,7 +1101,7 @@ namespace Ralvelia
 
                 if (UnityManager.iparticle > 2 || (UnityManager.iparticle == 2 && game.frame_counter_2 == 1) || (UnityManager.iparticle < 2 && game.frame_counter_3 == 1))
                 {
-                    game.pm_back.CreateParticles(PT.STREAK, vortex_loc, 1, Vector2.zero, 0f, -1, 0f, Random.Range(0f, 2*Mathf.PI), Random.Range(0.01f, 0.06f), Vector2.one * Random.Range(1.2f, 2f),
+                    game.pm_back.CreateParticles(PT.STREAK, vortex_loc, 1, Vector2.zero, 0f, -1, 0f, Random.Range(0f, RGlobal.DEGREES_360), Random.Range(0.01f, 0.06f), Vector2.one * Random.Range(1.2f, 2f),
                         Vector2.one * -0.015f, Color.Lerp(game.C_blue1, game.C_white, Random.Range(0f, 1f)), 0.05f);
                 }
 
@@ -1118,7 +1117,7 @@ namespace Ralvelia
         /// </summary>
         public void MaybeFire()
         {
-            Vector2 vel = Vector2.zero;
+            Vector2 side = Vector2.zero;
             Vector2 fire_v = Vector2.zero;
 
             if (refire_delay <= 0)
@@ -1220,22 +1219,22 @@ namespace Ralvelia
                         switch (weapon_upgrade[(int)weapon])
                         {
                             case 0:
-                                // vel is the aim vector turned 90°, used to place the lances side
+                                // side is the aim vector turned 90°, used to place the lances side
                                 // by side across the barrel.
                                 fire_v = game.AngleToVector(rotation);
-                                vel.x = fire_v.y;
-                                vel.y = -fire_v.x;
+                                side.x = fire_v.y;
+                                side.y = -fire_v.x;
 
                                 // Level 0 alternates between the left and right barrels, firing
                                 // one lance per shot.
                                 if (alternating)
                                 {
-                                    game.projectile_manager.CreateProjectile(position + vel * 10f, rotation, ProjectileType.PT_PLAYER_LANCER);
+                                    game.projectile_manager.CreateProjectile(position + side * 10f, rotation, ProjectileType.PT_PLAYER_LANCER);
                                     alternating = false;
                                 }
                                 else
                                 {
-                                    game.projectile_manager.CreateProjectile(position - vel * 10f, rotation, ProjectileType.PT_PLAYER_LANCER);
+                                    game.projectile_manager.CreateProjectile(position - side * 10f, rotation, ProjectileType.PT_PLAYER_LANCER);
                                     alternating = true;
                                 }
 
@@ -1244,23 +1243,23 @@ namespace Ralvelia
                                 break;
                             case 1:
                                 fire_v = game.AngleToVector(rotation);
-                                vel.x = fire_v.y;
-                                vel.y = -fire_v.x;
+                                side.x = fire_v.y;
+                                side.y = -fire_v.x;
 
-                                game.projectile_manager.CreateProjectile(position + vel * 13f, rotation, ProjectileType.PT_PLAYER_LANCER);
-                                game.projectile_manager.CreateProjectile(position - vel * 13f, rotation, ProjectileType.PT_PLAYER_LANCER);
+                                game.projectile_manager.CreateProjectile(position + side * 13f, rotation, ProjectileType.PT_PLAYER_LANCER);
+                                game.projectile_manager.CreateProjectile(position - side * 13f, rotation, ProjectileType.PT_PLAYER_LANCER);
 
                                 refire_delay = 6;
                                 game.audio.PlayCuePos(CT.LANCE, position, 0.64f, Random.Range(0.15f, 0.2f));
                                 break;
                             case 2:
                                 fire_v = game.AngleToVector(rotation);
-                                vel.x = fire_v.y;
-                                vel.y = -fire_v.x;
+                                side.x = fire_v.y;
+                                side.y = -fire_v.x;
 
-                                game.projectile_manager.CreateProjectile(position + vel * 17, rotation - 0.03f, ProjectileType.PT_PLAYER_LANCER);
+                                game.projectile_manager.CreateProjectile(position + side * 17, rotation - 0.03f, ProjectileType.PT_PLAYER_LANCER);
                                 game.projectile_manager.CreateProjectile(position, rotation, ProjectileType.PT_PLAYER_LANCER);
-                                game.projectile_manager.CreateProjectile(position - vel * 17, rotation + 0.03f, ProjectileType.PT_PLAYER_LANCER);
+                                game.projectile_manager.CreateProjectile(position - side * 17, rotation + 0.03f, ProjectileType.PT_PLAYER_LANCER);
 
                                 refire_delay = 6;
                                 game.audio.PlayCuePos(CT.LANCE, position, 0.68f, Random.Range(0.1f, 0.15f));
@@ -1296,8 +1295,8 @@ namespace Ralvelia
                             case 0:
                                 fire_v = game.AngleToVector(rotation);
 
-                                vel.x = fire_v.y;
-                                vel.y = -fire_v.x;
+                                side.x = fire_v.y;
+                                side.y = -fire_v.x;
 
                                 // Reflex always fires one shot straight behind the ship, alongside
                                 // the forward spread.
@@ -1311,8 +1310,8 @@ namespace Ralvelia
                             case 1:
                                 fire_v = game.AngleToVector(rotation);
 
-                                vel.x = fire_v.y;
-                                vel.y = -fire_v.x;
+                                side.x = fire_v.y;
+                                side.y = -fire_v.x;
 
                                 game.projectile_manager.CreateProjectile(position, rotation + Mathf.PI, ProjectileType.PT_PLAYER_REFLEX);
                                 game.projectile_manager.CreateProjectile(position, rotation + 0.11f, ProjectileType.PT_PLAYER_REFLEX);
@@ -1325,8 +1324,8 @@ namespace Ralvelia
                             case 2:
                                 fire_v = game.AngleToVector(rotation);
 
-                                vel.x = fire_v.y;
-                                vel.y = -fire_v.x;
+                                side.x = fire_v.y;
+                                side.y = -fire_v.x;
 
                                 game.projectile_manager.CreateProjectile(position, rotation + Mathf.PI + 0.1f, ProjectileType.PT_PLAYER_REFLEX);
                                 game.projectile_manager.CreateProjectile(position, rotation + Mathf.PI - 0.1f, ProjectileType.PT_PLAYER_REFLEX);
