@@ -215,56 +215,56 @@ public class UIElement
             // The phase wraps at 2PI so the float never grows without bound. anim_state2 is the
             // sine mapped into 0..1 for pulsing colours. anim_state3 and anim_state4 decay to 0 at
             // 3 per second.
-            anim_state = ( anim_state + (0.025f * RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.025f * RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
             break;
 
         case UIElementType.DEATH_MENU:
-            anim_state = ( anim_state + (0.025f * RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.025f * RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
             break;
             
         case UIElementType.MAIN_MENU:
-            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
             break;
 
         case UIElementType.WAVE_SELECT:
-            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
             break;
 
         case UIElementType.CHALLENGE_SELECT:
-            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
             break;
             
         case UIElementType.DIFFICULTY_SELECT:
-            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
             break;
 
         case UIElementType.JUST_TEXT:
-            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
@@ -282,8 +282,8 @@ public class UIElement
             break;
 
         case UIElementType.JUST_TEXT_MINOR:
-            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
@@ -299,8 +299,8 @@ public class UIElement
             break;
             
         case UIElementType.CREDIT:
-            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             // A positive anim_state4 acts as a start delay. During the delay, alpha is forced to 0
             // and the credit does not move. Afterwards it scrolls up 0.75 units per frame ratio.
             anim_state4 = Mathf.Max( 0 , anim_state4 - RGame.FRAMETIME_ACTUAL );
@@ -326,8 +326,8 @@ public class UIElement
             break;
             
         case UIElementType.CREDIT_TITLE:
-            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state4 = Mathf.Max( 0 , anim_state4 - RGame.FRAMETIME_ACTUAL );
             if ( anim_state4 <= 0.0f )
             {
@@ -351,7 +351,7 @@ public class UIElement
         case UIElementType.BOSS_METER:         
             // This phase step is a fixed 0.1 per frame, not scaled by frame time. anim_state is
             // overwritten each frame with the boss health fraction that DrawBossMeter draws.
-            anim_state2 = ( anim_state2 +  (0.1f)      ) % (6.2831855f); // 2PI
+            anim_state2 = ( anim_state2 +  (0.1f)      ) % RGlobal.DEGREES_360;
             anim_state = game.enemy_manager.GetBossHealth(); // used for boss meter
 
             break;
@@ -373,8 +373,8 @@ public class UIElement
                     flash = false;
                     game.audio.PlayCue( 40 , 1.0f , 0.25f );
                 }
-                anim_state = ( anim_state + (0.08f*RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-                anim_state2 = 0.5f + ( 0.5f *(float)Mathf.Sin( anim_state ) );
+                anim_state = ( anim_state + (0.08f*RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+                anim_state2 = 0.5f + ( 0.5f *Mathf.Sin( anim_state ) );
                 // Unlike the text types, this timer runs only while it is positive. A value of 0
                 // or below keeps the popup until something else fades it.
                 if ( death_timer > 0.0f )
@@ -389,8 +389,8 @@ public class UIElement
             break;
             
         default:
-            anim_state = ( anim_state + (0.025f * RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.025f * RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
