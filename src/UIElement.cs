@@ -14,10 +14,10 @@ public class UIElement
     public const float I_SMALL_H = 24;
     public const float I_LARGE_W = 250;
     public const float I_LARGE_H = 30;
-    public const float LARGE_STRING = (36f);
-    public const float SMALL_STRING = (21f);
-    public const float STRING_OFFSET = (7f); // move down
-    public const float STRING_X_OFFSET  = ( -2f );
+    public const float LARGE_STRING = 36f;
+    public const float SMALL_STRING = 21f;
+    public const float STRING_OFFSET = 7f; // move down
+    public const float STRING_X_OFFSET = -2f;
 	RGame game;
 
     public int element_num;
@@ -606,14 +606,14 @@ public class UIElement
         Vector2 pos_offset = Vector2.zero;
         Vector2 pos2 = Vector2.zero;
 
-        int num = 0;
+        int weapons_owned = 0;
         int i;
 
         for ( i = 0; i < 6 ; i++ )
         {
             if (p.weapon_upgrade[i] > -1)
             {
-                num++;
+                weapons_owned++;
             }
         }
         // Only weapons with an upgrade level above -1 are drawn, packed left to right wpn_offset
@@ -685,18 +685,18 @@ public class UIElement
             if ( p.armor > i )
             {
                 game.DrawQuadUI( pos , 8 , 8 , game.C_blue0    , alpha ,    4 , EdgeFade.NONE);
-                float o = UnityEngine.Random.Range( 16f , 20f );
-                game.DrawQuadUI( pos , o , o , game.C_white , alpha ,    104  , EdgeFade.NONE);
+                float glow_size = UnityEngine.Random.Range( 16f , 20f );
+                game.DrawQuadUI( pos , glow_size , glow_size , game.C_white , alpha ,    104  , EdgeFade.NONE);
             }
             pos.x += 32;
         }
     }
     public void DrawWeaponSelector( Vector2 pos , int idx , Player p )
     {
-        bool h = false;
+        bool selected = false;
         if ( (int)(p.weapon) == idx ) // draw the selector
         {
-            h = true;
+            selected = true;
             game.DrawQuadUI( pos , 28f , 28f , game.C_white , alpha ,    4  , EdgeFade.NONE);
             game.DrawQuadUI( pos , 26f , 26f , game.C_blue2 , alpha ,    4  , EdgeFade.NONE);
             DrawStringSmallShadow( game.WeaponName( idx ) , pos + Vector2.up*LARGE_STRING, 0.4f , StringOffset.CENTER , game.C_white , game.C_blue2 , 1.0f );
@@ -704,9 +704,9 @@ public class UIElement
         // Each upgrade level uses its own frame texture (16 + level). The selected weapon adds a
         // two-tone offset icon and its name.
         game.DrawQuadUI( pos , I_SMALL_H , I_SMALL_H , game.C_white , alpha , 16+p.weapon_upgrade[idx] , EdgeFade.NONE );
-        if ( h )
+        if ( selected )
         {
-            game.DrawQuadUIRotated( pos + Vector2.one , I_SMALL_H , I_SMALL_H , Mathf.PI*0.25f , ( !h ? game.C_blue1 : game.C_blue2), alpha , game.WeaponIcon( idx ) , EdgeFade.NONE );
+            game.DrawQuadUIRotated( pos + Vector2.one , I_SMALL_H , I_SMALL_H , Mathf.PI*0.25f , ( !selected ? game.C_blue1 : game.C_blue2), alpha , game.WeaponIcon( idx ) , EdgeFade.NONE );
             game.DrawQuadUIRotated( pos - Vector2.one , I_SMALL_H , I_SMALL_H , Mathf.PI*0.25f , game.C_white , alpha , game.WeaponIcon( idx ) , EdgeFade.NONE);
         }
         else
