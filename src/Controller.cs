@@ -305,21 +305,21 @@ public class Controller
   {
     // This is the button's full size, not half of it. Both the x and y margins use the whole size
     // plus 10.
-    float halfsize=touch_button[idx].size;
+    float size=touch_button[idx].size;
     if(touch_button[idx].left_side)
     {
       
       // Left buttons are held between the left UI edge and 10 units short of the centre line.
       // Right buttons are held between 10 units past the centre line and the right UI edge.
       touch_button[idx].pos.x=Mathf.Clamp(touch_button[idx].pos.x,RGame.UI_LEFT+touch_button[idx].size+10f,-10f-touch_button[idx].size);
-      touch_button[idx].pos.y=Mathf.Clamp(touch_button[idx].pos.y,-100f+halfsize,RGame.UI_BOTTOM-halfsize-10f);
+      touch_button[idx].pos.y=Mathf.Clamp(touch_button[idx].pos.y,-100f+size,RGame.UI_BOTTOM-size-10f);
       
     }
     else
     {
       
       touch_button[idx].pos.x=Mathf.Clamp(touch_button[idx].pos.x,10f+touch_button[idx].size,RGame.UI_RIGHT-touch_button[idx].size-10f);
-      touch_button[idx].pos.y=Mathf.Clamp(touch_button[idx].pos.y,-100f+halfsize,RGame.UI_BOTTOM-halfsize-10f);
+      touch_button[idx].pos.y=Mathf.Clamp(touch_button[idx].pos.y,-100f+size,RGame.UI_BOTTOM-size-10f);
     }
   }
   
@@ -777,37 +777,37 @@ public class Controller
     
     // Menu directions read the raw axis again, before the dead zone, and compare it against
     // JOY_DIR_TOL. Keyboard arrows and d-pad each count as a full deflection.
-    float testX=Input.GetAxisRaw(joy_x_axis);
+    float axis=Input.GetAxisRaw(joy_x_axis);
     
-    if(Input.GetKey(kc_gp_left))testX=-1;
-    else if(Input.GetKey(kc_gp_right))testX=1;
+    if(Input.GetKey(kc_gp_left))axis=-1;
+    else if(Input.GetKey(kc_gp_right))axis=1;
     
-    if(Input.GetKey(kc_kb_menu_left) || testX<-JOY_DIR_TOL)
+    if(Input.GetKey(kc_kb_menu_left) || axis<-JOY_DIR_TOL)
     {
       using_menu=true;
       menu_left++;
     }
     else menu_left=0;
     
-    if(Input.GetKey(kc_kb_menu_right) || testX>JOY_DIR_TOL)
+    if(Input.GetKey(kc_kb_menu_right) || axis>JOY_DIR_TOL)
     {
       using_menu=true;
       menu_right++;
     }
     else menu_right=0;
     
-    testX=Input.GetAxisRaw(joy_y_axis);
-    if(Input.GetKey(kc_gp_up))testX=-1;
-    else if(Input.GetKey(kc_gp_down))testX=1;
+    axis=Input.GetAxisRaw(joy_y_axis);
+    if(Input.GetKey(kc_gp_up))axis=-1;
+    else if(Input.GetKey(kc_gp_down))axis=1;
     
-    if(Input.GetKey(kc_kb_menu_up) || testX<-JOY_DIR_TOL)
+    if(Input.GetKey(kc_kb_menu_up) || axis<-JOY_DIR_TOL)
     {
       using_menu=true;
       menu_up++;
     }
     else menu_up=0;
     
-    if(Input.GetKey(kc_kb_menu_down) || testX>JOY_DIR_TOL)
+    if(Input.GetKey(kc_kb_menu_down) || axis>JOY_DIR_TOL)
     {
       using_menu=true;
       menu_down++;
