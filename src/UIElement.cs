@@ -14,10 +14,10 @@ public class UIElement
     public const float I_SMALL_H = 24;
     public const float I_LARGE_W = 250;
     public const float I_LARGE_H = 30;
-    public const float LARGE_STRING = (36f);
-    public const float SMALL_STRING = (21f);
-    public const float STRING_OFFSET = (7f); // move down
-    public const float STRING_X_OFFSET  = ( -2f );
+    public const float LARGE_STRING = 36f;
+    public const float SMALL_STRING = 21f;
+    public const float STRING_OFFSET = 7f; // move down
+    public const float STRING_X_OFFSET = -2f;
 	RGame game;
 
     public int element_num;
@@ -215,56 +215,56 @@ public class UIElement
             // The phase wraps at 2PI so the float never grows without bound. anim_state2 is the
             // sine mapped into 0..1 for pulsing colours. anim_state3 and anim_state4 decay to 0 at
             // 3 per second.
-            anim_state = ( anim_state + (0.025f * RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.025f * RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
             break;
 
         case UIElementType.DEATH_MENU:
-            anim_state = ( anim_state + (0.025f * RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.025f * RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
             break;
             
         case UIElementType.MAIN_MENU:
-            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
             break;
 
         case UIElementType.WAVE_SELECT:
-            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
             break;
 
         case UIElementType.CHALLENGE_SELECT:
-            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
             break;
             
         case UIElementType.DIFFICULTY_SELECT:
-            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f * RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
             break;
 
         case UIElementType.JUST_TEXT:
-            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
@@ -282,8 +282,8 @@ public class UIElement
             break;
 
         case UIElementType.JUST_TEXT_MINOR:
-            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
@@ -299,8 +299,8 @@ public class UIElement
             break;
             
         case UIElementType.CREDIT:
-            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             // A positive anim_state4 acts as a start delay. During the delay, alpha is forced to 0
             // and the credit does not move. Afterwards it scrolls up 0.75 units per frame ratio.
             anim_state4 = Mathf.Max( 0 , anim_state4 - RGame.FRAMETIME_ACTUAL );
@@ -326,8 +326,8 @@ public class UIElement
             break;
             
         case UIElementType.CREDIT_TITLE:
-            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.05f*RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state4 = Mathf.Max( 0 , anim_state4 - RGame.FRAMETIME_ACTUAL );
             if ( anim_state4 <= 0.0f )
             {
@@ -351,7 +351,7 @@ public class UIElement
         case UIElementType.BOSS_METER:         
             // This phase step is a fixed 0.1 per frame, not scaled by frame time. anim_state is
             // overwritten each frame with the boss health fraction that DrawBossMeter draws.
-            anim_state2 = ( anim_state2 +  (0.1f)      ) % (6.2831855f); // 2PI
+            anim_state2 = ( anim_state2 +  (0.1f)      ) % RGlobal.DEGREES_360;
             anim_state = game.enemy_manager.GetBossHealth(); // used for boss meter
 
             break;
@@ -373,8 +373,8 @@ public class UIElement
                     flash = false;
                     game.audio.PlayCue( 40 , 1.0f , 0.25f );
                 }
-                anim_state = ( anim_state + (0.08f*RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-                anim_state2 = 0.5f + ( 0.5f *(float)Mathf.Sin( anim_state ) );
+                anim_state = ( anim_state + (0.08f*RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+                anim_state2 = 0.5f + ( 0.5f *Mathf.Sin( anim_state ) );
                 // Unlike the text types, this timer runs only while it is positive. A value of 0
                 // or below keeps the popup until something else fades it.
                 if ( death_timer > 0.0f )
@@ -389,8 +389,8 @@ public class UIElement
             break;
             
         default:
-            anim_state = ( anim_state + (0.025f * RGame.FRAMETIME_RATIO) ) % (6.2831855f); // 2PI
-            anim_state2 = 0.5f + (float)Mathf.Sin( anim_state )*0.5f;
+            anim_state = ( anim_state + (0.025f * RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
+            anim_state2 = 0.5f + Mathf.Sin( anim_state )*0.5f;
             anim_state3 = Mathf.Max( 0 , anim_state3 - (RGame.FRAMETIME_ACTUAL*3.0f) );
             anim_state4 = Mathf.Max( 0 , anim_state4 - (RGame.FRAMETIME_ACTUAL*3.0f) );
 
@@ -606,14 +606,14 @@ public class UIElement
         Vector2 pos_offset = Vector2.zero;
         Vector2 pos2 = Vector2.zero;
 
-        int num = 0;
+        int weapons_owned = 0;
         int i;
 
         for ( i = 0; i < 6 ; i++ )
         {
             if (p.weapon_upgrade[i] > -1)
             {
-                num++;
+                weapons_owned++;
             }
         }
         // Only weapons with an upgrade level above -1 are drawn, packed left to right wpn_offset
@@ -685,18 +685,18 @@ public class UIElement
             if ( p.armor > i )
             {
                 game.DrawQuadUI( pos , 8 , 8 , game.C_blue0    , alpha ,    4 , EdgeFade.NONE);
-                float o = UnityEngine.Random.Range( 16f , 20f );
-                game.DrawQuadUI( pos , o , o , game.C_white , alpha ,    104  , EdgeFade.NONE);
+                float glow_size = UnityEngine.Random.Range( 16f , 20f );
+                game.DrawQuadUI( pos , glow_size , glow_size , game.C_white , alpha ,    104  , EdgeFade.NONE);
             }
             pos.x += 32;
         }
     }
     public void DrawWeaponSelector( Vector2 pos , int idx , Player p )
     {
-        bool h = false;
+        bool selected = false;
         if ( (int)(p.weapon) == idx ) // draw the selector
         {
-            h = true;
+            selected = true;
             game.DrawQuadUI( pos , 28f , 28f , game.C_white , alpha ,    4  , EdgeFade.NONE);
             game.DrawQuadUI( pos , 26f , 26f , game.C_blue2 , alpha ,    4  , EdgeFade.NONE);
             DrawStringSmallShadow( game.WeaponName( idx ) , pos + Vector2.up*LARGE_STRING, 0.4f , StringOffset.CENTER , game.C_white , game.C_blue2 , 1.0f );
@@ -704,9 +704,9 @@ public class UIElement
         // Each upgrade level uses its own frame texture (16 + level). The selected weapon adds a
         // two-tone offset icon and its name.
         game.DrawQuadUI( pos , I_SMALL_H , I_SMALL_H , game.C_white , alpha , 16+p.weapon_upgrade[idx] , EdgeFade.NONE );
-        if ( h )
+        if ( selected )
         {
-            game.DrawQuadUIRotated( pos + Vector2.one , I_SMALL_H , I_SMALL_H , Mathf.PI*0.25f , ( !h ? game.C_blue1 : game.C_blue2), alpha , game.WeaponIcon( idx ) , EdgeFade.NONE );
+            game.DrawQuadUIRotated( pos + Vector2.one , I_SMALL_H , I_SMALL_H , Mathf.PI*0.25f , ( !selected ? game.C_blue1 : game.C_blue2), alpha , game.WeaponIcon( idx ) , EdgeFade.NONE );
             game.DrawQuadUIRotated( pos - Vector2.one , I_SMALL_H , I_SMALL_H , Mathf.PI*0.25f , game.C_white , alpha , game.WeaponIcon( idx ) , EdgeFade.NONE);
         }
         else
