@@ -200,7 +200,7 @@ namespace Ralvelia
             Vector2 diff = Vector2.zero;
             Vector2 swirl = Vector2.zero;
             float diff_mag;
-            float streng;
+            float falloff;
             Vector2 velocity = Vector2.zero;
             for (int i = game.frame_counter_2; i < MAX_PARTICLES; i+=2) {
                 if (particle[i].alive) {
@@ -215,9 +215,9 @@ namespace Ralvelia
                         swirl.x = diff.y;
                         swirl.y = -diff.x;
                         // Falloff runs from 2 at the centre to 0 at the edge.
-                        streng = (size - diff_mag) / size * 2;
+                        falloff = (size - diff_mag) / size * 2;
                         velocity = particle[i].direction * particle[i].speed;
-                        velocity += (diff * (-pull*streng) + swirl * (-spin*streng) );
+                        velocity += (diff * (-pull*falloff) + swirl * (-spin*falloff) );
                         particle[i].speed = velocity.magnitude;
                         particle[i].direction = velocity/Mathf.Max(0.001f, particle[i].speed);
                     }
@@ -280,7 +280,7 @@ namespace Ralvelia
                     particle[i].position.y += particle[i].direction.y * particle[i].speed * RGame.FRAMETIME_RATIO;
                     particle[i].scale.x += particle[i].growth.x * RGame.FRAMETIME_RATIO;
                     particle[i].scale.y += particle[i].growth.y * RGame.FRAMETIME_RATIO;
-                    if (particle[i].rot_speed != 0) particle[i].rotation = (particle[i].rotation + particle[i].rot_speed*RGame.FRAMETIME_RATIO) % (2.0f*Mathf.PI);
+                    if (particle[i].rot_speed != 0) particle[i].rotation = (particle[i].rotation + particle[i].rot_speed*RGame.FRAMETIME_RATIO) % RGlobal.DEGREES_360;
                     // A particle dies when its alpha runs out or either scale axis shrinks below
                     // zero.
                     if (particle[i].alpha < 0 || particle[i].scale.x < 0 || particle[i].scale.y < 0) particle[i].Destroy();
