@@ -16,7 +16,7 @@ namespace Ralvelia
 		public Vector2		scale, scale2;
 		public float		rotation2;
 		public float		size_sq;												// for collision detection
-		public Vector2		draw_vec1, draw_vec2;									// for special particles
+		public Vector2		trail_scale, trail_growth;								// for special particles
 		public bool			alternating;											// for special projectile behavior
 
 		public float		damage;													// damage delt to enemies
@@ -197,8 +197,8 @@ namespace Ralvelia
 					stun   = 0.22f;
 					max_speed = 17.0f;
 					min_speed = 11.0f;
-					draw_vec1 = new Vector2(0.08f, 0.25f);
-					draw_vec2 = new Vector2(-0.008f, 0.0f);
+					trail_scale = new Vector2(0.08f, 0.25f);
+					trail_growth = new Vector2(-0.008f, 0.0f);
 					team   = TeamType.TT_PLAYER;
 				}
 				break;
@@ -349,8 +349,8 @@ namespace Ralvelia
 					max_speed = 13.0f;
 					min_speed = 8.0f;
 					friction.x = 0.05f; friction.y = 0.01f; friction.z = 0.001f;
-					draw_vec1 = new Vector2(0.1f, 0.3f);
-					draw_vec2 = new Vector2(-0.012f, 0.0f);
+					trail_scale = new Vector2(0.1f, 0.3f);
+					trail_growth = new Vector2(-0.012f, 0.0f);
 					alternating = false;
 					timer = 8.0f;
 					team   = TeamType.TT_PLAYER;
@@ -614,7 +614,7 @@ namespace Ralvelia
 				// frame at 1, and none at 0.
 				if (UnityManager.iparticle>1 || (UnityManager.iparticle==1 && game.frame_counter_2==1))
 				{
-					game.pm_front.CreateParticles(50, position - direction * 15.0f, 1, direction, 0.0f, 4.0f, 0.0f, game.VectorToAngle(direction) + (float)Math.PI, 0.0f, draw_vec1, draw_vec2, color, 1.0f);
+					game.pm_front.CreateParticles(50, position - direction * 15.0f, 1, direction, 0.0f, 4.0f, 0.0f, game.VectorToAngle(direction) + (float)Math.PI, 0.0f, trail_scale, trail_growth, color, 1.0f);
 				}
 				break;
 
@@ -656,7 +656,7 @@ namespace Ralvelia
 				// 2, every other frame above that.
 				if ((UnityManager.iparticle==2 && game.frame_counter_3==1) || (UnityManager.iparticle>2 && game.frame_counter_2==1))
 				{
-					game.pm_front.CreateParticles(50, position - direction * 25.0f, 1, direction, 0.0f, 6.0f, 0.0f, game.VectorToAngle(direction) + (float)Math.PI, 0.0f, draw_vec1, draw_vec2, color, 1.0f);
+					game.pm_front.CreateParticles(50, position - direction * 25.0f, 1, direction, 0.0f, 6.0f, 0.0f, game.VectorToAngle(direction) + (float)Math.PI, 0.0f, trail_scale, trail_growth, color, 1.0f);
 				}
 				break;
 
@@ -748,8 +748,7 @@ namespace Ralvelia
 		{																				// every other frame finds a new target for player homing projectiles
 			if (proj_num%2==game.frame_counter_2)
 			{			
-				Vector2 temp = position + direction*offset;
-				target_dir = game.enemy_manager.FindClosestEnemyVec(temp);
+				target_dir = game.enemy_manager.FindClosestEnemyVec(position + direction*offset);
 			}
 			AddMotion(target_dir*strength);
 			return (target_dir !=Vector2.zero);
@@ -763,8 +762,7 @@ namespace Ralvelia
 		{																				// every other frame finds a new target for enemy homing projectiles
 			if (proj_num%2==game.frame_counter_2)
 			{			
-				Vector2 temp = position + direction*60f;
-				target_dir = game.ClosestPlayerPosition(temp) - position;
+				target_dir = game.ClosestPlayerPosition(position + direction*60f) - position;
 				target_dir.Normalize();
 			}
 			AddMotion(target_dir*strength);
