@@ -101,7 +101,7 @@ namespace Ralvelia
             Player p = game.player_manager.player[0];
             ItemType[] choices = new ItemType[9];
             int n = 0;
-            for (int w = 0; w < 6; w++)
+            for (int w = 0; w < (int)WeaponType.WT_NUM_WEAPON_TYPES; w++)
             {
                 if (p.weapon_upgrade[w] < 2)
                 {
@@ -128,7 +128,7 @@ namespace Ralvelia
         {
             Player p = game.player_manager.player[0];
             int lowest = Mathf.Min(p.speed_upgrade, Mathf.Min(p.charge_upgrade, p.armor_upgrade));
-            for (int w = 0; w < 6; w++)
+            for (int w = 0; w < (int)WeaponType.WT_NUM_WEAPON_TYPES; w++)
             {
                 lowest = Mathf.Min(lowest, p.weapon_upgrade[w]);
             }
@@ -182,7 +182,7 @@ namespace Ralvelia
             if (it.type == ItemType.DOT)
             {
                 game.AddUltraPower(STAR_ULTRA);
-                game.achievements.AchieveAdd(4);
+                game.achievements.AchieveAdd((int)AchieveType.COLLECT_X_STARS);
                 if (game.sound_star < MAX_STAR_SOUNDS)
                 {
                     game.sound_star++;
@@ -190,7 +190,7 @@ namespace Ralvelia
                 }
                 return;
             }
-            game.achievements.AchieveAdd(3);
+            game.achievements.AchieveAdd((int)AchieveType.COLLECT_X_UPGRADES);
             int cue = (int)SoundEffect.powerup_upgrade_activate1;
             switch (it.type)
             {
