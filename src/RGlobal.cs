@@ -45,13 +45,11 @@ namespace Ralvelia
 		}
 		public static bool RandomBool()
 		{
-			float f = UnityEngine.Random.Range(0f,1f);
-			return f<0.5f?true:false;
+			return UnityEngine.Random.Range(0f,1f)<0.5f?true:false;
 		}
 		public static Vector2 RandomUnitVector()
 		{
-			float f = UnityEngine.Random.Range(0f,DEGREES_360);
-			return AngleToVector(f);
+			return AngleToVector(UnityEngine.Random.Range(0f,DEGREES_360));
 		}
 		public static long Factorial(long n)
 		{
@@ -67,8 +65,7 @@ namespace Ralvelia
 		}
 		public static Vector2 RandomCardinalVector()
 		{
-			int i = UnityEngine.Random.Range(0,4);
-			switch(i)
+			switch(UnityEngine.Random.Range(0,4))
 			{
 				default:
 				case 0:
@@ -123,7 +120,7 @@ namespace Ralvelia
 			Vector2 vec;
 			vec.x = vec1.x-vec2.x;
 			vec.y = vec1.y-vec2.y;
-			return (float)Mathf.Atan2(-vec.y,vec.x);
+			return Mathf.Atan2(-vec.y,vec.x);
 		}
 		public static float ClampAngle(float a1)
 		{
@@ -180,8 +177,7 @@ namespace Ralvelia
 		}
 		public static string ToCaps(string s)
 		{
-			string result = s;
-			return result.ToUpper();
+			return s.ToUpper();
 		}
 		
 		public static string ConvertToScore(long i)
@@ -193,9 +189,9 @@ namespace Ralvelia
 			{
 				v += ((i-(i%1000000000))/1000000000).ToString();
 				v += ",";
-				v += PadThousandString((long)((i%1000000000)-(i%1000000))/1000000);
+				v += PadThousandString(((i%1000000000)-(i%1000000))/1000000);
 				v += ",";
-				v += PadThousandString((long)((i%1000000)-(i%1000))/1000);
+				v += PadThousandString(((i%1000000)-(i%1000))/1000);
 				v += ",";
 				v += PadThousandString(i%1000);
 				
@@ -205,7 +201,7 @@ namespace Ralvelia
 			{
 				v += ((i-(i%1000000))/1000000).ToString();
 				v += ",";
-				v += PadThousandString((long)((i%1000000)-(i%1000))/1000);
+				v += PadThousandString(((i%1000000)-(i%1000))/1000);
 				v += ",";
 				v += PadThousandString(i%1000);
 				
@@ -291,7 +287,7 @@ namespace Ralvelia
 			i1 = (int)f1;
 			// Truncates rather than rounds; 1.999 shows "1.99". Float error can drop a hundredth,
 			// which is why TransposeLongTo2Decimal adds 0.0001.
-			f1 = 100f*(float)(time-i1);
+			f1 = 100f*(time-i1);
 			i2 = (int)f1;
 			s1 = i1.ToString();
 			s1+= "."+((i2<10)?"0":string.Empty)+i2.ToString();
@@ -314,7 +310,7 @@ namespace Ralvelia
 			
 			f1 = time;
 			i1 = (int)f1;
-			f1 = 10f*(float)(time-i1);
+			f1 = 10f*(time-i1);
 			i2 = (int)f1;
 			s1 = i1.ToString();
 			s1+= "."+i2.ToString();
@@ -339,14 +335,12 @@ namespace Ralvelia
 		}
 		public static string TransposeLongTo2Decimal(long t)
 		{
-			float f = (t*0.01f)+0.0001f;
-			return RGlobal.ConvertFloatTo2Dec(f);
+			return RGlobal.ConvertFloatTo2Dec((t*0.01f)+0.0001f);
 		}
 		public static string HSBToString(Color c)
 		{
 			HSBColor hc =HSBColor.FromColor(c);
-			string s = ConvertFloatTo2Dec(hc.h)+", "+ConvertFloatTo2Dec(hc.s)+", "+ConvertFloatTo2Dec(hc.b);
-			return s;
+			return ConvertFloatTo2Dec(hc.h)+", "+ConvertFloatTo2Dec(hc.s)+", "+ConvertFloatTo2Dec(hc.b);
 		}
 		public static string ExtractFileName(string file_name, int extension=4)
 		{
@@ -354,8 +348,7 @@ namespace Ralvelia
 			// Strips the given number of trailing characters, four by default for a dot and
 			// three-letter extension, then everything up to the last '/'.
 			filename = filename.Remove(filename.Length-extension);
-			int i = filename.LastIndexOf('/');
-			filename = filename.Substring(i+1);
+			filename = filename.Substring(filename.LastIndexOf('/')+1);
 			return filename;
 		}
 		public static void DebugLog(string s, bool always=false)
