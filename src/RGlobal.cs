@@ -20,15 +20,15 @@ namespace Ralvelia
 		public const float FADE_TIME = 0.25f;
 		public static float RoundUpToIncrement(float value,float inc)
 		{
-			float v2 = value/inc;
-			int v3 = (int)v2;
+			float quotient = value/inc;
+			int whole = (int)quotient;
 			// Any fractional part rounds up; e.g. 7 with inc 3 gives 9. Negative values truncate
 			// toward zero, so -7 with inc 3 gives -6.
-			if(v2-v3>0)
+			if(quotient-whole>0)
 			{
-				return (v3+1)*inc;
+				return (whole+1)*inc;
 			}
-			return v3*inc;
+			return whole*inc;
 		}
 		public static float MapRange(float range_1_max,float range_1_min, float value_1, float range_2_max, float range_2_min)
 		{
@@ -168,12 +168,12 @@ namespace Ralvelia
 		}
 		public static string BoolCount(bool[] b)
 		{
-			int v = 0;
+			int count = 0;
 			for(int i=0;i<b.Length;i++)
 			{
-				if(b[i]) v++;
+				if(b[i]) count++;
 			}
-			return v.ToString();
+			return count.ToString();
 		}
 		public static string ToCaps(string s)
 		{
@@ -256,12 +256,12 @@ namespace Ralvelia
 			// strictly smaller distance replaces best.
 			for(int i=1;i<=steps;i++)
 			{
-				float f = min+(i*step_value);
-				float f2 = Mathf.Abs(cur_value-f);
-				if(f2<best_val)
+				float step = min+(i*step_value);
+				float dist = Mathf.Abs(cur_value-step);
+				if(dist<best_val)
 				{
-					best = f;
-					best_val = f2;
+					best = step;
+					best_val = dist;
 				}	
 			}
 			return best;	
@@ -278,20 +278,20 @@ namespace Ralvelia
 				}
 				return "-.--";
 			}
-			string s1;
-			int i1;
-			float f1;
-			int i2;
+			string result;
+			int whole;
+			float value;
+			int hundredths;
 			
-			f1 = time;
-			i1 = (int)f1;
+			value = time;
+			whole = (int)value;
 			// Truncates rather than rounds; 1.999 shows "1.99". Float error can drop a hundredth,
 			// which is why TransposeLongTo2Decimal adds 0.0001.
-			f1 = 100f*(time-i1);
-			i2 = (int)f1;
-			s1 = i1.ToString();
-			s1+= "."+((i2<10)?"0":string.Empty)+i2.ToString();
-			return s1;
+			value = 100f*(time-whole);
+			hundredths = (int)value;
+			result = whole.ToString();
+			result+= "."+((hundredths<10)?"0":string.Empty)+hundredths.ToString();
+			return result;
 		}
 		public static string ConvertFloatTo1Dec(float time, bool neg=false)
 		{
@@ -303,18 +303,18 @@ namespace Ralvelia
 				}
 				return "-.--";
 			}
-			string s1;
-			int i1;
-			float f1;
-			int i2;
+			string result;
+			int whole;
+			float value;
+			int tenths;
 			
-			f1 = time;
-			i1 = (int)f1;
-			f1 = 10f*(time-i1);
-			i2 = (int)f1;
-			s1 = i1.ToString();
-			s1+= "."+i2.ToString();
-			return s1;
+			value = time;
+			whole = (int)value;
+			value = 10f*(time-whole);
+			tenths = (int)value;
+			result = whole.ToString();
+			result+= "."+tenths.ToString();
+			return result;
 		}
 		public static string ConvertIntTo2Dec(int time)
 		{
@@ -323,15 +323,15 @@ namespace Ralvelia
 				return "-.--";
 			}
 				
-			int i1;
-			int i2;
+			int whole;
+			int hundredths;
 			
-			i1 = time/100;
+			whole = time/100;
 			// Integer hundredths; e.g. 1234 gives "12.34".
-			i2 = time - (100*i1);
-			string s1 = i1.ToString();
-			s1+= "."+((i2<10)?"0":string.Empty)+i2.ToString();
-			return s1;
+			hundredths = time - (100*whole);
+			string result = whole.ToString();
+			result+= "."+((hundredths<10)?"0":string.Empty)+hundredths.ToString();
+			return result;
 		}
 		public static string TransposeLongTo2Decimal(long t)
 		{
