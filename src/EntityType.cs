@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Ralvelia 
+namespace Ralvelia
 {
     /// <summary>
     /// NONE is zero, so a default field reads as no entity; NUM_ENTITY_TYPES is 4, counting NONE.

@@ -17,7 +17,7 @@ namespace Ralvelia {
 		
 		public RGame game;
 
-	    public ProjectileManager(RGame g) 
+	    public ProjectileManager(RGame g)
 		{
 			game = g;
 	        projectile = new Projectile[MAX_PROJECTILES];
@@ -32,7 +32,7 @@ namespace Ralvelia {
 	    /// Rebuilds index lists of live projectiles in pool order; only the first
 	    /// num_enemy_projectiles entries of enemy_sorter are valid.
 	    /// </summary>
-	    public void SortProjectiles() 
+	    public void SortProjectiles()
 		{
 	        int sort_index = 0;
 	        int num_enemy_bullets = 0;
@@ -53,7 +53,7 @@ namespace Ralvelia {
 	        num_enemy_projectiles = num_enemy_bullets;
 	    }
 	    
-	    public void DestroyAll() 
+	    public void DestroyAll()
 		{
 	        for (int i=0; i < MAX_PROJECTILES; i++) 
 				projectile[i].alive = false;
