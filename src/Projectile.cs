@@ -50,30 +50,30 @@ namespace Ralvelia
 				switch (type)
 				{
 					case ProjectileType.PT_PLAYER_LANCER:	
-					game.pm_front.CreateParticles(4, position, 4 + UnityManager.iparticle * 3, 4.5f, 5f, 0.1f, 0.04f, 1.4f, -0.0015f, color, color2);
+					game.pm_front.CreateParticles((int)AtlasIndex0.CIRCLE1, position, 4 + UnityManager.iparticle * 3, 4.5f, 5f, 0.1f, 0.04f, 1.4f, -0.0015f, color, color2);
 					break;
 					case ProjectileType.PT_PLAYER_REFLEX:	
-					game.pm_front.CreateParticles(4, position, 5 + UnityManager.iparticle * 4, 3.5f, 5f, 0.1f, 0.02f, 1.2f, -0.0017f, color, color2);
+					game.pm_front.CreateParticles((int)AtlasIndex0.CIRCLE1, position, 5 + UnityManager.iparticle * 4, 3.5f, 5f, 0.1f, 0.02f, 1.2f, -0.0017f, color, color2);
 					break;
 					case ProjectileType.PT_PLAYER_IMPULSE:
-					game.pm_front.CreateParticles(38, position,            2 + UnityManager.iparticle, 0.02f, 0.05f, 0.03f, 0.05f, 4.5f, 5.5f, color, color2, 1.7f, 2.3f);
-					game.pm_front.CreateParticles( 4, position, 15 + UnityManager.iparticle * 5, 6.5f, 8f,  0.11f, 0.08f, 0.1f, -0.006f, color, color2);
+					game.pm_front.CreateParticles(PT.ANARRAY, position,            2 + UnityManager.iparticle, 0.02f, 0.05f, 0.03f, 0.05f, 4.5f, 5.5f, color, color2, 1.7f, 2.3f);
+					game.pm_front.CreateParticles((int)AtlasIndex0.CIRCLE1, position, 15 + UnityManager.iparticle * 5, 6.5f, 8f,  0.11f, 0.08f, 0.1f, -0.006f, color, color2);
 					// Impulse is the only type whose death also causes an area explosion, using
 					// the range set in Create. It fires whether the shot hit something, touched a
 					// border or ran out its timer.
 					game.CreateExplosion(position, range, 60.0f, 400.0f, 3.0f, color);
 					break;
 					case ProjectileType.PT_PLAYER_SPREAD:	
-					game.pm_front.CreateParticles(4, position, 3 + UnityManager.iparticle * 2, 1.5f, 4f, 0.07f, 0.02f, 1.0f, -0.001f, color, color2);
+					game.pm_front.CreateParticles((int)AtlasIndex0.CIRCLE1, position, 3 + UnityManager.iparticle * 2, 1.5f, 4f, 0.07f, 0.02f, 1.0f, -0.001f, color, color2);
 					break;
 					case ProjectileType.PT_PLAYER_VULCAN:
-					game.pm_front.CreateParticles(4, position, 5 + UnityManager.iparticle * 4, 5.5f, 6f, 0.1f, 0.04f, 1.6f, -0.002f, color, color2);
+					game.pm_front.CreateParticles((int)AtlasIndex0.CIRCLE1, position, 5 + UnityManager.iparticle * 4, 5.5f, 6f, 0.1f, 0.04f, 1.6f, -0.002f, color, color2);
 					break;
 					case ProjectileType.PT_PLAYER_HUNTER:	
-					game.pm_front.CreateParticles(4, position, 4 + UnityManager.iparticle * 3, 2.5f, 5f, 0.07f, 0.02f, 1.0f, -0.001f, color, color2);
+					game.pm_front.CreateParticles((int)AtlasIndex0.CIRCLE1, position, 4 + UnityManager.iparticle * 3, 2.5f, 5f, 0.07f, 0.02f, 1.0f, -0.001f, color, color2);
 					break;
 					case ProjectileType.PT_PLAYER_SWARM:
-					game.pm_front.CreateParticles(4, position, 3 + UnityManager.iparticle *2, 2.5f, 4f, 0.07f, 0.02f, 1.0f, -0.001f, color, color2);
+					game.pm_front.CreateParticles((int)AtlasIndex0.CIRCLE1, position, 3 + UnityManager.iparticle *2, 2.5f, 4f, 0.07f, 0.02f, 1.0f, -0.001f, color, color2);
 					break;
 					
 					case ProjectileType.PT_ENEMY_BLASTER:	
@@ -83,7 +83,7 @@ namespace Ralvelia
 						// Enemy shots halve their trail burst when frames run slow, to limit the
 						// particle load.
 						int n = game.slow_frametime ? 1 : 2;
-						game.pm_back.CreateParticles(38, position, n, 0.02f, 0.05f, 0.01f, 0.02f, 4.5f, 5.5f, color, color2, 1.7f, 2.0f);
+						game.pm_back.CreateParticles(PT.ANARRAY, position, n, 0.02f, 0.05f, 0.01f, 0.02f, 4.5f, 5.5f, color, color2, 1.7f, 2.0f);
 					}
 					break;
 					case ProjectileType.PT_ENEMY_BOSS1:	
@@ -91,28 +91,28 @@ namespace Ralvelia
 					case ProjectileType.PT_ENEMY_BOSS3:		
 					{
 						int n = game.slow_frametime ? 1 : 2;
-						game.pm_back.CreateParticles(38, position, n, 0.02f, 0.05f, 0.011f, 0.017f, 6.5f, 7.5f, color, color2, 2.7f, 3.0f);
+						game.pm_back.CreateParticles(PT.ANARRAY, position, n, 0.02f, 0.05f, 0.011f, 0.017f, 6.5f, 7.5f, color, color2, 2.7f, 3.0f);
 					}
 					break;
 					case ProjectileType.PT_ENEMY_COWARD:	
 					case ProjectileType.PT_ENEMY_COWARD2:
 					{
 						int n = game.slow_frametime ? 1 : 2;
-						game.pm_back.CreateParticles(38, position, n, 0.02f, 0.04f, 0.012f, 0.015f, 5.5f, 7.5f, color, color2, 2.7f, 3.0f);
+						game.pm_back.CreateParticles(PT.ANARRAY, position, n, 0.02f, 0.04f, 0.012f, 0.015f, 5.5f, 7.5f, color, color2, 2.7f, 3.0f);
 					}
 					break;
 					case ProjectileType.PT_ENEMY_HULK:	
 					case ProjectileType.PT_ENEMY_HULK2:
 					{
 						int n = game.slow_frametime ? 1 : 2;
-						game.pm_back.CreateParticles(38, position, n, 0.02f, 0.05f, 0.01f, 0.02f, 4.5f, 5.5f, color, color2, 1.7f, 2.0f);
+						game.pm_back.CreateParticles(PT.ANARRAY, position, n, 0.02f, 0.05f, 0.01f, 0.02f, 4.5f, 5.5f, color, color2, 1.7f, 2.0f);
 					}
 					break;
 					case ProjectileType.PT_ENEMY_TANK:	
 					case ProjectileType.PT_ENEMY_TANK2:
 					{
 						int n = game.slow_frametime ? 1 : 2;
-						game.pm_back.CreateParticles(38, position, n, 0.03f, 0.06f, 0.01f, 0.02f, 4.5f, 5.5f, color, color2, 1.7f, 2.0f);
+						game.pm_back.CreateParticles(PT.ANARRAY, position, n, 0.03f, 0.06f, 0.01f, 0.02f, 4.5f, 5.5f, color, color2, 1.7f, 2.0f);
 					}
 					break;
 				}
@@ -144,7 +144,7 @@ namespace Ralvelia
 			{
 				case ProjectileType.PT_PLAYER_SPREAD:	
 				{
-					texture_index = 51;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE3A;
 					game.stats_shots_fired++;
 					speed = 18.0f;
 					rotation = rotation2 = rot;
@@ -170,7 +170,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_PLAYER_HUNTER:	
 				{
-					texture_index = 50;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE2A;
 					game.stats_shots_fired++;
 					speed = 15.0f;
 					rotation = rotation2 = 0f;
@@ -205,7 +205,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_PLAYER_IMPULSE:	
 				{
-					texture_index = 52;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE4B;
 					game.stats_shots_fired++;
 					// Impulse starts at max speed and slows under friction. Its 0.55 s timer then
 					// detonates it through Destroy.
@@ -238,7 +238,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_PLAYER_LANCER:	
 				{
-					texture_index = 53;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE5B;
 					game.stats_shots_fired++;
 					speed = 20.0f;
 					rotation = rotation2 = rot;
@@ -265,7 +265,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_PLAYER_VULCAN:	
 				{
-					texture_index = 49;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE1A;
 					game.stats_shots_fired++;
 					speed = 28.0f;
 					rotation = rotation2 = rot;
@@ -291,7 +291,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_PLAYER_REFLEX:	
 				{
-					texture_index = 54;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE6A;
 					game.stats_shots_fired++;
 					speed = 16.0f;
 					rotation = rotation2 = rot;
@@ -322,7 +322,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_PLAYER_SWARM:	
 				{
-					texture_index = 53;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE5B;
 					game.stats_shots_fired++;
 					// Swarm ignores rot and starts at a random heading and speed. Its homing and
 					// curling in Update then steer it.
@@ -359,7 +359,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_ENEMY_COWARD:	
 				{
-					texture_index = 55;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE9;
 					game.stats_shots_fired++;
 					// Enemy speeds are scaled by the difficulty table. For example, with a
 					// multiplier of 1.5, Coward's 6.0 becomes 9.0.
@@ -379,7 +379,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_ENEMY_COWARD2:	
 				{
-					texture_index = 55;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE9;
 					game.stats_shots_fired++;
 					speed = 8.5f * game.d_proj_speed[game.difficulty];
 					rotation = rotation2 = rot;
@@ -397,7 +397,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_ENEMY_TANK:	
 				{
-					texture_index = 56;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE10;
 					game.stats_shots_fired++;
 					speed = 8.0f * game.d_proj_speed[game.difficulty];
 					rotation = rotation2 = 0.0f;
@@ -415,7 +415,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_ENEMY_TANK2:	
 				{
-					texture_index = 56;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE10;
 					game.stats_shots_fired++;
 					speed = 9.0f * game.d_proj_speed[game.difficulty];
 					rotation = rotation2 = 0.0f;
@@ -433,7 +433,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_ENEMY_HULK:	
 				{
-					texture_index = 53;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE5B;
 					rotation = rotation2 = rot;
 					game.stats_shots_fired++;
 					speed = 9.0f * game.d_proj_speed[game.difficulty];
@@ -451,7 +451,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_ENEMY_HULK2:	
 				{
-					texture_index = 53;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE5B;
 					rotation = rotation2 = rot;
 					game.stats_shots_fired++;
 					speed = 11.0f * game.d_proj_speed[game.difficulty];
@@ -469,7 +469,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_ENEMY_BLASTER:	
 				{
-					texture_index = 50;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE2A;
 					game.stats_shots_fired++;
 					speed = 11.0f * game.d_proj_speed[game.difficulty];
 					rotation = rotation2 = rot;
@@ -491,7 +491,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_ENEMY_BLASTER2:	
 				{
-					texture_index = 50;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE2A;
 					game.stats_shots_fired++;
 					speed = 12.0f * game.d_proj_speed[game.difficulty];
 					rotation = rotation2 = rot;
@@ -510,7 +510,7 @@ namespace Ralvelia
 				break;
 				case ProjectileType.PT_ENEMY_BOSS1:	
 				{
-					texture_index = 53;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE5B;
 					game.stats_shots_fired++;
 					speed = 12.0f * game.d_proj_speed[game.difficulty];
 					rotation = rotation2 = rot;
@@ -528,7 +528,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_ENEMY_BOSS2:
 				{
-					texture_index = 55;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE9;
 					game.stats_shots_fired++;
 					speed = 9.5f * game.d_proj_speed[game.difficulty];
 					rotation = rotation2 = rot;
@@ -546,7 +546,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_ENEMY_BOSS3:
 				{
-					texture_index = 50;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE2A;
 					game.stats_shots_fired++;
 					speed = 14.0f * game.d_proj_speed[game.difficulty];
 					rotation = rotation2 = rot;
@@ -564,7 +564,7 @@ namespace Ralvelia
 
 				case ProjectileType.PT_ENEMY_B3_SAT:	
 				{
-					texture_index = 49;
+					texture_index = (int)AtlasIndex0.WEAPON_FIRE1A;
 					game.stats_shots_fired++;
 					speed = 15.0f * game.d_proj_speed[game.difficulty];
 					rotation = rotation2 = rot;
@@ -614,7 +614,7 @@ namespace Ralvelia
 				// frame at 1, and none at 0.
 				if (UnityManager.iparticle>1 || (UnityManager.iparticle==1 && game.frame_counter_2==1))
 				{
-					game.pm_front.CreateParticles(50, position - direction * 15.0f, 1, direction, 0.0f, 4.0f, 0.0f, game.VectorToAngle(direction) + (float)Math.PI, 0.0f, trail_scale, trail_growth, color, 1.0f);
+					game.pm_front.CreateParticles(PT.STREAK_PLAYER, position - direction * 15.0f, 1, direction, 0.0f, 4.0f, 0.0f, game.VectorToAngle(direction) + (float)Math.PI, 0.0f, trail_scale, trail_growth, color, 1.0f);
 				}
 				break;
 
@@ -656,7 +656,7 @@ namespace Ralvelia
 				// 2, every other frame above that.
 				if ((UnityManager.iparticle==2 && game.frame_counter_3==1) || (UnityManager.iparticle>2 && game.frame_counter_2==1))
 				{
-					game.pm_front.CreateParticles(50, position - direction * 25.0f, 1, direction, 0.0f, 6.0f, 0.0f, game.VectorToAngle(direction) + (float)Math.PI, 0.0f, trail_scale, trail_growth, color, 1.0f);
+					game.pm_front.CreateParticles(PT.STREAK_PLAYER, position - direction * 25.0f, 1, direction, 0.0f, 6.0f, 0.0f, game.VectorToAngle(direction) + (float)Math.PI, 0.0f, trail_scale, trail_growth, color, 1.0f);
 				}
 				break;
 
@@ -814,7 +814,7 @@ namespace Ralvelia
 							}
 							else
 							{
-								game.pm_front.CreateParticles(4, position, 2 + UnityManager.iparticle, 4.5f, 5f, 0.09f, 0.04f, 1.4f, -0.0015f, color, color2);
+								game.pm_front.CreateParticles((int)AtlasIndex0.CIRCLE1, position, 2 + UnityManager.iparticle, 4.5f, 5f, 0.09f, 0.04f, 1.4f, -0.0015f, color, color2);
 								if (game.enemy_manager.enemy[game.enemy_manager.sorter[i]].boss)
 								{
 									temp_damage *= 0.35f;
@@ -825,7 +825,7 @@ namespace Ralvelia
 							// the count.
 							if (game.enemy_manager.hit_sounds<1)
 							{
-								game.audio.PlayCue(30, UnityEngine.Random.Range(0.5f, 0.8f), UnityEngine.Random.Range(-0.1f, 0.2f));
+								game.audio.PlayCue((int)SoundEffect.enemy_hit2, UnityEngine.Random.Range(0.5f, 0.8f), UnityEngine.Random.Range(-0.1f, 0.2f));
 								game.enemy_manager.hit_sounds++;
 							}
 							// Push and stun are multiplied by 5 when passed on. For example,
