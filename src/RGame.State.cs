@@ -342,7 +342,7 @@ namespace Ralvelia
 			death_filter = Mathf.Max(0f, death_filter - FRAMETIME_ACTUAL);
 			if (game_state == GameState.GS_GAMEPLAY)
 			{
-				if (sub_state == 4)
+				if (sub_state == (int)GameSubState.GAMEPLAY)
 				{
 					stats_seconds_played += FRAMETIME_ACTUAL;
 				}
@@ -389,13 +389,13 @@ namespace Ralvelia
 								}
 								paused = false;
 								menu_selection = -1;
-								audio.PlayCue(63, 1f, 0f);
+								audio.PlayCue(CT.MENU_SELECT, 1f, 0f);
 								break;
 							case 1: // QUIT: ask first
 								pause_state = 3;
 								pause_timer = 0f;
 								menu_selection = MenuSelectDefault(1);
-								audio.PlayCue(63, 1f, 0f);
+								audio.PlayCue(CT.MENU_SELECT, 1f, 0f);
 								break;
 						}
 					}
@@ -410,13 +410,13 @@ namespace Ralvelia
 								ui_manager[2].DestroyAll();
 								pause_state = 4;
 								pause_timer = 0f;
-								audio.PlayCue(63, 1f, 0f);
+								audio.PlayCue(CT.MENU_SELECT, 1f, 0f);
 								break;
 							case 1: // NO: back to the pause choices
 								pause_state = 1;
 								pause_timer = 0f;
 								menu_selection = MenuSelectDefault(0);
-								audio.PlayCue(63, 1f, 0f);
+								audio.PlayCue(CT.MENU_SELECT, 1f, 0f);
 								break;
 						}
 					}
