@@ -600,8 +600,8 @@ namespace Ralvelia
 		/// </summary>
 		public void InitDrawing()
 		{
-			url = new UnityRenderLayer[ 2 ];
-			for ( int u = 0; u < 2; u++ )
+			url = new UnityRenderLayer[ (int)RenderLayers.NUM_RENDER_LAYERS ];
+			for ( int u = 0; u < (int)RenderLayers.NUM_RENDER_LAYERS; u++ )
 			{
 				url[u] = game_manager.render_layer_script[u];
 				
