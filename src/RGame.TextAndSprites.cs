@@ -1,9 +1,9 @@
 using UnityEngine;
 
- namespace  Ralvelia   {
+namespace Ralvelia {
 
 
-public partial class  RGame      
+public partial class RGame
 {
 	//  //for avantgarde
 	public void AdjustTextUVsAvantGarde( FontInfo f )
@@ -13,13 +13,13 @@ public partial class  RGame
 		// dash and quote are raised.
 		for (int i=0; i<NUM_TEXT_CHARS; i++)
 		{
-			char y = (char) i;
-			if ( y=='g' || y=='j' || y=='y' ) f.text_offset[i].y += 0.225f;
-			else if ( y=='p' || y=='q' ) f.text_offset[i].y += 0.175f;
-			else if ( y=='b' || y=='d' || y=='t' || y=='u' || y=='x' ) f.text_offset[i].y += 0.025f;
-			else if ( y=='-' ) f.text_offset[i].y -= 0.325f;
-			else if ( y=='\"' )f.text_offset[i].y -= 2.5f;
-			else if ( y=='[' || y==']' || y=='(' || y==')' )f.text_offset[i].y += 0;
+			char ch = (char) i;
+			if ( ch=='g' || ch=='j' || ch=='y' ) f.text_offset[i].y += 0.225f;
+			else if ( ch=='p' || ch=='q' ) f.text_offset[i].y += 0.175f;
+			else if ( ch=='b' || ch=='d' || ch=='t' || ch=='u' || ch=='x' ) f.text_offset[i].y += 0.025f;
+			else if ( ch=='-' ) f.text_offset[i].y -= 0.325f;
+			else if ( ch=='\"' )f.text_offset[i].y -= 2.5f;
+			else if ( ch=='[' || ch==']' || ch=='(' || ch==')' )f.text_offset[i].y += 0;
 		}
 	}
 	
@@ -54,7 +54,7 @@ public partial class  RGame
 		}
 		InitCharInfo0( font[0] );
 		// Glyph UVs are built from atlas[0], so the atlas has to be loaded first.
-		font[0].InitTextUVs( atlas[0], 113);
+		font[0].InitTextUVs( atlas[0], (int)AtlasIndex0.GAMEFONT0_0);
 		// The font tweaks add to the offsets InitTextUVs produced. Running them again would shift
 		// the glyphs twice.
 		AdjustTextUVsRoundo( font[0] );
@@ -68,13 +68,13 @@ public partial class  RGame
 	{
 		for (int i=0; i<NUM_TEXT_CHARS; i++)
 		{
-			char y = (char) i;
+			char ch = (char) i;
 			// Positive offsets lower these glyphs on screen, so the descenders sit below the
 			// baseline.
-			if ( y=='g' || y=='j' || y=='y' )			f.text_offset[i].y += 0.2f;
-			else if ( y=='p' || y=='q' )				f.text_offset[i].y += 0.2f;
-			else if ( y=='-' )							f.text_offset[i].y -= 0.325f;
-			else if ( y=='+' )							f.text_offset[i].y -= 0.150f;
+			if ( ch=='g' || ch=='j' || ch=='y' )			f.text_offset[i].y += 0.2f;
+			else if ( ch=='p' || ch=='q' )				f.text_offset[i].y += 0.2f;
+			else if ( ch=='-' )							f.text_offset[i].y -= 0.325f;
+			else if ( ch=='+' )							f.text_offset[i].y -= 0.150f;
 		}
 	}
 	
@@ -136,9 +136,9 @@ public partial class  RGame
 		// Collapses every unused quad, from quadIndex to the end, onto the origin. Leftover
 		// geometry in the shared buffers then covers no area. Z, UVs and colours are left as they
 		// are.
-		for (int i2=quadIndex; i2<numTotalQuads; i2++)
+		for (int quad=quadIndex; quad<numTotalQuads; quad++)
 		{
-			i = i2*4;
+			i = quad*4;
 			
 			vertices[ i   ].x = 0f;
 			vertices[ i +1].x = 0f;
@@ -239,10 +239,10 @@ public partial class  RGame
 	}
 
 
-/// <summary>
-/// Ends the text at position.x by first stepping left over the full doubled advance of the string.
-/// </summary>
-public void DrawStringAlignRight( string s, Vector2 position, float scale, Color c, float width_limit=-1, float y_scale=0.8f  )
+	/// <summary>
+	/// Ends the text at position.x by first stepping left over the full doubled advance of the string.
+	/// </summary>
+	public void DrawStringAlignRight( string s, Vector2 position, float scale, Color c, float width_limit=-1, float y_scale=0.8f )
 	{
 		Vector2 start_pos = position;
 		float start_x;
@@ -533,7 +533,7 @@ public void DrawStringAlignRight( string s, Vector2 position, float scale, Color
 	/// <summary>
 	/// w and h multiply the sprite size just as scale does in DrawSprite.
 	/// </summary>
-	public void DrawSpriteUI( Vector2 position, float w, float h, Color c, float a , int tex_index, EdgeFade ef=EdgeFade.NONE )
+	public void DrawSpriteUI( Vector2 position, float w, float h, Color c, float a, int tex_index, EdgeFade ef=EdgeFade.NONE )
 	{
 		w *= cur_atlas.sprite_size[tex_index].x *.5f;
 		h *= cur_atlas.sprite_size[tex_index].y *.5f;
