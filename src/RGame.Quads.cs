@@ -225,7 +225,7 @@ namespace Ralvelia
 				
 					vertices[new_quad_index].z = vertices[new_quad_index+1].z = vertices[new_quad_index+2].z = vertices[new_quad_index+3].z = z_offset;
 				
-				colors[new_quad_index] = colors[new_quad_index+1] = colors[new_quad_index+2] = colors[new_quad_index+3] = c;;
+				colors[new_quad_index] = colors[new_quad_index+1] = colors[new_quad_index+2] = colors[new_quad_index+3] = c;
 				
 				UVs[new_quad_index  ].x = cur_atlas.left_top[tex_index].x;
 				UVs[new_quad_index+1].x = cur_atlas.left_top[tex_index].x;
@@ -591,7 +591,7 @@ namespace Ralvelia
 				
 					vertices[new_quad_index].z = vertices[new_quad_index+1].z = vertices[new_quad_index+2].z = vertices[new_quad_index+3].z = z_offset;
 				
-				colors[new_quad_index] = colors[new_quad_index+1] = colors[new_quad_index+2] = colors[new_quad_index+3] = c;;
+				colors[new_quad_index] = colors[new_quad_index+1] = colors[new_quad_index+2] = colors[new_quad_index+3] = c;
 				
 				// All four u values sit on the sprite's centre column. That one column is
 				// stretched across the middle length, so it can grow without distorting the caps.
