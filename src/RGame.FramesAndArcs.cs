@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Ralvelia {	
 	public partial class RGame {
 		
-	public void  DrawFrameFullCenter 	(Vector2 position, float w, float h, float middle_w, float middle_h, Color c, int tex_index) {
+	public void DrawFrameFullCenter (Vector2 position, float w, float h, float middle_w, float middle_h, Color c, int tex_index) {
 		// This moves position from the centre of the middle area to that area's top-left corner in
 		// screen space, so the frame is centred on the given point. w and h are the border sizes
 		// added outside the middle area.
@@ -112,7 +112,7 @@ namespace Ralvelia {
 				
 			UVs[si + 0].x = UVs[si + 1].x = cur_atlas.left_top[tex_index].x;
 			UVs[si + 2].x = UVs[si + 3].x = (cur_atlas.left_top[tex_index].x + cur_atlas.right_bottom[tex_index].x) * 0.5f;			
-			UVs[si + 0].y = UVs[si + 1].y = UVs[si + 2].y = UVs[si + 3].y = (cur_atlas.left_top[tex_index].y + cur_atlas.right_bottom[tex_index].y) * 0.5f;;
+			UVs[si + 0].y = UVs[si + 1].y = UVs[si + 2].y = UVs[si + 3].y = (cur_atlas.left_top[tex_index].y + cur_atlas.right_bottom[tex_index].y) * 0.5f;
 
 			quadIndex++;
 				
@@ -155,7 +155,7 @@ namespace Ralvelia {
 				
 			UVs[si + 2].x = UVs[si + 3].x = cur_atlas.right_bottom[tex_index].x;			
 			UVs[si + 0].x = UVs[si + 1].x = (cur_atlas.left_top[tex_index].x + cur_atlas.right_bottom[tex_index].x) * 0.5f;			
-			UVs[si + 0].y = UVs[si + 1].y = UVs[si + 2].y = UVs[si + 3].y = (cur_atlas.left_top[tex_index].y + cur_atlas.right_bottom[tex_index].y) * 0.5f;;
+			UVs[si + 0].y = UVs[si + 1].y = UVs[si + 2].y = UVs[si + 3].y = (cur_atlas.left_top[tex_index].y + cur_atlas.right_bottom[tex_index].y) * 0.5f;
 				
 			quadIndex++;
 				
@@ -233,7 +233,7 @@ namespace Ralvelia {
 			}
 		}
         
-        public void  DrawArc (Vector2 position, float radius, float a1, float a2, float thickness, Color c, int tex_index) {        
+		public void DrawArc (Vector2 position, float radius, float a1, float a2, float thickness, Color c, int tex_index) {
 		int n;
 		float a, b;
 		float vr_i;
@@ -387,7 +387,7 @@ namespace Ralvelia {
             }            
 		public void DrawArc360Inverted (Vector2 position, float radius, float thickness, Color c, int tex_index) {        
 		int n;
-		float a, b;
+		float b;
 		float vr_i;
 		float vr_o;
 		float s1, c1, s2, c2;
@@ -405,16 +405,15 @@ namespace Ralvelia {
 		// Only the middle column of the region is sampled, so the ring shows just the region's
 		// vertical profile.
 		float up = (cur_atlas.left_top[tex_index].x + cur_atlas.right_bottom[tex_index].x) * 0.5f;
-		for (int X = 0; X<ARC360_SEGMENTS;X++) {
+		for (int i = 0; i<ARC360_SEGMENTS;i++) {
 			
-			a = b;
 			s1 = s2;
 			c1 = c2;
 			
 			// The angle comes from the segment index rather than from adding a step each time, so
 			// no rounding accumulates. The last quad ends at 2π, up to float precision, closing
 			// the ring at angle 0.
-			b = (X+1)*(2*Mathf.PI/ARC360_SEGMENTS) ;			
+			b = (i+1)*(DEGREES_360/ARC360_SEGMENTS) ;			
 			
 			s2 = Mathf.Sin(b);
 			c2 = Mathf.Cos(b);
