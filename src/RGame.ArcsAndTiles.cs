@@ -17,7 +17,6 @@ namespace Ralvelia
             int aux = 0;
             float cr_mx = radius - thickness;
             float cr_Mx = radius + thickness;
-            float xx;
             // Sin feeds x and Cos feeds y, so angle zero lies on the mesh +y axis.
             r2 = rot_offset;
             c2 = Mathf.Sin(r2);
@@ -28,8 +27,6 @@ namespace Ralvelia
             {
                 return;
             }
-
-            xx = (cur_atlas.left_top[tex_index].x + cur_atlas.right_bottom[tex_index].x) * 0.5f;
 
 
             for (int q = 0; q < ARC360_SEGMENTS; q++)
