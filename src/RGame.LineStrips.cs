@@ -383,7 +383,7 @@ namespace Ralvelia
                 return;
             }
 
-            float quad_u = 0;
+            float u_start = 0;
 
             int index;
             for (int i = 0; i < count - 1; i++)
@@ -410,16 +410,16 @@ namespace Ralvelia
 
                 // No atlas offset is added, so the whole texture is tiled; u above 1 repeats it
                 // only if the texture's wrap mode is Repeat.
-                UVs[index + 2].x = quad_u;
-                UVs[index + 3].x = quad_u;
-                UVs[index].x = quad_u + uv_tiles[i];
-                UVs[index + 1].x = quad_u + uv_tiles[i];
+                UVs[index + 2].x = u_start;
+                UVs[index + 3].x = u_start;
+                UVs[index].x = u_start + uv_tiles[i];
+                UVs[index + 1].x = u_start + uv_tiles[i];
 
                 // Carries the u where this segment ended into the next one, so the pattern
                 // continues without a seam; % 1 keeps a non-negative start below 1. Example: tiles
                 // 0.7 then 0.6 give u 0 to 0.7, then 0.7 to 1.3, and the next segment starts at
                 // 0.3.
-                quad_u = (quad_u + uv_tiles[i]) % 1;
+                u_start = (u_start + uv_tiles[i]) % 1;
 
                 UVs[index + 0].y = 1f;
                 UVs[index + 1].y = 0.005f;
