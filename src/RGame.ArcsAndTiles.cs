@@ -86,7 +86,7 @@ namespace Ralvelia
             int aux = 0;
             float cr_mx = radius - thickness;
             float cr_Mx = radius + thickness;
-            float xx;
+            float u_mid;
             r2 = 0;
             c2 = Mathf.Sin(r2);
             y1 = Mathf.Cos(r2);
@@ -95,7 +95,7 @@ namespace Ralvelia
                 return;
             }
 
-            xx = (cur_atlas.left_top[tex_index].x + cur_atlas.right_bottom[tex_index].x) * 0.5f;
+            u_mid = (cur_atlas.left_top[tex_index].x + cur_atlas.right_bottom[tex_index].x) * 0.5f;
             
 
 
@@ -123,10 +123,10 @@ namespace Ralvelia
                 // Every u is the horizontal centre of the atlas cell, so only the texture's middle
                 // column is sampled. Colour changes across the band, with left_top.y on the outer
                 // edge and right_bottom.y on the inner edge, but not along it.
-                UVs[aux + 0].x = xx;
-                UVs[aux + 1].x = xx;
-                UVs[aux + 2].x = xx;
-                UVs[aux + 3].x = xx;
+                UVs[aux + 0].x = u_mid;
+                UVs[aux + 1].x = u_mid;
+                UVs[aux + 2].x = u_mid;
+                UVs[aux + 3].x = u_mid;
                 UVs[aux + 0].y = cur_atlas.left_top[tex_index].y;
                 UVs[aux + 1].y = cur_atlas.right_bottom[tex_index].y;
                 UVs[aux + 2].y = cur_atlas.right_bottom[tex_index].y;

@@ -404,7 +404,7 @@ namespace Ralvelia {
 			return;
 		// Only the middle column of the region is sampled, so the ring shows just the region's
 		// vertical profile.
-		float up = (cur_atlas.left_top[tex_index].x + cur_atlas.right_bottom[tex_index].x) * 0.5f;
+		float u_mid = (cur_atlas.left_top[tex_index].x + cur_atlas.right_bottom[tex_index].x) * 0.5f;
 		for (int i = 0; i<ARC360_SEGMENTS;i++) {
 			
 			s1 = s2;
@@ -434,10 +434,10 @@ namespace Ralvelia {
 			
 			colors[n+0] = colors[n+1] = colors[n+2] = colors[n+3] = c;
 
-			UVs[n + 0].x = up;						
-			UVs[n + 1].x = up;
-			UVs[n + 2].x = up;
-			UVs[n + 3].x = up;
+			UVs[n + 0].x = u_mid;						
+			UVs[n + 1].x = u_mid;
+			UVs[n + 2].x = u_mid;
+			UVs[n + 3].x = u_mid;
 			// v is flipped relative to DrawArc: here the inner edge takes right_bottom.y and the
 			// outer edge takes left_top.y.
 			UVs[n + 2].y = cur_atlas.right_bottom[tex_index].y;
