@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-namespace  Ralvelia
+namespace Ralvelia
 {
 public partial class RGame
 {
@@ -136,8 +136,8 @@ public partial class RGame
 		float a = UnityEngine.Random.Range(0f, DEGREES_360);
 		float m = UnityEngine.Random.Range(d1,d2);
 		
-		V.x = m * (float)Mathf.Sin(a);
-		V.y = m * - (float)Mathf.Cos(a);
+		V.x = m * Mathf.Sin(a);
+		V.y = m * - Mathf.Cos(a);
 		return V;
 	}
 	/// <summary>
@@ -147,13 +147,13 @@ public partial class RGame
 	public Vector2 AngleToVector(float angle)
 	{
 		Vector2 V = Vector2.zero;
-		V.x = (float)Mathf.Sin(angle);
-		V.y = - (float)Mathf.Cos(angle);
+		V.x = Mathf.Sin(angle);
+		V.y = - Mathf.Cos(angle);
 		return V;
 	}
 	public float VectorToAngle(Vector2 vec)
 	{
-		return (float)Mathf.Atan2(-vec.x,vec.y);
+		return Mathf.Atan2(-vec.x,vec.y);
 	}
 	public float PointDistance(Vector2 vec1, Vector2 vec2)
 	{
@@ -168,7 +168,7 @@ public partial class RGame
 		vec.x = vec1.x - vec2.x;
 		vec.y = vec1.y - vec2.y;
 		// The arguments are (-y, x), which does not match VectorToAngle's convention.
-		return (float)Mathf.Atan2(-vec.y,vec.x);
+		return Mathf.Atan2(-vec.y,vec.x);
 	}
 	public float ClampAngle(float a1)
 	{
