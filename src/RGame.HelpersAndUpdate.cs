@@ -61,8 +61,7 @@ public partial class RGame
 		// equals min, divides by zero.
 		float range_1 = (range_1_max - range_1_min);
 		float value_1_ratio = (value_1 - range_1_min) / range_1;
-		float val = value_1_ratio * (range_2_max - range_2_min) + range_2_min;
-		return val;
+		return value_1_ratio * (range_2_max - range_2_min) + range_2_min;
 	}
 	public float WeightedAverage(float a, float b, float b_weight)
 	{
@@ -307,15 +306,13 @@ public partial class RGame
 		int m = (int)(t/60f - 60f * (float)h);
 		// Seconds are whatever remains after whole hours and minutes. Example: 3725 gives 1:02:05.
 		int s = (int)(t - (60f * (float)m + 3600f * (float)h));
-		string txt = h.ToString() + ":" + (m<10?"0":String.Empty) + m.ToString() + ":" + (s<10?"0":String.Empty) + s.ToString();
-		return txt;
+		return h.ToString() + ":" + (m<10?"0":String.Empty) + m.ToString() + ":" + (s<10?"0":String.Empty) + s.ToString();
 	}
 	public string FloatToStringTime(float t)
 	{
 		int m = (int)(t/60f);
 		int s = (int)(t - (60f * (float)m));
-		string txt = m.ToString() + ":" + (s<10?"0":String.Empty) + s.ToString();
-		return txt;
+		return m.ToString() + ":" + (s<10?"0":String.Empty) + s.ToString();
 	}
 	public string ConvertToScore(long i)
 	{
@@ -463,10 +460,9 @@ public partial class RGame
 	}
 	public void AddUltraPower(float value)
 	{
-		float v = player_manager.player[0].ultra_meter;
 		// The meter is capped at 1, but the flash and the score award still happen when it is
 		// already full.
-		if(v < 1f)
+		if(player_manager.player[0].ultra_meter < 1f)
 			player_manager.player[0].ultra_meter = Mathf.Min(1f, player_manager.player[0].ultra_meter + value);
 		ultra_flash = Mathf.Min(1f, ultra_flash + 0.3f);
 		score_total += d_ultra_score[difficulty];
