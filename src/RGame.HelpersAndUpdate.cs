@@ -625,7 +625,7 @@ public partial class RGame
 	public string WeaponName(int idx)
 	{
 		// Only six weapon names exist. Out-of-range indexes give an empty string.
-		if(idx < 0 || idx >= 6)
+		if(idx < 0 || idx >= (int)WeaponType.WT_NUM_WEAPON_TYPES)
 			return String.Empty;
 		return weapon_names[idx];
 	}
@@ -633,15 +633,15 @@ public partial class RGame
 	{
 		switch((WeaponType)(idx))
 		{
-		case WeaponType.WT_VULCAN: return(24);
-		case WeaponType.WT_SPREAD: return(21);
-		case WeaponType.WT_REFLEX: return(19);
-		case WeaponType.WT_LANCER: return(15);
-		case WeaponType.WT_IMPULSE: return(14);
-		case WeaponType.WT_HUNTER: return(13);
+		case WeaponType.WT_VULCAN: return((int)AtlasIndex0.ICON_VULCAN);
+		case WeaponType.WT_SPREAD: return((int)AtlasIndex0.ICON_SPREAD);
+		case WeaponType.WT_REFLEX: return((int)AtlasIndex0.ICON_REFLEX);
+		case WeaponType.WT_LANCER: return((int)AtlasIndex0.ICON_LANCER);
+		case WeaponType.WT_IMPULSE: return((int)AtlasIndex0.ICON_IMPULSE);
+		case WeaponType.WT_HUNTER: return((int)AtlasIndex0.ICON_HUNTER);
 		}
 		// Unknown weapon types fall back to the vulcan icon.
-		return(24);
+		return((int)AtlasIndex0.ICON_VULCAN);
 	}
 	public void Initialize()
 	{
