@@ -100,12 +100,12 @@ public partial class RGame
 	}
 	public Vector2 RandomCorner(float dist)
 	{
-		// Range with ints excludes the max, so C is 0 to 3. Case 0 falls to default, the top-left
+		// Range with ints excludes the max, so corner is 0 to 3. Case 0 falls to default, the top-left
 		// corner.
-		int C = UnityEngine.Random.Range(0,4);
+		int corner = UnityEngine.Random.Range(0,4);
 
 		Vector2 new_position = Vector2.zero;
-		switch(C)
+		switch(corner)
 		{
 		case 1: new_position = Vector2.right * (ARENA_RIGHT - ARENA_CORNER) + Vector2.up * (ARENA_BOTTOM - ARENA_CORNER); break;
 		case 2: new_position = Vector2.right * (ARENA_LEFT + ARENA_CORNER) + Vector2.up * (ARENA_BOTTOM - ARENA_CORNER); break;
@@ -390,9 +390,9 @@ public partial class RGame
 	public void UnlockCheatMessage(string s, bool offset)
 	{
 		// A message above the bonus lines; an offset one goes a line lower, in the minor style.
-		int num = ui_manager[1].CreateUIElement(Vector2.up * (offset ? 120f : 80f), 7600, offset ? UIElementType.JUST_TEXT_MINOR : UIElementType.JUST_TEXT, s);
-		if(num > -1)
-			ui_manager[1].ui_element[num].death_timer = 5f;
+		int slot = ui_manager[1].CreateUIElement(Vector2.up * (offset ? 120f : 80f), 7600, offset ? UIElementType.JUST_TEXT_MINOR : UIElementType.JUST_TEXT, s);
+		if(slot > -1)
+			ui_manager[1].ui_element[slot].death_timer = 5f;
 	}
 	public void CalculateNumCheats()
 	{
@@ -648,9 +648,9 @@ public partial class RGame
 		game_state = next_game_state = GameState.GS_MAIN_MENU;
 		state_timer = 0f;
 		sub_state = 0;
-		Vector2 ATL = Vector2.right * (float)ARENA_LEFT + Vector2.up * (float)ARENA_TOP;
-		Vector2 ABR = Vector2.right * (float)ARENA_RIGHT + Vector2.up * (float)ARENA_BOTTOM;		
-		camera.InitializeCamera(SCREEN_CENTER, SCREEN_CENTER, ATL, ABR, SCREEN_CENTER, 0.6f);
+		Vector2 arena_top_left = Vector2.right * ARENA_LEFT + Vector2.up * ARENA_TOP;
+		Vector2 arena_bottom_right = Vector2.right * ARENA_RIGHT + Vector2.up * ARENA_BOTTOM;		
+		camera.InitializeCamera(SCREEN_CENTER, SCREEN_CENTER, arena_top_left, arena_bottom_right, SCREEN_CENTER, 0.6f);
 		camera.focus = ARENA_CENTER;
 
 		wave_num = 1;
@@ -750,14 +750,14 @@ public partial class RGame
 			{
 				if(mouse_menu_selection != -1)
 				{
-					int perv = menu_selection;
+					int prev_selection = menu_selection;
 					// On touch, a selection only moves during the first three frames of a touch.
 					// Dragging onto another item later clears the selection instead.
 					if((controller.touch_frames_any > 0 && controller.touch_frames_any <4) || !controller.use_touch)
 						menu_selection = mouse_menu_selection;
 					else if(menu_selection != mouse_menu_selection)
 						menu_selection = -1;
-					if(perv != menu_selection && menu_selection >- 1)
+					if(prev_selection != menu_selection && menu_selection > -1)
 					{
 						audio.PlayCue(62, 1f, 0f);
 						return true;
