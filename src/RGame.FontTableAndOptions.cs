@@ -700,18 +700,18 @@ namespace Ralvelia
 			// even when no UI slot is free.
 			GameServices.SetAchievementComplete(id);
 			// The notice sits 46 units above UI_BOTTOM on the layer held at ui_manager[2].
-			int num = this.ui_manager[2].CreateUIElement(Vector2.up * (RGame.UI_BOTTOM - 46f), 8101, UIElementType.ACHIEVEMENT_ADD, s);
+			int slot = this.ui_manager[2].CreateUIElement(Vector2.up * (RGame.UI_BOTTOM - 46f), 8101, UIElementType.ACHIEVEMENT_ADD, s);
 			// CreateUIElement returns -1 when it could not create the notice. In that case the
 			// achievement stays recorded but nothing is shown, and the shared timer is left
 			// unchanged.
-			if (num > -1)
+			if (slot > -1)
 			{
-				this.ui_manager[2].ui_element[num].flash = true;
-				this.ui_manager[2].ui_element[num].death_timer = 5f;
+				this.ui_manager[2].ui_element[slot].flash = true;
+				this.ui_manager[2].ui_element[slot].death_timer = 5f;
 				// Each notice receives the current value of achieve_timer and the timer then grows
 				// by 5. Notices created in the same burst therefore get 0, 5, 10 and so on, which
 				// matches the 5-second death_timer of each one.
-				this.ui_manager[2].ui_element[num].anim_state4 = this.achieve_timer;
+				this.ui_manager[2].ui_element[slot].anim_state4 = this.achieve_timer;
 				this.achieve_timer += 5f;
 			}
 		}
