@@ -378,7 +378,7 @@ namespace Ralvelia {
 									challenge = -1;
 									audio.PlayCue(63,0.6f,0.2f);
 								} else {
-									audio.PlayCue(61,0.5f,FADE_TIME);
+									audio.PlayCue(61,0.5f,0.25f);
 								}
 			                    break;
 								
@@ -461,7 +461,7 @@ namespace Ralvelia {
 									challenge = menu_selection;
 									audio.PlayCue(63,0.6f,0.2f);
 								} else {
-									audio.PlayCue(61,0.5f,FADE_TIME);
+									audio.PlayCue(61,0.5f,0.25f);
 								}
 			                    break;
 								
