@@ -33,7 +33,7 @@ namespace Ralvelia {
 									menu_selection < 0 && controller.unity_touch_pos[0].y > -60.0f) { // you can touch anywhere on the screen
 		                //Moves the nearest touch button on the touched side towards the touch position.
 		                float close;
-		                float close2;
+		                float dist;
 	                    int i_close;
 						int i;
 						if(controller.unity_touch_pos[0].x < 0.0f) {
@@ -43,10 +43,10 @@ namespace Ralvelia {
 							i_close = -1;
 							for(i=0;i<4;i++) {
 								if(controller.touch_button[i].left_side) {
-									close2 = (controller.touch_button[i].pos - controller.touch_posL).magnitude;
-									if(close2 < close) {
+									dist = (controller.touch_button[i].pos - controller.touch_posL).magnitude;
+									if(dist < close) {
 										i_close = i;
-										close = close2;
+										close = dist;
 									}
 	 							}
 							}
@@ -66,10 +66,10 @@ namespace Ralvelia {
 							i_close = -1;
 							for(i=0;i<4;i++) {
 								if(!controller.touch_button[i].left_side) {
-									close2 = (controller.touch_button[i].pos - controller.touch_posR).magnitude;
-									if(close2 < close) {
+									dist = (controller.touch_button[i].pos - controller.touch_posR).magnitude;
+									if(dist < close) {
 										i_close = i;
-										close = close2;
+										close = dist;
 									}
 	 							}
 							}
@@ -787,11 +787,11 @@ namespace Ralvelia {
 							micro_state = 1;
 						}
 					} else if(state_timer > 0.5f && micro_state == 1 && difficulty > 0) {
-						int speed = d_score_bonus[difficulty]*(challenge >= 0 ? 2 : 1);
-						speed = (int)(speed*score_mod);
+						int difficulty_bonus = d_score_bonus[difficulty]*(challenge >= 0 ? 2 : 1);
+						difficulty_bonus = (int)(difficulty_bonus*score_mod);
 						string desc = "Difficulty: "+d_name[difficulty];
-	                    ui_manager[1].CreateUIElement(center_vec+Vector2.up*230.0f,7500,UIElementType.ROUND_BONUS,desc,"+"+ConvertToScore(speed));
-						score_total += speed;
+	                    ui_manager[1].CreateUIElement(center_vec+Vector2.up*230.0f,7500,UIElementType.ROUND_BONUS,desc,"+"+ConvertToScore(difficulty_bonus));
+						score_total += difficulty_bonus;
 						micro_state = 2;
 					}
 					// After 3 seconds the game ends a challenge, ends the final wave, or moves on
