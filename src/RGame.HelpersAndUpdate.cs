@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-namespace  Ralvelia
+namespace Ralvelia
 {
 public partial class RGame
 {
@@ -61,8 +61,7 @@ public partial class RGame
 		// equals min, divides by zero.
 		float range_1 = (range_1_max - range_1_min);
 		float value_1_ratio = (value_1 - range_1_min) / range_1;
-		float val = value_1_ratio * (range_2_max - range_2_min) + range_2_min;
-		return val;
+		return value_1_ratio * (range_2_max - range_2_min) + range_2_min;
 	}
 	public float WeightedAverage(float a, float b, float b_weight)
 	{
@@ -101,12 +100,12 @@ public partial class RGame
 	}
 	public Vector2 RandomCorner(float dist)
 	{
-		// Range with ints excludes the max, so C is 0 to 3. Case 0 falls to default, the top-left
+		// Range with ints excludes the max, so corner is 0 to 3. Case 0 falls to default, the top-left
 		// corner.
-		int C = UnityEngine.Random.Range(0,4);
+		int corner = UnityEngine.Random.Range(0,4);
 
 		Vector2 new_position = Vector2.zero;
-		switch(C)
+		switch(corner)
 		{
 		case 1: new_position = Vector2.right * (ARENA_RIGHT - ARENA_CORNER) + Vector2.up * (ARENA_BOTTOM - ARENA_CORNER); break;
 		case 2: new_position = Vector2.right * (ARENA_LEFT + ARENA_CORNER) + Vector2.up * (ARENA_BOTTOM - ARENA_CORNER); break;
@@ -136,8 +135,8 @@ public partial class RGame
 		float a = UnityEngine.Random.Range(0f, DEGREES_360);
 		float m = UnityEngine.Random.Range(d1,d2);
 		
-		V.x = m * (float)Mathf.Sin(a);
-		V.y = m * - (float)Mathf.Cos(a);
+		V.x = m * Mathf.Sin(a);
+		V.y = m * - Mathf.Cos(a);
 		return V;
 	}
 	/// <summary>
@@ -147,13 +146,13 @@ public partial class RGame
 	public Vector2 AngleToVector(float angle)
 	{
 		Vector2 V = Vector2.zero;
-		V.x = (float)Mathf.Sin(angle);
-		V.y = - (float)Mathf.Cos(angle);
+		V.x = Mathf.Sin(angle);
+		V.y = - Mathf.Cos(angle);
 		return V;
 	}
 	public float VectorToAngle(Vector2 vec)
 	{
-		return (float)Mathf.Atan2(-vec.x,vec.y);
+		return Mathf.Atan2(-vec.x,vec.y);
 	}
 	public float PointDistance(Vector2 vec1, Vector2 vec2)
 	{
@@ -168,7 +167,7 @@ public partial class RGame
 		vec.x = vec1.x - vec2.x;
 		vec.y = vec1.y - vec2.y;
 		// The arguments are (-y, x), which does not match VectorToAngle's convention.
-		return (float)Mathf.Atan2(-vec.y,vec.x);
+		return Mathf.Atan2(-vec.y,vec.x);
 	}
 	public float ClampAngle(float a1)
 	{
@@ -307,15 +306,13 @@ public partial class RGame
 		int m = (int)(t/60f - 60f * (float)h);
 		// Seconds are whatever remains after whole hours and minutes. Example: 3725 gives 1:02:05.
 		int s = (int)(t - (60f * (float)m + 3600f * (float)h));
-		string txt = h.ToString() + ":" + (m<10?"0":String.Empty) + m.ToString() + ":" + (s<10?"0":String.Empty) + s.ToString();
-		return txt;
+		return h.ToString() + ":" + (m<10?"0":String.Empty) + m.ToString() + ":" + (s<10?"0":String.Empty) + s.ToString();
 	}
 	public string FloatToStringTime(float t)
 	{
 		int m = (int)(t/60f);
 		int s = (int)(t - (60f * (float)m));
-		string txt = m.ToString() + ":" + (s<10?"0":String.Empty) + s.ToString();
-		return txt;
+		return m.ToString() + ":" + (s<10?"0":String.Empty) + s.ToString();
 	}
 	public string ConvertToScore(long i)
 	{
@@ -393,9 +390,9 @@ public partial class RGame
 	public void UnlockCheatMessage(string s, bool offset)
 	{
 		// A message above the bonus lines; an offset one goes a line lower, in the minor style.
-		int num = ui_manager[1].CreateUIElement(Vector2.up * (offset ? 120f : 80f), 7600, offset ? UIElementType.JUST_TEXT_MINOR : UIElementType.JUST_TEXT, s);
-		if(num > -1)
-			ui_manager[1].ui_element[num].death_timer = 5f;
+		int slot = ui_manager[1].CreateUIElement(Vector2.up * (offset ? 120f : 80f), 7600, offset ? UIElementType.JUST_TEXT_MINOR : UIElementType.JUST_TEXT, s);
+		if(slot > -1)
+			ui_manager[1].ui_element[slot].death_timer = 5f;
 	}
 	public void CalculateNumCheats()
 	{
@@ -463,10 +460,9 @@ public partial class RGame
 	}
 	public void AddUltraPower(float value)
 	{
-		float v = player_manager.player[0].ultra_meter;
 		// The meter is capped at 1, but the flash and the score award still happen when it is
 		// already full.
-		if(v < 1f)
+		if(player_manager.player[0].ultra_meter < 1f)
 			player_manager.player[0].ultra_meter = Mathf.Min(1f, player_manager.player[0].ultra_meter + value);
 		ultra_flash = Mathf.Min(1f, ultra_flash + 0.3f);
 		score_total += d_ultra_score[difficulty];
@@ -629,7 +625,7 @@ public partial class RGame
 	public string WeaponName(int idx)
 	{
 		// Only six weapon names exist. Out-of-range indexes give an empty string.
-		if(idx < 0 || idx >= 6)
+		if(idx < 0 || idx >= (int)WeaponType.WT_NUM_WEAPON_TYPES)
 			return String.Empty;
 		return weapon_names[idx];
 	}
@@ -637,24 +633,24 @@ public partial class RGame
 	{
 		switch((WeaponType)(idx))
 		{
-		case WeaponType.WT_VULCAN: return(24);
-		case WeaponType.WT_SPREAD: return(21);
-		case WeaponType.WT_REFLEX: return(19);
-		case WeaponType.WT_LANCER: return(15);
-		case WeaponType.WT_IMPULSE: return(14);
-		case WeaponType.WT_HUNTER: return(13);
+		case WeaponType.WT_VULCAN: return((int)AtlasIndex0.ICON_VULCAN);
+		case WeaponType.WT_SPREAD: return((int)AtlasIndex0.ICON_SPREAD);
+		case WeaponType.WT_REFLEX: return((int)AtlasIndex0.ICON_REFLEX);
+		case WeaponType.WT_LANCER: return((int)AtlasIndex0.ICON_LANCER);
+		case WeaponType.WT_IMPULSE: return((int)AtlasIndex0.ICON_IMPULSE);
+		case WeaponType.WT_HUNTER: return((int)AtlasIndex0.ICON_HUNTER);
 		}
 		// Unknown weapon types fall back to the vulcan icon.
-		return(24);
+		return((int)AtlasIndex0.ICON_VULCAN);
 	}
 	public void Initialize()
 	{
 		game_state = next_game_state = GameState.GS_MAIN_MENU;
 		state_timer = 0f;
 		sub_state = 0;
-		Vector2 ATL = Vector2.right * (float)ARENA_LEFT + Vector2.up * (float)ARENA_TOP;
-		Vector2 ABR = Vector2.right * (float)ARENA_RIGHT + Vector2.up * (float)ARENA_BOTTOM;		
-		camera.InitializeCamera(SCREEN_CENTER, SCREEN_CENTER, ATL, ABR, SCREEN_CENTER, 0.6f);
+		Vector2 arena_top_left = Vector2.right * ARENA_LEFT + Vector2.up * ARENA_TOP;
+		Vector2 arena_bottom_right = Vector2.right * ARENA_RIGHT + Vector2.up * ARENA_BOTTOM;		
+		camera.InitializeCamera(SCREEN_CENTER, SCREEN_CENTER, arena_top_left, arena_bottom_right, SCREEN_CENTER, 0.6f);
 		camera.focus = ARENA_CENTER;
 
 		wave_num = 1;
@@ -754,14 +750,14 @@ public partial class RGame
 			{
 				if(mouse_menu_selection != -1)
 				{
-					int perv = menu_selection;
+					int prev_selection = menu_selection;
 					// On touch, a selection only moves during the first three frames of a touch.
 					// Dragging onto another item later clears the selection instead.
 					if((controller.touch_frames_any > 0 && controller.touch_frames_any <4) || !controller.use_touch)
 						menu_selection = mouse_menu_selection;
 					else if(menu_selection != mouse_menu_selection)
 						menu_selection = -1;
-					if(perv != menu_selection && menu_selection >- 1)
+					if(prev_selection != menu_selection && menu_selection > -1)
 					{
 						audio.PlayCue(62, 1f, 0f);
 						return true;
