@@ -1086,8 +1086,8 @@ namespace Ralvelia
                 else
                 {
                     // boss effect
-                    game.audio.PlayCuePos(7, position, 1f, 0f);
-                    game.audio.PlayCuePos(7, position, 1f, -0.25f);
+                    game.audio.PlayCuePos((int)SoundEffect.boss_spawn1, position, 1f, 0f);
+                    game.audio.PlayCuePos((int)SoundEffect.boss_spawn1, position, 1f, -0.25f);
                     game.pm_back.CreateParticles(5, position,
                                        1,
                                        direction, 0f, -2f, 0f, 0f, 0.05f,
@@ -1171,8 +1171,8 @@ namespace Ralvelia
                                        color, color2);
                     // handle level
                     game.player_manager.ExplosionShake(position, 3.0f);
-                    game.audio.PlayCuePos(21, position, 1f, -0.25f);
-                    game.audio.PlayCuePos(20, position, 1f, -0.25f);
+                    game.audio.PlayCuePos((int)SoundEffect.enemy_explode6, position, 1f, -0.25f);
+                    game.audio.PlayCuePos((int)SoundEffect.enemy_explode5, position, 1f, -0.25f);
 
                     // remove boss bar
                     game.ui_manager[1].DestroyType(UIElementType.BOSS_METER);
@@ -1193,7 +1193,7 @@ namespace Ralvelia
                         if (death_timer < (10.0f - dying_sound_timer))
                         {
                             dying_sound_timer += 0.5f;
-                            game.audio.PlayCuePos(3, position, 0.8f + (dying_sound_timer * 0.1f), dying_sound_timer * 0.05f);
+                            game.audio.PlayCuePos((int)SoundEffect.boss_dying1, position, 0.8f + (dying_sound_timer * 0.1f), dying_sound_timer * 0.05f);
                         }
                         game.pm_back.CreateParticles(4, position + game.RandomUnitVector() * Random.Range(0f, size * 0.5f),
                                            (int)(0.5f * (12f - death_timer)),
@@ -1282,7 +1282,7 @@ namespace Ralvelia
                     }
                     #endregion
 
-                    game.achievements.AchieveAdd(1);
+                    game.achievements.AchieveAdd((int)AchieveType.KILL_X_ENEMIES);
                     game.KillEnemyInARow();
                 }
 
@@ -1334,27 +1334,27 @@ namespace Ralvelia
                             // sound it plays.
                             if ((type == EnemyType.ET_CREEPER) || (type == EnemyType.ET_B3_SAT))
                             {
-                                game.audio.PlayCuePos(19, position, 0.86f, Random.Range(-0.1f, 0.11f));                            // sort of long "bell"
+                                game.audio.PlayCuePos((int)SoundEffect.enemy_explode4, position, 0.86f, Random.Range(-0.1f, 0.11f));                            // sort of long "bell"
                             }
                             else if (score_value < 100)
                             {
-                                game.audio.PlayCuePos(16, position, 0.8f, Random.Range(-0.1f, 0.14f));                             // tiny "ding"
+                                game.audio.PlayCuePos((int)SoundEffect.enemy_explode1, position, 0.8f, Random.Range(-0.1f, 0.14f));                             // tiny "ding"
                             }
                             else if (score_value < 250)
                             {
-                                game.audio.PlayCuePos(17, position, 0.82f, Random.Range(-0.1f, 0.13f));                            // small "ding"
+                                game.audio.PlayCuePos((int)SoundEffect.enemy_explode2, position, 0.82f, Random.Range(-0.1f, 0.13f));                            // small "ding"
                             }
                             else if (score_value < 500)
                             {
-                                game.audio.PlayCuePos(18, position, 0.84f, Random.Range(-0.1f, 0.12f));                            // tiny "bell"
+                                game.audio.PlayCuePos((int)SoundEffect.enemy_explode3, position, 0.84f, Random.Range(-0.1f, 0.12f));                            // tiny "bell"
                             }
                             else if (score_value < 1000)
                             {
-                                game.audio.PlayCuePos(19, position, 0.86f, Random.Range(-0.1f, 0.11f));                            // sort of long "bell"
+                                game.audio.PlayCuePos((int)SoundEffect.enemy_explode4, position, 0.86f, Random.Range(-0.1f, 0.11f));                            // sort of long "bell"
                             }
                             else
                             {
-                                game.audio.PlayCuePos(20, position, 0.88f, Random.Range(-0.1f, 0.1f));
+                                game.audio.PlayCuePos((int)SoundEffect.enemy_explode5, position, 0.88f, Random.Range(-0.1f, 0.1f));
                             }
                             game.enemy_manager.destroy_sounds++;
                         }
@@ -1404,7 +1404,7 @@ namespace Ralvelia
                     // noisy!
                     if (!quick)
                     {
-                        game.audio.PlayCuePos(5, position, 1f, 0f);
+                        game.audio.PlayCuePos((int)SoundEffect.boss_explode2, position, 1f, 0f);
                     }
 
                     // flash!
@@ -1964,7 +1964,7 @@ namespace Ralvelia
                                                 EnemyType.ET_B3_SAT);
                                 game.enemy_manager.CreateEnemy(Vector2.right * 200,
                                                 EnemyType.ET_B3_SAT);
-                                game.audio.PlayCuePos(32, position, 0.5f, 0.4f);
+                                game.audio.PlayCuePos((int)SoundEffect.enemy_spawn1, position, 0.5f, 0.4f);
                             }
                         }
                         else if (behavior_timer > 4f)
@@ -2349,7 +2349,7 @@ namespace Ralvelia
                             game.enemy_manager.enemy[new_enemy].color2 = game.C_red1;
                             game.enemy_manager.enemy[new_enemy].explosion_dots = 5;
                             game.enemy_manager.enemy[new_enemy].hp = 8f;
-                            game.audio.PlayCuePos(32, position, 0.5f, 0.4f);
+                            game.audio.PlayCuePos((int)SoundEffect.enemy_spawn1, position, 0.5f, 0.4f);
                         }
                     }
                     random_move = false;
@@ -2589,7 +2589,7 @@ namespace Ralvelia
                         // fire_sounds must be reset elsewhere.
                         if (game.enemy_manager.fire_sounds < 1)
                         {
-                            game.audio.PlayCuePos(22, position, 1f, 0f);
+                            game.audio.PlayCuePos((int)SoundEffect.enemy_fire1, position, 1f, 0f);
                             game.enemy_manager.fire_sounds += 1;
                         }
                         refire_delay = (int)(Random.Range(55f, 90f) * game.d_refire_rate[game.difficulty]);
@@ -2602,7 +2602,7 @@ namespace Ralvelia
                         game.projectile_manager.CreateProjectile(position, rotation + Random.Range(-0.1f, 0.1f), ProjectileType.PT_ENEMY_COWARD2);
                         if (game.enemy_manager.fire_sounds < 1)
                         {
-                            game.audio.PlayCuePos(22, position, 1f, 0.4f);
+                            game.audio.PlayCuePos((int)SoundEffect.enemy_fire1, position, 1f, 0.4f);
 
                             game.enemy_manager.fire_sounds += 1;
                         }
@@ -2622,7 +2622,7 @@ namespace Ralvelia
                             game.projectile_manager.CreateProjectile(position, rotation, ProjectileType.PT_ENEMY_TANK);
                             if (game.enemy_manager.fire_sounds < 1)
                             {
-                                game.audio.PlayCuePos(23, position, 1f, 0.4f);
+                                game.audio.PlayCuePos((int)SoundEffect.enemy_fire2, position, 1f, 0.4f);
                                 game.enemy_manager.fire_sounds += 1;
                             }
                             refire_delay = (int)(Random.Range(25f, 30f) * game.d_refire_rate[game.difficulty]);
@@ -2644,7 +2644,7 @@ namespace Ralvelia
 
                             if (game.enemy_manager.fire_sounds < 1)
                             {
-                                game.audio.PlayCuePos(23, position, 1f, 0f);
+                                game.audio.PlayCuePos((int)SoundEffect.enemy_fire2, position, 1f, 0f);
 
                                 game.enemy_manager.fire_sounds += 1;
                             }
@@ -2664,7 +2664,7 @@ namespace Ralvelia
 
                         if (game.enemy_manager.fire_sounds < 1)
                         {
-                            game.audio.PlayCuePos(27, position, 1f, 0.2f);
+                            game.audio.PlayCuePos((int)SoundEffect.enemy_fire4, position, 1f, 0.2f);
                             game.enemy_manager.fire_sounds += 1;
                         }
                         refire_delay = (int)(Random.Range(25f, 35f) * game.d_refire_rate[game.difficulty]);
@@ -2691,7 +2691,7 @@ namespace Ralvelia
                         game.projectile_manager.CreateProjectile(position - v2 * 15f, rotation + 0.1f, ProjectileType.PT_ENEMY_HULK2);
                         if (game.enemy_manager.fire_sounds < 1)
                         {
-                            game.audio.PlayCuePos(27, position, 1f, -0.1f);
+                            game.audio.PlayCuePos((int)SoundEffect.enemy_fire4, position, 1f, -0.1f);
                             game.enemy_manager.fire_sounds += 1;
                         }
                         refire_delay = (int)(Random.Range(25f, 30f) * game.d_refire_rate[game.difficulty]);
@@ -2729,7 +2729,7 @@ namespace Ralvelia
                             game.projectile_manager.CreateProjectile(position, rotation + r, ProjectileType.PT_ENEMY_BLASTER);
                             if (game.enemy_manager.fire_sounds < 1)
                             {
-                                game.audio.PlayCuePos(25, position, 1f, 0f);
+                                game.audio.PlayCuePos((int)SoundEffect.enemy_fire3, position, 1f, 0f);
                                 game.enemy_manager.fire_sounds += 1;
                             }
                             refire_delay = (int)(8f * game.d_refire_rate[game.difficulty]);
@@ -2764,7 +2764,7 @@ namespace Ralvelia
                             game.projectile_manager.CreateProjectile(position, rotation - r2, ProjectileType.PT_ENEMY_BLASTER2);
                             if (game.enemy_manager.fire_sounds < 1)
                             {
-                                game.audio.PlayCuePos(28, position, 1f, 0f);
+                                game.audio.PlayCuePos((int)SoundEffect.enemy_fire5, position, 1f, 0f);
                                 game.enemy_manager.fire_sounds += 1;
                             }
                             refire_delay = (int)(10f * game.d_refire_rate[game.difficulty]);
@@ -2798,7 +2798,7 @@ namespace Ralvelia
                                 }
                                 game.projectile_manager.CreateProjectile(position + v2 * 15f, rotation, ProjectileType.PT_ENEMY_BOSS1);
                                 game.projectile_manager.CreateProjectile(position - v2 * 15f, rotation, ProjectileType.PT_ENEMY_BOSS1);
-                                game.audio.PlayCuePos(26, position, 1f, 0f);
+                                game.audio.PlayCuePos((int)SoundEffect.enemy_fire3and4, position, 1f, 0f);
                                 refire_delay = (int)(Random.Range(25f, 30f) * game.d_refire_rate[game.difficulty]);
                             }
                         }
@@ -2816,7 +2816,7 @@ namespace Ralvelia
                             burst_size = (burst_size + 1) % 2;
                             if (burst_size == 0 && game.enemy_manager.fire_sounds < 1)
                             {
-                                game.audio.PlayCuePos(27, position, 0.8f, 0.3f);
+                                game.audio.PlayCuePos((int)SoundEffect.enemy_fire4, position, 0.8f, 0.3f);
                                 game.enemy_manager.fire_sounds += 1;
                             }
                             refire_delay = 2;
@@ -2839,7 +2839,7 @@ namespace Ralvelia
                             // starting push along it.
                             game.enemy_manager.enemy[new_enemy].rotation = rotation;
                             game.enemy_manager.enemy[new_enemy].AddMotion(game.AngleToVector(rotation) * 6f);
-                            game.audio.PlayCuePos(28, position, 1f, -0.1f);
+                            game.audio.PlayCuePos((int)SoundEffect.enemy_fire5, position, 1f, -0.1f);
                         }
 
                         // fire rate delay
@@ -2856,8 +2856,8 @@ namespace Ralvelia
                             game.projectile_manager.CreateProjectile(position, i * (2f * Mathf.PI) / 30f,
                                             ProjectileType.PT_ENEMY_BOSS2);
                         }
-                        game.audio.PlayCuePos(33, position, 1f, 0f);
-                        game.audio.PlayCuePos(23, position, 1f, 0f);
+                        game.audio.PlayCuePos((int)SoundEffect.enemy_spawn2, position, 1f, 0f);
+                        game.audio.PlayCuePos((int)SoundEffect.enemy_fire2, position, 1f, 0f);
                         refire_delay = 10;
                     }
                     break;
@@ -2873,8 +2873,8 @@ namespace Ralvelia
                             game.projectile_manager.CreateProjectile(position, i * 0.17453292f,
                                             ProjectileType.PT_ENEMY_BOSS3);
                         }
-                        game.audio.PlayCuePos(25, position, 1f, 0.15f);
-                        game.audio.PlayCuePos(25, position, 1f, -0.1f);
+                        game.audio.PlayCuePos((int)SoundEffect.enemy_fire3, position, 1f, 0.15f);
+                        game.audio.PlayCuePos((int)SoundEffect.enemy_fire3, position, 1f, -0.1f);
                         refire_delay = (int)(40f * game.d_refire_rate[game.difficulty]);
                     }
                     break;
@@ -2887,7 +2887,7 @@ namespace Ralvelia
                         game.projectile_manager.CreateProjectile(position, rotation - 0.15f, ProjectileType.PT_ENEMY_B3_SAT);
                         if (game.enemy_manager.fire_sounds < 1)
                         {
-                            game.audio.PlayCuePos(24, position, 1f, 0f);
+                            game.audio.PlayCuePos((int)SoundEffect.enemy_fire2and1, position, 1f, 0f);
                             game.enemy_manager.fire_sounds += 1;
                         }
                         refire_delay = (int)(40f * game.d_refire_rate[game.difficulty]);

@@ -16,7 +16,7 @@ public enum MusicClip
 
 /// <summary>
 /// Members are ordered alphabetically with implicit values, so inserting one shifts every later
-/// value by one; NUM_SOUNDEFFECTS stays last as the count (66).
+/// value by one; NUM_SOUNDEFFECTS stays last as the count (67).
 /// </summary>
 public enum SoundEffect
 {

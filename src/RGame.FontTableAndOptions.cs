@@ -765,7 +765,7 @@ namespace Ralvelia
 					// 0..NUM_MENU_OPTIONS-1 only while menu_selection started inside that range.
 					this.menu_selection = (this.menu_selection + 1) % RGame.NUM_MENU_OPTIONS;
 				}
-				this.audio.PlayCue(62, 1f, 0f);
+				this.audio.PlayCue((int)SoundEffect.ui_move1, 1f, 0f);
 				// Returning here means a frame reporting both down and up moves only down, and the
 				// move cue plays once.
 				return;
@@ -785,7 +785,7 @@ namespace Ralvelia
 					// = 4.
 					this.menu_selection = (this.menu_selection + RGame.NUM_MENU_OPTIONS - 1) % RGame.NUM_MENU_OPTIONS;
 				}
-				this.audio.PlayCue(62, 1f, 0f);
+				this.audio.PlayCue((int)SoundEffect.ui_move1, 1f, 0f);
 			}
 		}
 

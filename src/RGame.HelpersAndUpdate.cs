@@ -381,7 +381,7 @@ public partial class RGame
 		// Stats slot 0 is for normal waves, since challenge is -1 there, and challenge slots are
 		// shifted up by one.
 		int ch = 1+challenge;
-		achievements.AchieveAddValue(0, score_total);
+		achievements.AchieveAddValue((int)AchieveType.SCORE_X_TOTAL, score_total);
 		// Only challenge runs record challenge_time. Normal waves record total seconds played.
 		stats[ch].AddNewStats(score_total, wave_start, wave_num, stats_enemies_destroyed, (int)(        
             ch <= 0 ? stats_seconds_played: challenge_time));
@@ -605,18 +605,18 @@ public partial class RGame
 	}
 	public string GetDifficultyName(int idx)
 	{
-		idx = Mathf.Clamp(idx, 0, difficult_strings.GetLength(0)-1);
+		idx = Mathf.Clamp(idx, 0, difficulty_strings.GetLength(0)-1);
 		// Difficulties above index 4 stay locked until every wave is unlocked.
 		if(idx > 4 && wave_unlocked < MAX_WAVES)
-			return unlock_difficult_strings[idx,0];
-		return difficult_strings[idx,0];
+			return unlock_difficulty_strings[idx,0];
+		return difficulty_strings[idx,0];
 	}
 	public string GetDifficultyDesc(int idx)
 	{
-		idx = Mathf.Clamp(idx, 0, difficult_strings.GetLength(0)-1);
+		idx = Mathf.Clamp(idx, 0, difficulty_strings.GetLength(0)-1);
 		if(idx > 4 && wave_unlocked < MAX_WAVES)
-			return unlock_difficult_strings[idx,1];
-		return difficult_strings[idx,1];
+			return unlock_difficulty_strings[idx,1];
+		return difficulty_strings[idx,1];
 	}
 	public string GetWaveStartName(int idx)
 	{
@@ -690,9 +690,9 @@ public partial class RGame
 		// runs. This lets a menu tear itself down in one frame and the next state start cleanly
 		// the next frame.
 		game_state = next_game_state;
-		// Frame time is capped at FRAMETIME_MINIMUM, so a long stall does not make a huge
+		// Frame time is capped at FRAMETIME_MAXIMUM, so a long stall does not make a huge
 		// simulation step.
-		FRAMETIME_ACTUAL = Mathf.Min(FRAMETIME_MINIMUM, Time.deltaTime);
+		FRAMETIME_ACTUAL = Mathf.Min(FRAMETIME_MAXIMUM, Time.deltaTime);
 		if(FRAMETIME_ACTUAL > FRAMETIME_TOO_SLOW)
 			slow_frametime = true;
 		else
@@ -759,7 +759,7 @@ public partial class RGame
 						menu_selection = -1;
 					if(prev_selection != menu_selection && menu_selection > -1)
 					{
-						audio.PlayCue(62, 1f, 0f);
+						audio.PlayCue((int)SoundEffect.ui_move1, 1f, 0f);
 						return true;
 					}
 				}
@@ -799,15 +799,15 @@ public partial class RGame
 					switch(menu_selection)
 					{
 					// Switching textures reloads them and frees the old assets right away.
-					case    0: UnityManager.itexture = NextTexture(UnityManager.itexture); game_manager.LoadDefaultTextures(); Resources.UnloadUnusedAssets(); audio.PlayCue(63, 0.6f, 0.2f); break;
-					case    1: UnityManager.iparticle = NextParticle(UnityManager.iparticle); audio.PlayCue(63, 0.6f, 0.2f); break;
-					case    2: UnityManager.iother = NextOther(UnityManager.iother); audio.PlayCue(63, 0.6f, 0.2f); break;
+					case    0: UnityManager.itexture = NextTexture(UnityManager.itexture); game_manager.LoadDefaultTextures(); Resources.UnloadUnusedAssets(); audio.PlayCue((int)SoundEffect.ui_select1, 0.6f, 0.2f); break;
+					case    1: UnityManager.iparticle = NextParticle(UnityManager.iparticle); audio.PlayCue((int)SoundEffect.ui_select1, 0.6f, 0.2f); break;
+					case    2: UnityManager.iother = NextOther(UnityManager.iother); audio.PlayCue((int)SoundEffect.ui_select1, 0.6f, 0.2f); break;
 					case    3: // BACK
 						sub_state = 0;
 						state_timer = 0f;
 						next_game_state = GameState.GS_OPTIONS;
 						ui_manager[1].DestroyAll();
-						audio.PlayCue(63, 1f, 0f);
+						audio.PlayCue((int)SoundEffect.ui_select1, 1f, 0f);
 						break;
 					}
 				}
@@ -864,7 +864,7 @@ public partial class RGame
 					{
 					case    0:case   1:case 2:case 3:
 						MoreGames.OpenGameLink(menu_selection);
-						audio.PlayCue(63, 1f, 0f);
+						audio.PlayCue((int)SoundEffect.ui_select1, 1f, 0f);
 						break;
 					case    4: // BACK
 						// Leaving this screen marks the more-games list as seen.
@@ -873,7 +873,7 @@ public partial class RGame
 						state_timer = 0f;
 						next_game_state = GameState.GS_MAIN_MENU;
 						ui_manager[1].DestroyAll();
-						audio.PlayCue(63, 1f, 0f);
+						audio.PlayCue((int)SoundEffect.ui_select1, 1f, 0f);
 						break;
 					}
 				}
@@ -906,33 +906,33 @@ public partial class RGame
 				{
 					switch(menu_selection)
 					{
-					case    0: option_volume_sfx = (option_volume_sfx + 1)%5; ResetSound(); audio.PlayCue(63, 0.6f, 0.2f); break;
+					case    0: option_volume_sfx = (option_volume_sfx + 1)%5; ResetSound(); audio.PlayCue((int)SoundEffect.ui_select1, 0.6f, 0.2f); break;
 					// Moving from OFF to LOW restarts the current track, since it was stopped
 					// while muted.
-					case    1: option_volume_music = (option_volume_music + 1)%5; ResetSound(); if(option_volume_music == 1) audio.PlayCurrentTrack(); audio.PlayCue(63, 0.6f, 0.2f); break;
-					case    2: opt_vc_size = (opt_vc_size + 1)%3; audio.PlayCue(63, 0.6f, 0.2f); break;
-					case    3: opt_vc_flip = !opt_vc_flip; controller.FlipTouchButtons(); audio.PlayCue(63, 0.6f, 0.2f); break;
-					case    4: opt_auto_aim = (opt_auto_aim + 1)%3; audio.PlayCue(63, 0.6f, 0.2f); break;
+					case    1: option_volume_music = (option_volume_music + 1)%5; ResetSound(); if(option_volume_music == 1) audio.PlayCurrentTrack(); audio.PlayCue((int)SoundEffect.ui_select1, 0.6f, 0.2f); break;
+					case    2: opt_vc_size = (opt_vc_size + 1)%3; audio.PlayCue((int)SoundEffect.ui_select1, 0.6f, 0.2f); break;
+					case    3: opt_vc_flip = !opt_vc_flip; controller.FlipTouchButtons(); audio.PlayCue((int)SoundEffect.ui_select1, 0.6f, 0.2f); break;
+					case    4: opt_auto_aim = (opt_auto_aim + 1)%3; audio.PlayCue((int)SoundEffect.ui_select1, 0.6f, 0.2f); break;
 					case    5: // ADJUST
 						state_timer = 0f;
 						sub_state = 0;
 						next_game_state = GameState.GS_ADJUST;
 						ui_manager[1].DestroyAll();
-						audio.PlayCue(63, 1f, 0f);
+						audio.PlayCue((int)SoundEffect.ui_select1, 1f, 0f);
 						break;
 					case    6: // GRAPHICS
 						state_timer = 0f;
 						sub_state = 0;
 						next_game_state = GameState.GS_GRAPHICS;
 						ui_manager[1].DestroyAll();
-						audio.PlayCue(63, 1f, 0f);
+						audio.PlayCue((int)SoundEffect.ui_select1, 1f, 0f);
 						break;
 					case    7: // BACK
 						sub_state = 0;
 						state_timer = 0f;
 						next_game_state = GameState.GS_MAIN_MENU;
 						ui_manager[1].DestroyAll();
-						audio.PlayCue(63, 1f, 0f);
+						audio.PlayCue((int)SoundEffect.ui_select1, 1f, 0f);
 						// Options are saved only when leaving by BACK. Going to ADJUST or GRAPHICS
 						// does not save them yet.
 						SaveToDevice();

@@ -90,14 +90,14 @@ namespace Ralvelia {
 			            switch (menu_selection) {
 			                case 0: //Reset
 								controller.InitTouchPositions();
-								audio.PlayCue(63,0.6f,0.2f);
+								audio.PlayCue((int)SoundEffect.ui_select1,0.6f,0.2f);
 								break;
 							case 1: //Back
 							    ui_manager[1].DestroyAll();
 								next_game_state = GameState.GS_OPTIONS;
     	       					sub_state = 0;
     							state_timer = 0.0f;
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 								break;
 			            }
 			        }
@@ -137,7 +137,7 @@ namespace Ralvelia {
 								} else {
 									next_game_state = GameState.GS_CHALLENGE_SELECT;
 								}
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 			                    break;
 			            }
 			        }
@@ -180,11 +180,11 @@ namespace Ralvelia {
     	       					// 2.
     	       					sub_state = 2;
     							state_timer = 0.0f;
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 			                    break;
 							case 1:
 								GameServices.ShowGSAchievements();
-								audio.PlayCue(63,0.5f,0.2f);
+								audio.PlayCue((int)SoundEffect.ui_select1,0.5f,0.2f);
 								break;
 			            }
 			        }
@@ -241,7 +241,7 @@ namespace Ralvelia {
 				    	            state_timer = 0.0f;
 				                    ui_manager[1].DestroyAll();
 									next_game_state = GameState.GS_WAVES_SELECT;
-									audio.PlayCue(63,1.0f,0.0f);
+									audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 									break;
 								case 1:
 									// Keep the last chosen challenge so the challenge menu reopens
@@ -253,32 +253,32 @@ namespace Ralvelia {
 				    	            state_timer = 0.0f;
 				                    ui_manager[1].DestroyAll();
 									next_game_state = GameState.GS_CHALLENGE_SELECT;
-									audio.PlayCue(63,1.0f,0.0f);
+									audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 									break;
 								case 2:
 					                sub_state = 0;
 				    	            state_timer = 0.0f;
 				                    ui_manager[1].DestroyAll();
 									next_game_state = GameState.GS_ACHIEVEMENTS;
-									audio.PlayCue(63,1.0f,0.0f);
+									audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 									break;
 								case 3:
 					                sub_state = 0;
 				    	            state_timer = 0.0f;
 				                    ui_manager[1].DestroyAll();
 									next_game_state = GameState.GS_OPTIONS;
-									audio.PlayCue(63,1.0f,0.0f);
+									audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 									break;
 								case 4:
 					                sub_state = 0;
 				    	            state_timer = 0.0f;
 				                    ui_manager[1].DestroyAll();
 									next_game_state = GameState.GS_MORE_GAMES;
-									audio.PlayCue(63,1.0f,0.0f);
+									audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 									break;
 								case 5: //Quits!
 									Application.Quit();
-								    audio.PlayCue(63,1.0f,0.0f);
+								    audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 									menu_selection = -1;
 									break;
 						    }
@@ -298,7 +298,7 @@ namespace Ralvelia {
 								NUM_MENU_OPTIONS = 5;
 								sub_state = 1;
 								state_timer = 0.0f;
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 			                    break;
 							case 1:
 								// The first "later" raises the threshold to 15000. A second
@@ -313,7 +313,7 @@ namespace Ralvelia {
 								NUM_MENU_OPTIONS = 5;
 								sub_state = 1;
 								state_timer = 0.0f;
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 								break;
 			            }
 			        }
@@ -376,33 +376,33 @@ namespace Ralvelia {
 									stage_select = menu_selection;
 									wave_start = ws;
 									challenge = -1;
-									audio.PlayCue(63,0.6f,0.2f);
+									audio.PlayCue((int)SoundEffect.ui_select1,0.6f,0.2f);
 								} else {
-									audio.PlayCue(61,0.5f,0.25f);
+									audio.PlayCue((int)SoundEffect.ui_back1,0.5f,FADE_TIME);
 								}
 			                    break;
 								
 							case 6:
 								sub_state = 2;
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 								break;
 							case 7:
 								next_game_state = GameState.GS_MAIN_MENU;  
 					            sub_state = 0;
 					            state_timer = 0.0f;
 					            ui_manager[1].DestroyAll();
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 								break;
 							case 8:
 								GameServices.ShowGSLeaderboard(0);
-								audio.PlayCue(63,0.5f,0.2f);
+								audio.PlayCue((int)SoundEffect.ui_select1,0.5f,0.2f);
 								break;
 							case 20:
 					            next_game_state = GameState.GS_RULES;
 					            sub_state = 0;
 					            state_timer = 0.0f;
 								ui_manager[1].DestroyAll();
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 								break;
 			            }
 			        }
@@ -459,33 +459,33 @@ namespace Ralvelia {
 								if(menu_selection <= challenge_unlocked) {
 									stage_select = menu_selection;
 									challenge = menu_selection;
-									audio.PlayCue(63,0.6f,0.2f);
+									audio.PlayCue((int)SoundEffect.ui_select1,0.6f,0.2f);
 								} else {
-									audio.PlayCue(61,0.5f,0.25f);
+									audio.PlayCue((int)SoundEffect.ui_back1,0.5f,FADE_TIME);
 								}
 			                    break;
 								
 							case 6:
 								sub_state = 2;
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 								break;
 							case 7:
 								next_game_state = GameState.GS_MAIN_MENU;  
 					            sub_state = 0;
 					            state_timer = 0.0f;
 					            ui_manager[1].DestroyAll();
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 								break;
 							case 8:
 								GameServices.ShowGSLeaderboard(challenge+1); //+1 because leaderboard 0 is the campaign
-								audio.PlayCue(63,0.5f,0.2f);
+								audio.PlayCue((int)SoundEffect.ui_select1,0.5f,0.2f);
 								break;
 							case 20:
 					            next_game_state = GameState.GS_RULES;
 					            sub_state = 0;
 					            state_timer = 0.0f;
 								ui_manager[1].DestroyAll();
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 								break;
 			            }
 			        }
@@ -537,7 +537,7 @@ namespace Ralvelia {
 								difficulty = menu_selection;
 								sub_state = 2;
 								state_timer = 0.0f;
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 								ui_manager[1].DestroyAll();
 								player_manager.player[0].position = new Vector2(0.0f,0.0f);
 								break;
@@ -547,7 +547,7 @@ namespace Ralvelia {
 					            sub_state = 0;
 					            state_timer = 0.0f;
 					            ui_manager[1].DestroyAll();
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 								break;
 			            }
 			        }
@@ -602,7 +602,7 @@ namespace Ralvelia {
 			// Once 100 kills in a row is reached, every further kill reports the current weapon
 			// again. The count restarts at each gameplay start.
 			if(kills_in_a_row >= 100) {
-				achievements.AchieveVariety(2,(int)player_manager.player[0].weapon);
+				achievements.AchieveVariety((int)AchieveType.KILL_X_ENEMIES_ALL_WEAPONS,(int)player_manager.player[0].weapon);
 			}
 		}
 		
@@ -660,7 +660,7 @@ namespace Ralvelia {
 						// The one-second delay stops the press that started the game from also
 						// dismissing the overlay.
 						if(state_timer > 1.0f && controller.PushedSelect(0) && menu_selection == 0) { //delay by a few frames
-							audio.PlayCue(61,0.5f,0.0f);
+							audio.PlayCue((int)SoundEffect.ui_back1,0.5f,0.0f);
 							ui_manager[1].DestroyType(UIElementType.CONTROLS_OVERLAY);
 							sub_state = 0;
 						}
@@ -707,13 +707,13 @@ namespace Ralvelia {
 							} else {
 								ui_manager[1].CreateUIElement(Vector2.up*120.0f,7000,UIElementType.GROWING_TITLE,"INCOMING SWARM!");
 							}
-							audio.PlayCue(66,1.0f,-0.25f);
+							audio.PlayCue((int)SoundEffect.wave_start,1.0f,-0.25f);
 						}
 		        	    sub_state = 4;
 		 	           wave_timer = 0.0f;
 		                state_timer = 0.0f;
 						if(challenge > -1) {
-							achievements.AchieveVariety(11,challenge);
+							achievements.AchieveVariety((int)AchieveType.PLAY_ALL_CHALLENGES,challenge);
 						}
 						break;
 					case 4: //Main ROUND SPAWNING state!
@@ -724,7 +724,7 @@ namespace Ralvelia {
 					  		sub_state = 5;
 							micro_state = 0;
 		        	        state_timer = 0.0f;
-							audio.PlayCue(65,1.0f,0.0f);
+							audio.PlayCue((int)SoundEffect.wave_complete2,1.0f,0.0f);
 							score_mod = score_modifier[num_cheats];
 							if(challenge < 0) {
 								// Campaign messages are indexed by wave, so fun_strings needs an
@@ -799,11 +799,11 @@ namespace Ralvelia {
 					if(state_timer > 3.0f) {
 						if(challenge > -1) { //They just finished a challenge wave!
 							if(difficulty >= 1) {
-								achievements.AchieveVariety(12,challenge);
+								achievements.AchieveVariety((int)AchieveType.BEAT_CHALLENGES_MODERATE,challenge);
 								if(difficulty >= 3) {
-									achievements.AchieveVariety(13,challenge);
+									achievements.AchieveVariety((int)AchieveType.BEAT_CHALLENGES_HARD,challenge);
 									if(difficulty == 4) {
-										achievements.AchieveAdd(14);
+										achievements.AchieveAdd((int)AchieveType.BEAT_CHALLENGE_EXPERT);
 									}
 								}
 							}
@@ -812,11 +812,11 @@ namespace Ralvelia {
 		            	    state_timer = 0.0f;
 							ui_manager[1].CreateUIElement(Vector2.zero,7000,UIElementType.GROWING_TITLE,"COMPLETE!",GetChallengeName(challenge));
 						} else if(wave_num == MAX_WAVES) {
-							achievements.AchieveAdd(7);
+							achievements.AchieveAdd((int)AchieveType.BEAT_X_WAVES);
 							if(difficulty >= 1) {
-								achievements.AchieveAdd(8);
+								achievements.AchieveAdd((int)AchieveType.BEAT_WAVES_MODERATE);
 								if(difficulty >= 3 && wave_start <= 1) {
-									achievements.AchieveAdd(9);
+									achievements.AchieveAdd((int)AchieveType.BEAT_WAVES_HARD_1LIFE);
 								}
 							}
 							ui_manager[1].DestroyType(UIElementType.PLAYER_STATUS_FG);
@@ -824,8 +824,8 @@ namespace Ralvelia {
 		            	    state_timer = 0.0f;
 							ui_manager[1].CreateUIElement(Vector2.zero,7000,UIElementType.GROWING_TITLE,"WAVES COMPLETE!");
 						} else {
-							achievements.AchieveVariety(10,difficulty);
-							achievements.AchieveAdd(7);
+							achievements.AchieveVariety((int)AchieveType.BEAT_WAVE_ALL_DIFFICULTIES,difficulty);
+							achievements.AchieveAdd((int)AchieveType.BEAT_X_WAVES);
 							sub_state = 1;  
 							wave_num++;
 							//if wave_num is the largest we've ever seen
@@ -898,7 +898,7 @@ namespace Ralvelia {
 						switch (menu_selection) {
 							case 0:
 								MakeGamePause();
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 								break;
 						}
 					}
@@ -1012,13 +1012,13 @@ namespace Ralvelia {
 								ui_manager[2].DestroyAll();
 								pause_state = 3;
 								pause_timer = 0.0f;
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 								break;
 							case 1:
 								ui_manager[2].DestroyAll();
 								pause_state = 2;
 								pause_timer = 0.0f;
-								audio.PlayCue(63,1.0f,0.0f);
+								audio.PlayCue((int)SoundEffect.ui_select1,1.0f,0.0f);
 								break;
 						}
 					}

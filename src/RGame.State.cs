@@ -18,7 +18,7 @@ namespace Ralvelia
 		/// <summary>The frame length every per-frame constant was tuned for.</summary>
 		public const float FRAMETIME_IDEAL = 1f / 60f;
 		/// <summary>The longest step one frame may take; a stall is cut down to this.</summary>
-		public const float FRAMETIME_MINIMUM = 1f / 15f;
+		public const float FRAMETIME_MAXIMUM = 1f / 15f;
 		/// <summary>Frames longer than this halve the particle counts.</summary>
 		public const float FRAMETIME_TOO_SLOW = 1f / 40f;
 
@@ -141,7 +141,7 @@ namespace Ralvelia
 			{ "LOCKED", "Not unlocked yet" },
 			{ "LOCKED", "Not unlocked yet" } };
 		public bool[] cheats_unlocked = new bool[6];
-		public string[,] difficult_strings = {
+		public string[,] difficulty_strings = {
 			{ "MANUAL", "Practice: no score, slow and weak enemies" },
 			{ "EASY", "Slow enemies, long recovery, half score" },
 			{ "MEDIUM", "A fair fight" },
@@ -149,7 +149,7 @@ namespace Ralvelia
 			{ "LIGHTNING", "Everything moves much faster" },
 			{ "ARMORED", "Enemies take twice the damage, half score" },
 			{ "SUPERSONIC", "The fastest of all, double score" } };
-		public string[,] unlock_difficult_strings = {
+		public string[,] unlock_difficulty_strings = {
 			{ "LOCKED", "" },
 			{ "LOCKED", "" },
 			{ "LOCKED", "" },

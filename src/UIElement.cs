@@ -371,7 +371,7 @@ public class UIElement
                 if ( flash && (alpha > 0.5f) )
                 {
                     flash = false;
-                    game.audio.PlayCue( 40 , 1.0f , 0.25f );
+                    game.audio.PlayCue( (int)SoundEffect.joyjoy_hit , 1.0f , 0.25f );
                 }
                 anim_state = ( anim_state + (0.08f*RGame.FRAMETIME_RATIO) ) % RGlobal.DEGREES_360;
                 anim_state2 = 0.5f + ( 0.5f *Mathf.Sin( anim_state ) );
