@@ -1061,21 +1061,21 @@ namespace Ralvelia
             {
                 if (!boss)
                 {
-                    game.pm_back.CreateParticles(38, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.RING_GRADIENT2, position,
                                        1 + UnityManager.iparticle,
                                        0.4f + size * 0.01f, 0.8f + size * 0.01f,
                                        -0.04f, -0.025f,
                                        -3f, -1.5f,
                                        color, color2,
                                        0f, 0f);
-                    game.pm_back.CreateParticles(5, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.CROSSBEAM1, position,
                                        1,
                                        direction, 0f, -3f, 0f, 0f, 0.05f,
                                        Vector2.one * (0.3f + size * 0.01f),
                                        Vector2.one * -0.01f,
                                        color,
                                        0.1f);
-                    game.pm_back.CreateParticles(5, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.CROSSBEAM1, position,
                                        1,
                                        direction, 0f, -3f, 0f, Mathf.PI, -0.05f,
                                        Vector2.one * (0.35f + size * 0.01f),
@@ -1088,14 +1088,14 @@ namespace Ralvelia
                     // boss effect
                     game.audio.PlayCuePos((int)SoundEffect.boss_spawn1, position, 1f, 0f);
                     game.audio.PlayCuePos((int)SoundEffect.boss_spawn1, position, 1f, -0.25f);
-                    game.pm_back.CreateParticles(5, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.CROSSBEAM1, position,
                                        1,
                                        direction, 0f, -2f, 0f, 0f, 0.05f,
                                        Vector2.one * 1.5f,
                                        Vector2.one * -0.01f,
                                        color,
                                        0.1f);
-                    game.pm_back.CreateParticles(5, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.CROSSBEAM1, position,
                                        1,
                                        direction, 0f, -2f, 0f, Mathf.PI, -0.05f,
                                        Vector2.one * 1.6f,
@@ -1155,7 +1155,7 @@ namespace Ralvelia
                     death_timer = 10.0f;
 
                     // the "flower exposion".
-                    game.pm_back.CreateParticles(38, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.RING_GRADIENT2, position,
                                        1 + UnityManager.iparticle,
                                        0.08f, 0.12f,
                                        0.06f, 0.09f,
@@ -1163,7 +1163,7 @@ namespace Ralvelia
                                        color, color2,
                                        2f, 2.5f);
                     // inner ring particles
-                    game.pm_back.CreateParticles(4, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.CIRCLE1, position,
                                        explosion_dots / 4 + UnityManager.iparticle * 25,
                                        7.5f, 9.5f,
                                        0.1f, 0.03f,
@@ -1195,7 +1195,7 @@ namespace Ralvelia
                             dying_sound_timer += 0.5f;
                             game.audio.PlayCuePos((int)SoundEffect.boss_dying1, position, 0.8f + (dying_sound_timer * 0.1f), dying_sound_timer * 0.05f);
                         }
-                        game.pm_back.CreateParticles(4, position + game.RandomUnitVector() * Random.Range(0f, size * 0.5f),
+                        game.pm_back.CreateParticles((int)AtlasIndex0.CIRCLE1, position + game.RandomUnitVector() * Random.Range(0f, size * 0.5f),
                                            (int)(0.5f * (12f - death_timer)),
                                            6f, 7.5f,
                                            0.1f, 0.02f,
@@ -1293,7 +1293,7 @@ namespace Ralvelia
                     // 0.002 * 40 = 1.08.
                     float c = 1f + 0.002f * explosion_dots;
                     // arcs
-                    game.pm_back.CreateParticles(49, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.WEAPON_FIRE1A, position,
                                        2 + (explosion_dots / 2) + UnityManager.iparticle * (1 + (explosion_dots / 3)),
                                        7f, 12f,
                                        0.05f, 0.01f,
@@ -1302,7 +1302,7 @@ namespace Ralvelia
                                        color, color2);
 
                     // flower burst!
-                    game.pm_back.CreateParticles(38, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.RING_GRADIENT2, position,
                                        1 + UnityManager.iparticle + ((explosion_dots < 20) ? 0 : 1),
                                        0.05f * c, 0.1f * c,
                                        0.03f * c, 0.04f * c,
@@ -1311,7 +1311,7 @@ namespace Ralvelia
                                        2f, 2.5f);
 
                     // inner ring particles
-                    game.pm_back.CreateParticles(0, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.ARC1, position,
                                        1 + explosion_arcs + UnityManager.iparticle * explosion_arcs / 3,
                                        1.5f * c, 3.5f * c,
                                        0.2f * c, 0.2f * c,
@@ -1367,7 +1367,7 @@ namespace Ralvelia
                 {
                     // ==  Boss "Animated" Destruction   ==
                     // Boss Explode!!!!
-                    game.pm_back.CreateParticles(38, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.RING_GRADIENT2, position,
                                        2 + UnityManager.iparticle,
                                        0.08f, 0.12f,
                                        0.06f, 0.09f,
@@ -1376,14 +1376,14 @@ namespace Ralvelia
                                        2f, 2.5f);
 
                     // inner ring particles
-                    game.pm_back.CreateParticles(4, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.CIRCLE1, position,
                                        (explosion_dots / 3) + UnityManager.iparticle * (explosion_dots / 3),
                                        8.5f, 10.5f,
                                        0.1f, 0.03f,
                                        0.9f, -0.002f,
                                        color, color2);
                     // second more lively inner ring particles
-                    game.pm_back.CreateParticles(4, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.CIRCLE1, position,
                                        (explosion_dots / 3) + UnityManager.iparticle * (explosion_dots / 3),
                                        0.5f, 7.5f,
                                        0.1f, 0.02f,
@@ -1391,7 +1391,7 @@ namespace Ralvelia
                                        color, color2);
 
                     // the mighty arc explode!
-                    game.pm_back.CreateParticles(49, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.WEAPON_FIRE1A, position,
                                        explosion_dots + UnityManager.iparticle * (explosion_dots / 3),
                                        10f, 20f,
                                        0.06f, 0.013f,
@@ -1456,7 +1456,7 @@ namespace Ralvelia
 
                     // This fade is skipped while warping, so boss 2 can drive alpha itself during
                     // its warp stages.
-                    game.pm_back.CreateParticles(0, position,
+                    game.pm_back.CreateParticles((int)AtlasIndex0.ARC1, position,
                                        1,
                                        0f * Vector2.one, 0f,
                                        3f, 0f,
@@ -1468,7 +1468,7 @@ namespace Ralvelia
 
                     if (game.AlternatingBool(11))
                     {
-                        game.pm_back.CreateParticles(5, position,
+                        game.pm_back.CreateParticles((int)AtlasIndex0.CROSSBEAM1, position,
                                            1,
                                            direction, 0f, -5f, 0f, Random.Range(0f, 2f * Mathf.PI), 0.04f * alpha,
                                            1f * Vector2.one,
@@ -1478,7 +1478,7 @@ namespace Ralvelia
                     }
                     else
                     {
-                        game.pm_back.CreateParticles(5, position,
+                        game.pm_back.CreateParticles((int)AtlasIndex0.CROSSBEAM1, position,
                                            1,
                                            direction, 0f, -5f, 0f, Random.Range(0f, 2f * Mathf.PI), -0.04f * alpha,
                                            1.2f * Vector2.one,
@@ -1782,21 +1782,21 @@ namespace Ralvelia
                                 if (alpha < 0.1f)
                                 {
                                     stage = 3;
-                                    game.pm_back.CreateParticles(38, position,
+                                    game.pm_back.CreateParticles((int)AtlasIndex0.RING_GRADIENT2, position,
                                                        2 + UnityManager.iparticle * 2,
                                                        0.2f, 0.3f,
                                                        0.03f, 0.06f,
                                                        2.5f, 3.0f,
                                                        color, color2,
                                                        0.9f, 1.4f);
-                                    game.pm_back.CreateParticles(5, position,
+                                    game.pm_back.CreateParticles((int)AtlasIndex0.CROSSBEAM1, position,
                                                        1,
                                                        direction, 0f, -3f, 0f, 0f, 0.05f,
                                                        1f * Vector2.one,
                                                        -0.015f * Vector2.one,
                                                        color,
                                                        0.1f);
-                                    game.pm_back.CreateParticles(5, position,
+                                    game.pm_back.CreateParticles((int)AtlasIndex0.CROSSBEAM1, position,
                                                        1,
                                                        direction, 0f, -3f, 0f, Mathf.PI, -0.05f,
                                                        1.2f * Vector2.one,
@@ -1838,21 +1838,21 @@ namespace Ralvelia
                                     // The new spot is at least about 500 from the nearest player;
                                     // see WarpLocation.
                                     position = WarpLocation(500f);
-                                    game.pm_back.CreateParticles(38, position,
+                                    game.pm_back.CreateParticles((int)AtlasIndex0.RING_GRADIENT2, position,
                                                        2 + UnityManager.iparticle * 2,
                                                        1.5f, 1.8f,
                                                        -0.12f/2f, -0.08f/2f,
                                                        -2.2f, -1.5f,
                                                        color, color2,
                                                        0f, 0f);
-                                    game.pm_back.CreateParticles(5, position,
+                                    game.pm_back.CreateParticles((int)AtlasIndex0.CROSSBEAM1, position,
                                                        1,
                                                        direction, 0f, -3f, 0f, 0f, 0.05f,
                                                        1f * Vector2.one,
                                                        -0.01f * Vector2.one,
                                                        color,
                                                        0.1f);
-                                    game.pm_back.CreateParticles(5, position,
+                                    game.pm_back.CreateParticles((int)AtlasIndex0.CROSSBEAM1, position,
                                                        1,
                                                        direction, 0f, -3f, 0f, Mathf.PI, -0.05f,
                                                        1.2f * Vector2.one,
@@ -1888,7 +1888,7 @@ namespace Ralvelia
                     // 1, otherwise only on frames where frame_counter_2 equals 1.
                     if ((UnityManager.iparticle > 1) || (game.frame_counter_2 == 1))
                     {
-                        game.pm_back.CreateParticles(50, position - (direction * 30f), 1, direction, 0f, 3.5f, 0f, game.VectorToAngle(direction) + Mathf.PI, 0f, v, t, color, 1f);
+                        game.pm_back.CreateParticles((int)AtlasIndex0.WEAPON_FIRE2A, position - (direction * 30f), 1, direction, 0f, 3.5f, 0f, game.VectorToAngle(direction) + Mathf.PI, 0f, v, t, color, 1f);
                     }
                     break;
 

@@ -56,7 +56,7 @@ namespace Ralvelia
 					game.pm_front.CreateParticles((int)AtlasIndex0.CIRCLE1, position, 5 + UnityManager.iparticle * 4, 3.5f, 5f, 0.1f, 0.02f, 1.2f, -0.0017f, color, color2);
 					break;
 					case ProjectileType.PT_PLAYER_IMPULSE:
-					game.pm_front.CreateParticles(PT.ANARRAY, position,            2 + UnityManager.iparticle, 0.02f, 0.05f, 0.03f, 0.05f, 4.5f, 5.5f, color, color2, 1.7f, 2.3f);
+					game.pm_front.CreateParticles((int)AtlasIndex0.RING_GRADIENT2, position,            2 + UnityManager.iparticle, 0.02f, 0.05f, 0.03f, 0.05f, 4.5f, 5.5f, color, color2, 1.7f, 2.3f);
 					game.pm_front.CreateParticles((int)AtlasIndex0.CIRCLE1, position, 15 + UnityManager.iparticle * 5, 6.5f, 8f,  0.11f, 0.08f, 0.1f, -0.006f, color, color2);
 					// Impulse is the only type whose death also causes an area explosion, using
 					// the range set in Create. It fires whether the shot hit something, touched a
@@ -83,7 +83,7 @@ namespace Ralvelia
 						// Enemy shots halve their trail burst when frames run slow, to limit the
 						// particle load.
 						int n = game.slow_frametime ? 1 : 2;
-						game.pm_back.CreateParticles(PT.ANARRAY, position, n, 0.02f, 0.05f, 0.01f, 0.02f, 4.5f, 5.5f, color, color2, 1.7f, 2.0f);
+						game.pm_back.CreateParticles((int)AtlasIndex0.RING_GRADIENT2, position, n, 0.02f, 0.05f, 0.01f, 0.02f, 4.5f, 5.5f, color, color2, 1.7f, 2.0f);
 					}
 					break;
 					case ProjectileType.PT_ENEMY_BOSS1:	
@@ -91,28 +91,28 @@ namespace Ralvelia
 					case ProjectileType.PT_ENEMY_BOSS3:		
 					{
 						int n = game.slow_frametime ? 1 : 2;
-						game.pm_back.CreateParticles(PT.ANARRAY, position, n, 0.02f, 0.05f, 0.011f, 0.017f, 6.5f, 7.5f, color, color2, 2.7f, 3.0f);
+						game.pm_back.CreateParticles((int)AtlasIndex0.RING_GRADIENT2, position, n, 0.02f, 0.05f, 0.011f, 0.017f, 6.5f, 7.5f, color, color2, 2.7f, 3.0f);
 					}
 					break;
 					case ProjectileType.PT_ENEMY_COWARD:	
 					case ProjectileType.PT_ENEMY_COWARD2:
 					{
 						int n = game.slow_frametime ? 1 : 2;
-						game.pm_back.CreateParticles(PT.ANARRAY, position, n, 0.02f, 0.04f, 0.012f, 0.015f, 5.5f, 7.5f, color, color2, 2.7f, 3.0f);
+						game.pm_back.CreateParticles((int)AtlasIndex0.RING_GRADIENT2, position, n, 0.02f, 0.04f, 0.012f, 0.015f, 5.5f, 7.5f, color, color2, 2.7f, 3.0f);
 					}
 					break;
 					case ProjectileType.PT_ENEMY_HULK:	
 					case ProjectileType.PT_ENEMY_HULK2:
 					{
 						int n = game.slow_frametime ? 1 : 2;
-						game.pm_back.CreateParticles(PT.ANARRAY, position, n, 0.02f, 0.05f, 0.01f, 0.02f, 4.5f, 5.5f, color, color2, 1.7f, 2.0f);
+						game.pm_back.CreateParticles((int)AtlasIndex0.RING_GRADIENT2, position, n, 0.02f, 0.05f, 0.01f, 0.02f, 4.5f, 5.5f, color, color2, 1.7f, 2.0f);
 					}
 					break;
 					case ProjectileType.PT_ENEMY_TANK:	
 					case ProjectileType.PT_ENEMY_TANK2:
 					{
 						int n = game.slow_frametime ? 1 : 2;
-						game.pm_back.CreateParticles(PT.ANARRAY, position, n, 0.03f, 0.06f, 0.01f, 0.02f, 4.5f, 5.5f, color, color2, 1.7f, 2.0f);
+						game.pm_back.CreateParticles((int)AtlasIndex0.RING_GRADIENT2, position, n, 0.03f, 0.06f, 0.01f, 0.02f, 4.5f, 5.5f, color, color2, 1.7f, 2.0f);
 					}
 					break;
 				}
@@ -614,7 +614,7 @@ namespace Ralvelia
 				// frame at 1, and none at 0.
 				if (UnityManager.iparticle>1 || (UnityManager.iparticle==1 && game.frame_counter_2==1))
 				{
-					game.pm_front.CreateParticles(PT.STREAK_PLAYER, position - direction * 15.0f, 1, direction, 0.0f, 4.0f, 0.0f, game.VectorToAngle(direction) + (float)Math.PI, 0.0f, trail_scale, trail_growth, color, 1.0f);
+					game.pm_front.CreateParticles((int)AtlasIndex0.WEAPON_FIRE2A, position - direction * 15.0f, 1, direction, 0.0f, 4.0f, 0.0f, game.VectorToAngle(direction) + (float)Math.PI, 0.0f, trail_scale, trail_growth, color, 1.0f);
 				}
 				break;
 
@@ -656,7 +656,7 @@ namespace Ralvelia
 				// 2, every other frame above that.
 				if ((UnityManager.iparticle==2 && game.frame_counter_3==1) || (UnityManager.iparticle>2 && game.frame_counter_2==1))
 				{
-					game.pm_front.CreateParticles(PT.STREAK_PLAYER, position - direction * 25.0f, 1, direction, 0.0f, 6.0f, 0.0f, game.VectorToAngle(direction) + (float)Math.PI, 0.0f, trail_scale, trail_growth, color, 1.0f);
+					game.pm_front.CreateParticles((int)AtlasIndex0.WEAPON_FIRE2A, position - direction * 25.0f, 1, direction, 0.0f, 6.0f, 0.0f, game.VectorToAngle(direction) + (float)Math.PI, 0.0f, trail_scale, trail_growth, color, 1.0f);
 				}
 				break;
 

@@ -205,7 +205,7 @@ public class UIElement
             }
             else if ( (!fade_die) && (!done_fading) )
             {
-                game.pm_back.CreateParticles( 38, position, 3, 0.05f, 0.1f, 0.06f, 0.11f, 4.0f, 5.5f, game.C_blue1, game.C_white, 2.5f, 3f );
+                game.pm_back.CreateParticles( (int)AtlasIndex0.RING_GRADIENT2, position, 3, 0.05f, 0.1f, 0.06f, 0.11f, 4.0f, 5.5f, game.C_blue1, game.C_white, 2.5f, 3f );
                 done_fading = true;
             }
 
@@ -477,7 +477,7 @@ public class UIElement
                 else
                 {
                     // The knob is offset 40 units along the current stick direction.
-                    game.DrawQuadUI( button.pos + game.controller.vj_pos_right*40 , I_LARGE_H , I_LARGE_H , c , (c.a*0.5f) , 105 , EdgeFade.NONE );
+                    game.DrawQuadUI( button.pos + game.controller.vj_pos_right*40 , I_LARGE_H , I_LARGE_H , c , (c.a*0.5f) , (int)AtlasIndex0.CIRCLE_GLOW2 , EdgeFade.NONE );
                 }
             }
             else if ( i == 0 )
@@ -490,7 +490,7 @@ public class UIElement
                 }
                 else
                 {
-                    game.DrawQuadUI( button.pos + game.controller.vj_pos_left*40 , I_LARGE_H , I_LARGE_H , c , (c.a*0.5f) , 105 , EdgeFade.NONE );
+                    game.DrawQuadUI( button.pos + game.controller.vj_pos_left*40 , I_LARGE_H , I_LARGE_H , c , (c.a*0.5f) , (int)AtlasIndex0.CIRCLE_GLOW2 , EdgeFade.NONE );
                 }
             }
             else if ( i == 3 ) // ultra
@@ -509,7 +509,7 @@ public class UIElement
                 if ( !not_pause )
                 {
                     game.DrawQuadUI( button.pos , button.size-20 , button.size-20 , c , c.a , button.tex_index , EdgeFade.NONE );
-                    game.DrawQuadUI( button.pos , button.size*0.4f , button.size*0.4f , c , c.a , 111 , EdgeFade.NONE );
+                    game.DrawQuadUI( button.pos , button.size*0.4f , button.size*0.4f , c , c.a , (int)AtlasIndex0.VC_PAUSE , EdgeFade.NONE );
                 }
             }
             else if ( i == 2 ) // switch
@@ -529,7 +529,7 @@ public class UIElement
         c.a = alpha;
         float scl = 0.7f + (anim_state*0.1f);
         // Bar and text grow with anim_state. Scale is 0.7 at start and 1.1 at the 4.0 death point.
-        game.DrawQuadBarHorizontal(position, (32f * scl), (32f * scl), (500f * scl), c, 39);
+        game.DrawQuadBarHorizontal(position, (32f * scl), (32f * scl), (500f * scl), c, (int)AtlasIndex0.RING0);
         DrawStringLarge(display_string, position, scl*0.8f, StringOffset.CENTER, game.C_blue2, 1.0f);
         if ( display_string2 != string.Empty )
         {
@@ -543,11 +543,11 @@ public class UIElement
 		// inner glow vanishes faster.
 		c.a = 0.5f*anim_state*alpha;
 		float scl = 700f + 400f*anim_state;
-		game.DrawQuadUI( position, scl, scl, c, c.a , 3 , EdgeFade.NONE);
+		game.DrawQuadUI( position, scl, scl, c, c.a , (int)AtlasIndex0.CIRCLE_GLOW1 , EdgeFade.NONE);
 
 		c.a = 0.5f*anim_state*anim_state*alpha;
 		scl = 400f + 300f*anim_state;
-		game.DrawQuadUI( position, scl, scl, c, c.a , 104 , EdgeFade.NONE);
+		game.DrawQuadUI( position, scl, scl, c, c.a , (int)AtlasIndex0.CIRCLE_GLOW0 , EdgeFade.NONE);
     }
     public void DrawEncouragement()
     {
@@ -555,7 +555,7 @@ public class UIElement
         // A random 0.9..1.0 factor makes the glow flicker every frame.
         c.a = ( ( 0.8f - anim_state2*0.1f ) * alpha ) * UnityEngine.Random.Range( 0.9f , 1.0f );
         float scl = 400f + (400f*anim_state) + (120f*anim_state2);
-        game.DrawQuadUI( position, scl, scl, c, c.a , 3 , EdgeFade.NONE);
+        game.DrawQuadUI( position, scl, scl, c, c.a , (int)AtlasIndex0.CIRCLE_GLOW1 , EdgeFade.NONE);
 
         DrawStringLarge( display_string , position , 1.5f + anim_state - 0.1f*anim_state2 , StringOffset.CENTER , game.C_blue1 , 0.8f - anim_state2*0.15f );
     }
@@ -565,7 +565,7 @@ public class UIElement
         c.a = 0.8f * alpha;
         float scl = 0.75f + (anim_state*0.25f);
         // Challenge titles get a wider bar (450 vs 300) because challenge names are longer.
-        game.DrawQuadBarHorizontal(position, (32f * scl), (32f * scl), ((game.challenge >= 0 ? 450f : 300f) * scl), c, 39);
+        game.DrawQuadBarHorizontal(position, (32f * scl), (32f * scl), ((game.challenge >= 0 ? 450f : 300f) * scl), c, (int)AtlasIndex0.RING0);
         DrawStringLarge(display_string, position, scl*0.8f, StringOffset.CENTER, game.C_blue0, 1.0f);
 
     }
@@ -573,11 +573,11 @@ public class UIElement
     {
         Color c = game.C_blue1h;
         c.a = 0.9f * alpha;
-        game.DrawQuadBarHorizontal(position, 20f, 20f, 600f, c, 4);
+        game.DrawQuadBarHorizontal(position, 20f, 20f, 600f, c, (int)AtlasIndex0.CIRCLE1);
 
         c = game.C_white;
         c.a = alpha;
-        game.DrawQuadBarHorizontal(position, 20f, 20f, 600f, c, 109);
+        game.DrawQuadBarHorizontal(position, 20f, 20f, 600f, c, (int)AtlasIndex0.VC_MED);
         DrawStringSmall( display_string , position - (Vector2.right*305f) , 0.8f , StringOffset.LEFT , game.C_white , 1.0f );
         DrawStringSmall( display_string2 , position + (Vector2.right*305f) , 0.8f , StringOffset.RIGHT , game.C_white , 1.0f );
         
@@ -644,25 +644,25 @@ public class UIElement
         }
         c1 = Color.Lerp( c1 , game.C_blue0 , game.ultra_flash );
         c1.a = alpha;
-        game.DrawQuadBarHorizontal( pos , 20f , 20f , 400f , c1 , 40 );
+        game.DrawQuadBarHorizontal( pos , 20f , 20f , 400f , c1 , (int)AtlasIndex0.RING1 );
         Color c2 = Color.Lerp( game.C_blue0 , game.C_white , UnityEngine.Random.Range( 0 , 1.0f ) );
         c2.a = ( meter > 0 ? 0.5f + meter*0.5f : 0.1f) * alpha;
         // The meter bar is centred on pos, so shifting it left by 200-200*meter keeps its left
         // edge fixed. For example, meter 0.5 gives a 200-wide bar shifted 100 left, starting at
         // -200 like the full 400 bar.
-        game.DrawQuadBarHorizontal( pos - (Vector2.right*( 200f-(200f*meter) )) , 11f , 11f , 400f * meter , c2 , 106 );
+        game.DrawQuadBarHorizontal( pos - (Vector2.right*( 200f-(200f*meter) )) , 11f , 11f , 400f * meter , c2 , (int)AtlasIndex0.CIRCLE_SMALL1 );
 
         c2 = game.C_white;
         if ( p.ultrafire_active )
         {
             c2.a = UnityEngine.Random.Range( 0.8f , 1.0f ) * alpha;
             float scl = UnityEngine.Random.Range( 22f , 28f );
-            game.DrawQuadBarHorizontal( pos - (Vector2.right*( 200f-(200f*meter) )) , scl , scl , 400f * meter , c2 , 104 );
+            game.DrawQuadBarHorizontal( pos - (Vector2.right*( 200f-(200f*meter) )) , scl , scl , 400f * meter , c2 , (int)AtlasIndex0.CIRCLE_GLOW0 );
         }
         else
         {
             c2.a = ( meter > 0 ? ( 0.2f + ( UnityEngine.Random.Range( 0.4f , 0.6f )*meter ) ) : 0.0f ) * alpha;
-            game.DrawQuadBarHorizontal( pos - (Vector2.right*( 200f-(200f*meter) )) , 22f , 22f , 400f * meter , c2 , 104 );
+            game.DrawQuadBarHorizontal( pos - (Vector2.right*( 200f-(200f*meter) )) , 22f , 22f , 400f * meter , c2 , (int)AtlasIndex0.CIRCLE_GLOW0 );
         }
         // ultrafire_active is cleared after each draw, so it shows as active only on frames where
         // something sets it again before the next draw.
@@ -681,12 +681,12 @@ public class UIElement
         int i;
         for ( i = 0 ; i < max ; i ++ )
         {
-            game.DrawQuadUI( pos , 14 , 14 , game.C_blue2   , alpha*0.5f ,    40 , EdgeFade.NONE);
+            game.DrawQuadUI( pos , 14 , 14 , game.C_blue2   , alpha*0.5f ,    (int)AtlasIndex0.RING1 , EdgeFade.NONE);
             if ( p.armor > i )
             {
-                game.DrawQuadUI( pos , 8 , 8 , game.C_blue0    , alpha ,    4 , EdgeFade.NONE);
+                game.DrawQuadUI( pos , 8 , 8 , game.C_blue0    , alpha ,    (int)AtlasIndex0.CIRCLE1 , EdgeFade.NONE);
                 float glow_size = UnityEngine.Random.Range( 16f , 20f );
-                game.DrawQuadUI( pos , glow_size , glow_size , game.C_white , alpha ,    104  , EdgeFade.NONE);
+                game.DrawQuadUI( pos , glow_size , glow_size , game.C_white , alpha ,    (int)AtlasIndex0.CIRCLE_GLOW0  , EdgeFade.NONE);
             }
             pos.x += 32;
         }
@@ -697,8 +697,8 @@ public class UIElement
         if ( (int)(p.weapon) == idx ) // draw the selector
         {
             selected = true;
-            game.DrawQuadUI( pos , 28f , 28f , game.C_white , alpha ,    4  , EdgeFade.NONE);
-            game.DrawQuadUI( pos , 26f , 26f , game.C_blue2 , alpha ,    4  , EdgeFade.NONE);
+            game.DrawQuadUI( pos , 28f , 28f , game.C_white , alpha ,    (int)AtlasIndex0.CIRCLE1  , EdgeFade.NONE);
+            game.DrawQuadUI( pos , 26f , 26f , game.C_blue2 , alpha ,    (int)AtlasIndex0.CIRCLE1  , EdgeFade.NONE);
             DrawStringSmallShadow( game.WeaponName( idx ) , pos + Vector2.up*LARGE_STRING, 0.4f , StringOffset.CENTER , game.C_white , game.C_blue2 , 1.0f );
         }
         // Each upgrade level uses its own frame texture (16 + level). The selected weapon adds a
@@ -721,20 +721,20 @@ public class UIElement
         Color c;
         c = game.C_red1;
         c.a = alpha;
-        game.DrawQuadBarHorizontal(pos, 15f, 15f, 500f, c, 4);
+        game.DrawQuadBarHorizontal(pos, 15f, 15f, 500f, c, (int)AtlasIndex0.CIRCLE1);
         c = game.C_red2;
         c.a = alpha;
-        game.DrawQuadBarHorizontal(pos, 11f, 11f, 500f, c, 4);
+        game.DrawQuadBarHorizontal(pos, 11f, 11f, 500f, c, (int)AtlasIndex0.CIRCLE1);
 
         c = Color.Lerp(game.C_red0, game.C_white, UnityEngine.Random.Range(0, 1.0f));
         c.a = alpha;
         // Same left-anchored fill as the ultra meter. The half width I_LARGE_W (250) matches the
         // 500-wide bar, and anim_state is the boss health fraction.
-        game.DrawQuadBarHorizontal(pos - (Vector2.right*(I_LARGE_W - (I_LARGE_W*anim_state))), 7f, 7f, 500f*anim_state, c, 106);
+        game.DrawQuadBarHorizontal(pos - (Vector2.right*(I_LARGE_W - (I_LARGE_W*anim_state))), 7f, 7f, 500f*anim_state, c, (int)AtlasIndex0.CIRCLE_SMALL1);
 
         c = game.C_white;
         c.a = UnityEngine.Random.Range(0.5f,0.7f) * alpha;
-        game.DrawQuadBarHorizontal(pos - (Vector2.right*(I_LARGE_W - (I_LARGE_W*anim_state))), 16f, 16f, 500f*anim_state, c, 104);
+        game.DrawQuadBarHorizontal(pos - (Vector2.right*(I_LARGE_W - (I_LARGE_W*anim_state))), 16f, 16f, 500f*anim_state, c, (int)AtlasIndex0.CIRCLE_GLOW0);
     }
     public void DrawPlayerStatusBG()
     {
@@ -753,14 +753,14 @@ public class UIElement
         }
         c.a = 0.3f * alpha;
         // Challenges get a 400-wide bar, versus 250 for waves, to fit their names.
-        game.DrawQuadBarHorizontal( pos, I_LARGE_H, I_LARGE_H, (game.challenge >= 0 ? 400 : I_LARGE_W), c, 109);
+        game.DrawQuadBarHorizontal( pos, I_LARGE_H, I_LARGE_H, (game.challenge >= 0 ? 400 : I_LARGE_W), c, (int)AtlasIndex0.VC_MED);
         DrawStringSmall( game.GetWaveOrChallengeName() , pos , 1.2f , StringOffset.CENTER , c , 0.5f );
         pos.y += 50;
         DrawStringSmall( game.GetDifficultyName( game.difficulty ) , pos , 0.8f , StringOffset.CENTER , c , 0.3f );
         if ( game.challenge > -1 )
         {
             pos.y =  position.y - 136f;
-            game.DrawQuadBarHorizontal(pos, I_SMALL_H, I_SMALL_H, 100f, c, 109);
+            game.DrawQuadBarHorizontal(pos, I_SMALL_H, I_SMALL_H, 100f, c, (int)AtlasIndex0.VC_MED);
             // The challenge clock counts down from 4 minutes. The extra 0.1 s keeps the first
             // frame showing the full time.
             DrawStringSmall( game.FloatToStringTime( 240.1f - game.wave_timer  ) , pos , 1.0f , StringOffset.CENTER , c , 0.5f );
@@ -772,7 +772,7 @@ public class UIElement
 
 		c = game.C_blue2h;
 		c.a = alpha*0.9f;
-		game.DrawSpriteBarHorizontal(pos , 0.3f , 0.3f , 2.4f , c, 4);
+		game.DrawSpriteBarHorizontal(pos , 0.3f , 0.3f , 2.4f , c, (int)AtlasIndex0.CIRCLE1);
 		c = Color.Lerp( game.C_yellow5, game.C_yellow7, (anim_state2) * 0.5f);
 		Color c2 = game.C_orange3;
         DrawStringSmallShadow( s , pos + ( Vector2.up ) , 1.0f , StringOffset.CENTER , c , c2 , 1.0f );
@@ -808,18 +808,18 @@ public class UIElement
 
         pos.x = RGame.UI_LEFT + 110;
         pos.y = 175f;
-		game.DrawQuadUI( pos , 90f , 90f , game.C_white , 0.3f*alpha , 110  , EdgeFade.NONE);
+		game.DrawQuadUI( pos , 90f , 90f , game.C_white , 0.3f*alpha , (int)AtlasIndex0.VC_MOVE  , EdgeFade.NONE);
 		DrawStringSmallShadow( "MOVE" , pos , 0.8f , StringOffset.CENTER , game.C_blue1 , game.C_blue2 , 1.0f );
 		pos.x = pos.x*-1;
-		game.DrawQuadUI( pos , 90f , 90f , game.C_white , 0.3f*alpha , 110  , EdgeFade.NONE);
+		game.DrawQuadUI( pos , 90f , 90f , game.C_white , 0.3f*alpha , (int)AtlasIndex0.VC_MOVE  , EdgeFade.NONE);
 		DrawStringSmallShadow( "FIRE" , pos , 0.8f , StringOffset.CENTER , game.C_blue1 , game.C_blue2 , 1.0f );
 
 		pos.x -= 195f;
 		pos.y += 40f;
-		game.DrawQuadUI( pos , 55f , 55f , game.C_white , 0.3f*alpha , 109  , EdgeFade.NONE);
+		game.DrawQuadUI( pos , 55f , 55f , game.C_white , 0.3f*alpha , (int)AtlasIndex0.VC_MED  , EdgeFade.NONE);
 		DrawStringSmallShadow( "SWITCH WEAPON" , pos , 0.6f , StringOffset.CENTER , game.C_blue1 , game.C_blue2 , 1.0f );
 		pos.x = pos.x*-1;
-		game.DrawQuadUI( pos , 55f , 55f , game.C_white , 0.3f*alpha , 109  , EdgeFade.NONE);
+		game.DrawQuadUI( pos , 55f , 55f , game.C_white , 0.3f*alpha , (int)AtlasIndex0.VC_MED  , EdgeFade.NONE);
 		DrawStringSmallShadow( "ULTRAFIRE" , pos , 0.6f , StringOffset.CENTER , game.C_blue1 , game.C_blue2 , 1.0f );
 
         pos.x = 0;
@@ -874,7 +874,7 @@ public class UIElement
     {
 		Color c = game.C_blue1 ;
 		c.a = alpha;
-		game.DrawQuadBarHorizontal( pos , 22f , 22f , 500f , c , 109);
+		game.DrawQuadBarHorizontal( pos , 22f , 22f , 500f , c , (int)AtlasIndex0.VC_MED);
 		DrawStringSmallShadow( s1, pos , 0.8f , StringOffset.CENTER , game.C_blue1 , game.C_blue3 , 1.0f );
 		DrawStringSmall( s2, ( pos + ( Vector2.up*42 ) ) , 0.6f, StringOffset.CENTER, game.C_blue1h, 1.0f );
     }
@@ -1084,7 +1084,7 @@ public class UIElement
         // Odd rows get a faint stripe for readability.
         if (idx % 2 == 1)
         {
-            game.DrawQuadUI(pos, 300, 18, game.C_white, 0.2f * alpha, 107, EdgeFade.NONE);
+            game.DrawQuadUI(pos, 300, 18, game.C_white, 0.2f * alpha, (int)AtlasIndex0.GRADIENT_LR2, EdgeFade.NONE);
         }
 
         DrawStringSmallShadow(s1, pos - Vector2.right * 100f, 0.6f, StringOffset.CENTER, game.C_white, game.C_blue2, 1.0f);
@@ -1097,7 +1097,7 @@ public class UIElement
             Color c = game.C_blue2;
             c.a = alpha;
             float s = 28.5f;
-            game.DrawQuadBarHorizontal(pos, s, s, 372f, c ,4);
+            game.DrawQuadBarHorizontal(pos, s, s, 372f, c ,(int)AtlasIndex0.CIRCLE1);
         }
         // A wave start is locked when the wave it maps to is beyond wave_unlocked.
         SelectAndDrawSmallItem( game.GetWaveStartName( idx ) , pos , idx , ( (game.MenuSelectionToWaveStart(idx) > game.wave_unlocked) )  );
@@ -1109,7 +1109,7 @@ public class UIElement
             Color c = game.C_blue2;
             c.a = alpha;
             float s = 28.5f;
-            game.DrawQuadBarHorizontal(pos, s, s, 372f, c, 4);
+            game.DrawQuadBarHorizontal(pos, s, s, 372f, c, (int)AtlasIndex0.CIRCLE1);
         }
         SelectAndDrawSmallItem(game.GetChallengeName(idx), pos, idx, (idx > game.challenge_unlocked));
     }
@@ -1238,7 +1238,7 @@ public class UIElement
     {
         if ( ach_id % 2 == 1 )
         {
-            game.DrawQuadUI( pos , 500, 16, game.C_white, 0.2f*alpha , 107 , EdgeFade.NONE);
+            game.DrawQuadUI( pos , 500, 16, game.C_white, 0.2f*alpha , (int)AtlasIndex0.GRADIENT_LR2 , EdgeFade.NONE);
         }
         Color c1 , c2;
         if ( game.achievements.achieve_complete[ ach_id ] )
@@ -1246,8 +1246,8 @@ public class UIElement
             c1 = game.C_white;
             c2 = game.C_blue2;
             DrawStringSmallShadow( game.achievements.achieve_names[ ach_id ] , pos - (Vector2.right*420f) , 0.6f , StringOffset.LEFT , c1 , c2 , 1.0f );
-		    game.DrawQuadUI( pos - (Vector2.right*440f) , 13f , 13f , game.C_blue2 , alpha , 4 , EdgeFade.NONE);
-		    game.DrawQuadUI( pos - (Vector2.right*440f) , 11f , 11f , game.C_white , alpha , 42 , EdgeFade.NONE);
+		    game.DrawQuadUI( pos - (Vector2.right*440f) , 13f , 13f , game.C_blue2 , alpha , (int)AtlasIndex0.CIRCLE1 , EdgeFade.NONE);
+		    game.DrawQuadUI( pos - (Vector2.right*440f) , 11f , 11f , game.C_white , alpha , (int)AtlasIndex0.STAR1 , EdgeFade.NONE);
         }
         else
         {
@@ -1271,9 +1271,9 @@ public class UIElement
             c1.a = alpha;
             c2.a = alpha;
 
-            game.DrawQuadBarHorizontal( position, LARGE_STRING, LARGE_STRING, 800f, c1, 4);
-            game.DrawQuadBarHorizontal( position, (LARGE_STRING + 5f), (LARGE_STRING + 5f), 800f, c2, 39);
-            game.DrawQuadBarHorizontal( position, (LARGE_STRING - 4f), (LARGE_STRING - 4f), 800f, c2, 4);
+            game.DrawQuadBarHorizontal( position, LARGE_STRING, LARGE_STRING, 800f, c1, (int)AtlasIndex0.CIRCLE1);
+            game.DrawQuadBarHorizontal( position, (LARGE_STRING + 5f), (LARGE_STRING + 5f), 800f, c2, (int)AtlasIndex0.RING0);
+            game.DrawQuadBarHorizontal( position, (LARGE_STRING - 4f), (LARGE_STRING - 4f), 800f, c2, (int)AtlasIndex0.CIRCLE1);
 
             c1 = game.C_blue1h;
             DrawStringSmall( "ACHIEVEMENT COMPLETE!"  , position - (Vector2.up*(STRING_OFFSET + 10)) , 0.6f , StringOffset.CENTER , c1 , 1.0f );
@@ -1286,9 +1286,9 @@ public class UIElement
     public void DrawMenuBG( float sz = 300f )
     {
         // sz is the half height. The top and bottom edge lines are drawn at +sz and -sz.
-        game.DrawQuadUIMidY( Vector2.zero, 800f, (sz), game.C_white, 0.5f*alpha , 3  , 0.5f - (sz/1200f) , EdgeFade.NONE);
-        game.DrawQuadUI( ( Vector2.up*(sz)), 800f, 1.5f, game.C_blue0, 1.0f*alpha , 2  , EdgeFade.NONE);
-        game.DrawQuadUI( ( Vector2.up*(-sz)), 800f, 1.5f, game.C_blue0, 1.0f*alpha , 2  , EdgeFade.NONE);
+        game.DrawQuadUIMidY( Vector2.zero, 800f, (sz), game.C_white, 0.5f*alpha , (int)AtlasIndex0.CIRCLE_GLOW1  , 0.5f - (sz/1200f) , EdgeFade.NONE);
+        game.DrawQuadUI( ( Vector2.up*(sz)), 800f, 1.5f, game.C_blue0, 1.0f*alpha , (int)AtlasIndex0.BOX1  , EdgeFade.NONE);
+        game.DrawQuadUI( ( Vector2.up*(-sz)), 800f, 1.5f, game.C_blue0, 1.0f*alpha , (int)AtlasIndex0.BOX1  , EdgeFade.NONE);
     }
     public void DrawDeathMenu()
     {
@@ -1351,14 +1351,14 @@ public class UIElement
     }
     public void DrawJoyJoy( Vector2 pos, float scl )
     {
-		game.DrawSpriteUI( pos + Vector2.one*2 , scl , scl , game.C_blue2 , 1.0f*alpha , 46  , EdgeFade.NONE);
+		game.DrawSpriteUI( pos + Vector2.one*2 , scl , scl , game.C_blue2 , 1.0f*alpha , (int)AtlasIndex0.TITLE1  , EdgeFade.NONE);
 
         Color c2 = Color.Lerp( game.C_blue1 , game.C_blue0 , anim_state2 );
-		game.DrawSpriteUI( pos, scl , scl , game.C_blue1 , 1.0f*alpha , 46  , EdgeFade.NONE);
+		game.DrawSpriteUI( pos, scl , scl , game.C_blue1 , 1.0f*alpha , (int)AtlasIndex0.TITLE1  , EdgeFade.NONE);
 
-		game.DrawSpriteUI( pos, scl*2 , scl*2 , game.C_white , ( 0.3f + anim_state2*0.1f )*alpha , 47  , EdgeFade.NONE);
+		game.DrawSpriteUI( pos, scl*2 , scl*2 , game.C_white , ( 0.3f + anim_state2*0.1f )*alpha , (int)AtlasIndex0.TITLE2  , EdgeFade.NONE);
 
-		game.DrawSpriteUI( pos + Vector2.right, scl , scl , game.C_white , ( 0.4f + anim_state2*0.2f )*alpha , 48  , EdgeFade.NONE);
+		game.DrawSpriteUI( pos + Vector2.right, scl , scl , game.C_white , ( 0.4f + anim_state2*0.2f )*alpha , (int)AtlasIndex0.TITLE3  , EdgeFade.NONE);
     }
 
     public void DrawTitleBar( Vector2 pos , string s )
@@ -1370,11 +1370,11 @@ public class UIElement
     {
         Color c = c1;
         c.a = alpha;
-        game.DrawQuadBarHorizontal( pos , h , h , w , c , 4 );
+        game.DrawQuadBarHorizontal( pos , h , h , w , c , (int)AtlasIndex0.CIRCLE1 );
 
 		c = c2;
 		c.a = alpha;
-		game.DrawQuadBarHorizontal( pos , h-3 , h-3 , w , c , 4 );
+		game.DrawQuadBarHorizontal( pos , h-3 , h-3 , w , c , (int)AtlasIndex0.CIRCLE1 );
     }
 
     /// <summary>
@@ -1443,24 +1443,24 @@ public class UIElement
             c = Color.Lerp( game.C_white, game.C_blue0, game.pulse_out2 ); // thin light dark to dark heavy lblue
             c.a = alpha;
 
-            game.DrawQuadBarHorizontal(pos, len2 + 2, len2 + 2, len, c, 109);
+            game.DrawQuadBarHorizontal(pos, len2 + 2, len2 + 2, len, c, (int)AtlasIndex0.VC_MED);
 
             c = Color.Lerp( game.C_blue0, game.C_blue1, game.pulse_out2 );
             c.a = alpha;
             
-            game.DrawQuadBarHorizontal(pos, len2 - 5, len2 - 5, len, c, 4);
+            game.DrawQuadBarHorizontal(pos, len2 - 5, len2 - 5, len, c, (int)AtlasIndex0.CIRCLE1);
         }
         else
         {
             c = game.C_blue1;
             c.a = alpha * ( fade ? 0.25f : 1 );
             
-            game.DrawQuadBarHorizontal(pos, len2 + 2, len2 + 2, len, c, 109);
+            game.DrawQuadBarHorizontal(pos, len2 + 2, len2 + 2, len, c, (int)AtlasIndex0.VC_MED);
             
             c = game.C_blue1h;
             c.a = alpha * ( fade ? 0.25f : 1 );
             
-            game.DrawQuadBarHorizontal(pos, len2 - 5, len2 - 5, len, c, 4);
+            game.DrawQuadBarHorizontal(pos, len2 - 5, len2 - 5, len, c, (int)AtlasIndex0.CIRCLE1);
         }
         Color c2;
         if ( highlight )
@@ -1494,24 +1494,24 @@ public class UIElement
             c = Color.Lerp( game.C_white, game.C_blue0, game.pulse_out2 ); // thin light dark to dark heavy lblue
             c.a = alpha;
 
-            game.DrawQuadBarHorizontal(pos, len2 + 2, len2 + 2, len, c, 109);
+            game.DrawQuadBarHorizontal(pos, len2 + 2, len2 + 2, len, c, (int)AtlasIndex0.VC_MED);
 
             c = Color.Lerp( game.C_blue0, game.C_blue1, game.pulse_out2 );
             c.a = alpha;
             
-            game.DrawQuadBarHorizontal(pos, len2 - 5, len2 - 5, len, c, 4);
+            game.DrawQuadBarHorizontal(pos, len2 - 5, len2 - 5, len, c, (int)AtlasIndex0.CIRCLE1);
         }
         else
         {
             c = game.C_blue1;
             c.a = alpha * ( fade ? 0.25f : 1 );
             
-            game.DrawQuadBarHorizontal(pos, len2 + 2, len2 + 2, len, c, 109);
+            game.DrawQuadBarHorizontal(pos, len2 + 2, len2 + 2, len, c, (int)AtlasIndex0.VC_MED);
             
             c = game.C_blue1h;
             c.a = alpha * ( fade ? 0.25f : 1 );
             
-            game.DrawQuadBarHorizontal(pos, len2 - 5, len2 - 5, len, c, 4);
+            game.DrawQuadBarHorizontal(pos, len2 - 5, len2 - 5, len, c, (int)AtlasIndex0.CIRCLE1);
         }
         Color c2;
         if ( highlight )
@@ -1563,12 +1563,12 @@ public class UIElement
     }
     public void DrawUIBG( Vector2 pos, float sz)
     {
-		game.DrawQuadUI(pos, 800f, sz, game.C_blue2, (0.6f*alpha), 2 , EdgeFade.NONE);
-		game.DrawQuadUI(pos, 600f, sz, game.C_blue1, (0.6f*alpha), 108 , EdgeFade.NONE);
+		game.DrawQuadUI(pos, 800f, sz, game.C_blue2, (0.6f*alpha), (int)AtlasIndex0.BOX1 , EdgeFade.NONE);
+		game.DrawQuadUI(pos, 600f, sz, game.C_blue1, (0.6f*alpha), (int)AtlasIndex0.GRADIENT_LR1 , EdgeFade.NONE);
 
         Color c =  Color.Lerp( game.C_orange5, game.C_yellow4, ( anim_state2 ) ) ;
-		game.DrawQuadUI(pos - (Vector2.up*(sz + 2)), 800, 3f, c, alpha , 2 , EdgeFade.NONE);
-		game.DrawQuadUI(pos + (Vector2.up*(sz + 2)), 800, 3f, c, alpha , 2 , EdgeFade.NONE);
+		game.DrawQuadUI(pos - (Vector2.up*(sz + 2)), 800, 3f, c, alpha , (int)AtlasIndex0.BOX1 , EdgeFade.NONE);
+		game.DrawQuadUI(pos + (Vector2.up*(sz + 2)), 800, 3f, c, alpha , (int)AtlasIndex0.BOX1 , EdgeFade.NONE);
     }
     public void DrawJustText()
     {
