@@ -383,8 +383,7 @@ public partial class RGame
 		int ch = 1+challenge;
 		achievements.AchieveAddValue((int)AchieveType.SCORE_X_TOTAL, score_total);
 		// Only challenge runs record challenge_time. Normal waves record total seconds played.
-		stats[ch].AddNewStats(score_total, wave_start, wave_num, stats_enemies_destroyed, (int)(        
-            ch <= 0 ? stats_seconds_played: challenge_time));
+		stats[ch].AddNewStats(score_total, wave_start, wave_num, stats_enemies_destroyed, (int)(ch <= 0 ? stats_seconds_played: challenge_time));
 		GameServices.SendGSScore(score_total, ch);
 	}
 	public void UnlockCheatMessage(string s, bool offset)
